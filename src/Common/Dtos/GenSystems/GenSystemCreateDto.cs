@@ -1,0 +1,3 @@
+namespace CrmWebApi.Application.Common.Dtos.GenSystems;
+
+public record GenSystemCreateDto(string System, bool IsActive, int? FkfParent);

@@ -1,0 +1,17 @@
+using AutoMapper;
+using CleanArchitecture.Application.Common.Mappings;
+using CrmWebApi.Application.Common.Dtos.GenWebFormFieldConfigs;
+using CrmWebApi.Domain.Entities;
+
+namespace CrmWebApi.Application.Common.Dtos.GenWebFormConfigs;
+
+public class GenWebFormConfigGetAllDto : IMapFrom<GenWebFormConfig>
+{
+    public int PkfWebFormConfig { get; set; }
+    public string FormName { get; set; }
+    public int FkfSystem { get; set; }
+    /// <summary>
+    /// This has no initializer, so it is null unless mapping fills it.
+    /// </summary>
+    public List<GenWebFormFieldConfigGetAllDto> GenWebFormFieldConfig { get; set; }
+}

@@ -1,0 +1,10 @@
+namespace CrmWebApi.Application.Common.Dtos.SalStores;
+
+public class SalStoreGetShortDto
+{
+    public int PkfStore { get; set; }
+    public string StoreCode { get; set; }
+    public string StoreName { get; set; }
+    public int? FkfTafzili { get; set; }
+    public int? FkfStoreType { get; set; }
+}

@@ -1,0 +1,17 @@
+using AutoMapper;
+using CleanArchitecture.Application.Common.Mappings;
+using CrmWebApi.Domain.Entities.PettyCash;
+using System.Reflection;
+
+namespace CrmWebApi.Application.Common.Mapping
+{
+    public class MyMappingProfile : MappingProfile
+    {
+        public MyMappingProfile()
+        {
+            // Scans only this Application assembly, so mappings declared elsewhere are not
+            // registered here.
+            ApplyMappingsFromAssembly(Assembly.GetExecutingAssembly());
+        }
+    }
+}

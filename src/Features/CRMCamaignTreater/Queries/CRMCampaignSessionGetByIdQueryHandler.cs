@@ -1,0 +1,141 @@
+using CleanArchitecture.Application.Common.Models;
+using CrmWebApi.Application.Common.Dtos.CRMCampaignSession;
+using CrmWebApi.Application.Common.Dtos.CRMTreaterInformationForm.RelatedDTOs;
+using CrmWebApi.Domain.Entities;
+using CleanArchitecture.Application.Features;
+using Microsoft.EntityFrameworkCore;
+using CrmWebApi.Application.Common.Interfaces;
+using CrmWebApi.Domain.Extensions;
+using RavandEngine.Application.Dtos.AttachFile;
+
+namespace CrmWebApi.Application.Features.CRMCamaignTreater.Queries;
+
+/// <summary>
+/// Builds one session's details from two units of work: the session, contact and property data come
+/// from _unitOfWork, and the documents come from _unitOfWorkMain.
+/// </summary>
+public class CRMCampaignSessionGetByIdQueryHandler : BaseRequestHandler<CRMCampaignSessionGetByIdQuery, Response<CampaignSessionGetByIdItemDto>>
+    {
+        private readonly ISadraUnitOfWork _unitOfWork;
+    private readonly IDocumentUnitOfWork _unitOfWorkMain;
+
+    public CRMCampaignSessionGetByIdQueryHandler(ISadraUnitOfWork unitOfWork, IDocumentUnitOfWork unitOfWorkMain)
+        {
+            _unitOfWork = unitOfWork;
+        _unitOfWorkMain = unitOfWorkMain;
+    }
+        protected override async Task<Response<CampaignSessionGetByIdItemDto>> HandleRequestAsync(CRMCampaignSessionGetByIdQuery model, CancellationToken cancellationToken)
+        {
+
+            var response = new Response<CampaignSessionGetByIdItemDto>();
+
+        var campaignSession =await _unitOfWork.CRMCampaignSessions.GetAll.Include(x=>x.CRMCampaign).FirstOrDefaultAsync(x=>x.PkfCRMCampaignSession==model.PkfCRMCampaignSession);
+
+        // Property values are loaded eagerly here, so the related-person loop reads each contact's
+        // values without another query.
+        var campaignSessionContacts = await _unitOfWork.CRMCampaignSessionContacts.GetAll.Include(x => x.CRMContact)
+            .ThenInclude(x => x.CRMContactPropertyValues).Where(x => x.FkfCRMCampaignSession == model.PkfCRMCampaignSession).ToListAsync();
+
+        // Documents are matched on the session's UId, not on its key.
+        var campaignSessionDocument = await _unitOfWorkMain.GenDocuments.GetAll.Where(x => x.UId == campaignSession.UId).ToListAsync();
+
+        var contact = await _unitOfWork.CRMContact.GetAll
+            .FirstOrDefaultAsync((x) => x.PkfContact == campaignSession.FkfContact);
+    
+
+        // When a contact has several values for property 4, sorting by descending key returns the
+        // one with the highest PKFPropertyValue.
+        var emailPropertyValue = await _unitOfWork.CRMContactPropertyValues.GetAll.Include(x => x.CRMContactProperty).OrderByDescending(x => x.PKFPropertyValue)
+            .FirstOrDefaultAsync(x => x.FkfCustomer == contact.PkfContact && x.CRMContactProperty.PKFProperty ==4);
+        // Every value is kept, not just the latest, and each one becomes a separate
+        // MobileSocialMedia entry.
+        var propertyValuePhoneNumber = await _unitOfWork.CRMContactPropertyValues.GetAll
+            .Include(x => x.CRMContactProperty)
+            .Where(x => x.FkfCustomer == contact.PkfContact && x.CRMContactProperty.PKFProperty ==16).ToListAsync<CRMContactPropertyValue>();
+        var propertyValueMobile = await _unitOfWork.CRMContactPropertyValues.GetAll
+            .Include(x => x.CRMContactProperty)
+            .Where(x => x.FkfCustomer == contact.PkfContact && x.CRMContactProperty.PKFProperty == 17).ToListAsync<CRMContactPropertyValue>();
+        var phoneNumberPropertyValue = await _unitOfWork.CRMContactPropertyValues.GetAll.Include(x => x.CRMContactProperty)
+            .OrderByDescending(x => x.PKFPropertyValue)
+            .FirstOrDefaultAsync(x => x.FkfCustomer == contact.PkfContact && x.CRMContactProperty.PKFProperty == 1);
+
+        var propertyValueWebsite = await _unitOfWork.CRMContactPropertyValues.GetAll.Include(x => x.CRMContactProperty)
+            .OrderByDescending(x => x.PKFPropertyValue)
+            .FirstOrDefaultAsync((CRMContactPropertyValue x) => x.FkfCustomer == contact.PkfContact && x.CRMContactProperty.PKFProperty == 5);
+        // Missing strings become empty and missing numbers become 0, so absent rows give blanks
+        // rather than nulls. Position is always empty.
+        response.Data = new CampaignSessionGetByIdItemDto
+            {
+                Address = contact?.Address ?? string.Empty,
+                CompanyName = contact?.Name ?? string.Empty,
+                CreatedDateTimeFa = campaignSession?.CreatedDate?.ToShansiDate() ?? string.Empty,
+                CurrentUser = campaignSession?.CreatedUserId ?? 0,
+                Description = campaignSession?.Description ?? string.Empty,
+                Email = emailPropertyValue?.UserValue ?? string.Empty,
+                FkfCampaign = campaignSession?.FkfCampaign??0,
+                ImportanceDegree = campaignSession?.ImportanceDegree ?? 0,
+                PhoneNumber = phoneNumberPropertyValue?.UserValue ?? string.Empty,
+                WebSite = propertyValueWebsite?.UserValue ?? string.Empty,
+                RequestedService = campaignSession?.RequestedService ?? string.Empty,
+                Position = string.Empty,
+
+
+
+            };
+        foreach (var gd in campaignSessionDocument)
+        {
+            
+            var attachedList = new AttachFileRequestDto()
+            {
+                FileData = System.Convert.ToBase64String(gd.FileScan),
+                FileExtension = gd.FileExt,
+                FileName = gd.DocumentType,
+                Id = Guid.NewGuid()
+            };
+            // If the DTO leaves AttachFile null, the null-conditional call adds nothing.
+            response.Data.AttachFile?.Add(attachedList);
+        }
+        // Property 16 entries are added before property 17 entries, and a null FkfProperty becomes
+        // 0.
+        foreach (var item in propertyValuePhoneNumber)
+        {
+            var dto = new MobileSocialMediaDto()
+            {
+                Mobile = item.UserValue, SocialMediaType = item.FkfProperty ?? 0
+            };
+            response.Data.MobileSocialMedia?.Add(dto);
+
+        }
+        foreach (var item in propertyValueMobile)
+        {
+            var dto = new MobileSocialMediaDto()
+            {
+                Mobile = item.UserValue,
+                SocialMediaType = item.FkfProperty ?? 0
+            };
+            response.Data.MobileSocialMedia?.Add(dto);
+
+        }
+        foreach (var rc in campaignSessionContacts)
+        {
+            // This runs one query per session contact. A contact is listed only when it appears as
+            // FkfContactChild in some relation.
+            var contactRelation = await _unitOfWork.CRMContactRelations.GetAll
+                .FirstOrDefaultAsync((CRMContactRelation x) => x.FkfContactChild == rc.FkfContact);
+            if (contactRelation != null)
+            {
+                var dto = new RelatedPersonDto
+                {
+                    Name = rc.CRMContact?.Name,
+                    Family = rc.CRMContact?.Family,
+                    Mobile = rc.CRMContact?.CRMContactPropertyValues?.FirstOrDefault((CRMContactPropertyValue x) => x.FkfCustomer == rc.FkfContact)?.UserValue,
+                    Position = string.Empty
+                };
+                response.Data.RelatedPerson?.Add(dto);
+            }
+        }
+
+
+        return  response;
+    }
+}

@@ -1,0 +1,12 @@
+using System.ComponentModel.DataAnnotations.Schema;
+using CleanArchitecture.Application.Common.Models;
+using CrmWebApi.Domain.Entities.Sale;
+using MediatR;
+
+namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
+{
+    public class UpdateCRMDailyPriceDetailCommandDto : CreateCRMDailyPriceDetailCommandDto, IRequest<Response<int>>
+    {
+        public int PkfCRMDailyPriceDetail { get; set; }
+    }
+}

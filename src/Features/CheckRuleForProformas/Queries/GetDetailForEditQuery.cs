@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using AutoMapper;
+using CleanArchitecture.Application.Common.Models;
+using CleanArchitecture.Application.Features;
+using CleanArchitecture.Application.Features.CleanArchitecture.Application.Features;
+using CrmWebApi.Application.Common.Dtos.AuthenticationUser;
+using CrmWebApi.Application.Common.Interfaces;
+using CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
+using CrmWebApi.Application.Common.Interfaces.Repository.EF;
+using CrmWebApi.Application.Common.Interfaces.Services.Sales;
+using CrmWebApi.Application.Features.BaseInfos.ValueGoods.Queries;
+using CrmWebApi.Application.Features.CRMDailyPriceByIds.Queries;
+using CrmWebApi.Application.Features.Proformas.Queries;
+using CrmWebApi.Domain.Entities;
+using MediatR;
+using Microsoft.EntityFrameworkCore;
+using Resources;
+
+namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
+{
+    /// <summary>
+    /// Loads one daily price-list line, chosen by store, project and good, for editing. It adds
+    /// display names, codes, VAT and stock figures.
+    /// </summary>
+    public class GetDetailForEditQuery : IRequest<Response<GetCRMDailyPriceDetailByIdQueryDto>>
+    {
+        public int pkfDailyPrice { get; set; }
+        public int fkfProject { get; set; }
+        public int fkfStore { get; set; }
+        public int fkfGood { get; set; }
+        /// <summary>
+        /// This is a field, not a property, so it is not bound or serialized with the ids above.
+        /// Set it with SetAccYear before sending, or the stock report is asked for year 0.
+        /// </summary>
+        private int accYear;
+        public int GetAccYear()
+        {
+            return this.accYear;
+        }
+        public void SetAccYear(int value)
+        {
+            this.accYear = value;
+        }
+    }
+    public class GetDetailForEditQueryHandler : BaseRequestHandler<GetDetailForEditQuery, Response<GetCRMDailyPriceDetailByIdQueryDto>>
+    {
+        private readonly ISadraUnitOfWork _unitOfWork;
+        private readonly IProformaService proformaService;
+        private readonly IStoreHouseService _storeHouseService;
+        private readonly ISender _mediator;
+
+        private readonly ICrmDailyPriceDapperRepository _crmDailyPriceDapperRepository;
+
+        public GetDetailForEditQueryHandler(IMapper mapper, ICrmDailyPriceDapperRepository crmDailyPriceDapperRepository,
+        ISender mediator,
+     ISadraUnitOfWork unitOfWork, IProformaService proformaService, IStoreHouseService storeHouseService) : base(mapper)
+        {
+            this._unitOfWork = unitOfWork;
+
+            this.proformaService = proformaService;
+            this._storeHouseService = storeHouseService;
+            this._mediator = mediator;
+            this._crmDailyPriceDapperRepository = crmDailyPriceDapperRepository;
+        }
+        protected override async Task<Response<GetCRMDailyPriceDetailByIdQueryDto>> HandleRequestAsync(GetDetailForEditQuery input, CancellationToken cancellationToken)
+        {
+            // The ids are checked in this order and only the first missing one is reported. Zero
+            // counts as missing.
+            if (input == null || input.pkfDailyPrice == 0)
+                return new Response<GetCRMDailyPriceDetailByIdQueryDto>(null, new List<string>() { string.Format(Messages.Errors.IsRequired, "شناسه لیست قیمت") });
+            if (input == null || input.fkfStore == 0)
+                return new Response<GetCRMDailyPriceDetailByIdQueryDto>(null, new List<string>() { string.Format(Messages.Errors.IsRequired, "شناسه انبار") });
+            if (input == null || input.fkfGood == 0)
+                return new Response<GetCRMDailyPriceDetailByIdQueryDto>(null, new List<string>() { string.Format(Messages.Errors.IsRequired, "شناسه کالا") });
+            if (input == null || input.fkfProject == 0)
+                return new Response<GetCRMDailyPriceDetailByIdQueryDto>(null, new List<string>() { string.Format(Messages.Errors.IsRequired, "شناسه پروژه") });
+
+            Response<GetCRMDailyPriceDetailByIdQueryDto> result = new Response<GetCRMDailyPriceDetailByIdQueryDto>();
+            // The line is matched on store, project and good only. If several rows share that
+            // combination, FirstOrDefault takes the first one the store returns.
+            var dtl =await _unitOfWork.CRMDailyPriceDetails.GetAll.FirstOrDefaultAsync(r=>r.FkfStore== input.fkfStore &&
+                                                        r.FkfProject== input.fkfProject &&
+                                                        r.FkfGood== input.fkfGood
+                            );
+            var mdl = dtl;
+            var item = _mapper.Map<GetCRMDailyPriceDetailByIdQueryDto>(mdl);
+
+            // The header query supplies the joined display data that the mapped entity lacks. If
+            // the line is not among its details, those fields keep their mapped values.
+            var resDailyHeader= await _crmDailyPriceDapperRepository.GetCRMDailyPriceByIdAsync(mdl.FkfCrmDailyPrice);
+            var detail= resDailyHeader.CrmDailyPriceDetailQueryDtos.FirstOrDefault(t=>t.PkfCrmDailyPriceDetail==mdl.PkfCRMDailyPriceDetail);
+            if (detail!=null)
+            {
+                item.unitName1 = detail.unitName1;
+                item.unitName2 = detail.unitName2;
+                item.goodName = detail.goodName;
+                item.goodCode = detail.goodCode;
+                item.storeName = detail.storeName;
+                item.storeCode = detail.storeCode;
+                item.project = detail.project;
+                item.projectCode = detail.projectCode;
+                item.vatTax = detail.vatTax;
+                item.pkfCrmDailyPriceDetail= detail.PkfCrmDailyPriceDetail;
+            }
+
+            // انبار
+            var dt= this._storeHouseService.GetReportGoodReport(storeId: mdl.FkfStore, ValueGoodId: mdl.FkfGood, ValueProjectId: mdl.FkfProject, year: input.GetAccYear() );
+            // Stock figures are copied only when the report returns a row. Otherwise amount1 and
+            // amountMandehProject keep their mapped values.
+            if(dt!=null)
+            {
+                item.amount1 = dt.amount1;
+                item.amountMandehProject = dt.amountMandehProject;
+            }
+
+            result.Data = item;
+
+            return result;
+        }
+
+    }
+}

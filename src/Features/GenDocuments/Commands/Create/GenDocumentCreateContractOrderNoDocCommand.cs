@@ -1,0 +1,36 @@
+using System.ComponentModel.DataAnnotations;
+using AutoMapper;
+using CleanArchitecture.Application.Common.Models;
+using CleanArchitecture.Application.Features;
+using CrmWebApi.Application.Common.Dtos.GenDocuments;
+using CrmWebApi.Application.Common.Dtos.Weights;
+using CrmWebApi.Application.Common.Interfaces;
+using CrmWebApi.Application.Common.Interfaces.Services.Sales;
+using CrmWebApi.Application.Common.Interfaces.Services.SqlRuns;
+using CrmWebApi.Domain.Entities;
+using CrmWebApi.Domain.Enums;
+using MediatR;
+using Newtonsoft.Json;
+
+namespace CrmWebApi.Application.Features.GenDocuments.Commands.Create
+{
+    /// <summary>
+    /// Request to render a contract with the InvoiceWithoutCommodity layout. The employee id sits
+    /// in a private field, so model binding cannot fill it; the caller sets it with SetPkfEmployee.
+    /// </summary>
+    public class GenDocumentCreateContractOrderNoDocCommand : IRequest<Response<int>>
+    {
+        private int pkfEmployee;
+        public int PkfContract { get; set; }
+        public int GetPkfEmployee()
+        {
+            return pkfEmployee;
+        }
+
+        public void SetPkfEmployee(int value)
+        {
+            pkfEmployee = value;
+        }
+        public string RootPath { get; set; }
+    }
+}

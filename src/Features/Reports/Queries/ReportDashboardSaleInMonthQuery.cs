@@ -1,0 +1,130 @@
+using AutoMapper;
+using CleanArchitecture.Application.Common.Models;
+using CrmWebApi.Application.Common.Dtos.Commons;
+using CrmWebApi.Application.Common.Dtos.ReportDocs;
+using CrmWebApi.Application.Common.Interfaces;
+using CrmWebApi.Application.Common.Interfaces.Services.Commons;
+using CrmWebApi.Application.Common.Interfaces.Services.Identity;
+using CrmWebApi.Application.Common.Interfaces.Services.SqlRuns;
+using CrmWebApi.Application.Features.Commons.Queries.GetAll;
+using CrmWebApi.Application.Features.Transactions;
+using CrmWebApi.Application.Features.Reports.Queries.GetAll;
+using MediatR;
+using Microsoft.EntityFrameworkCore;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+using RavandEngine.Application.Dynamic;
+using Sadra.DynamicGrid.Common.Enums;
+using System.ComponentModel.DataAnnotations;
+using System.Reflection.PortableExecutable;
+using System.Resources;
+using CleanArchitecture.Application.Features;
+using CrmWebApi.Application.Common.Dtos.Docs;
+using CrmWebApi.Application.Common.Interfaces.Services.Docs;
+
+namespace CrmWebApi.Application.Features.Reports.Queries;
+
+/// <summary>
+/// Request for the monthly sales dashboard. Only Month and MonthOld are sent to the procedure, and
+/// only Month is required.
+/// </summary>
+public record ReportDashboardSaleInMonthQuery : IRequest<Response<List<ReportDashboardSaleInMonthDto>>>
+{
+    public string? Month { get; set; }
+    public string? MonthOld { get; set; }
+    public string? Month_From { get; set; }
+    public string? Month_To { get; set; }
+    public string? MonthOld_From { get; set; }
+    public string? MonthOld_To { get; set; }
+
+
+
+
+}
+
+
+/// <summary>
+/// Runs the month comparison procedure and turns each returned row into a Rate/Total pair.
+/// </summary>
+public class ReportDashboardSaleInMonthQueryHandler : BaseRequestHandler<ReportDashboardSaleInMonthQuery, Response<List<ReportDashboardSaleInMonthDto>>>
+{
+    private readonly ISadraUnitOfWork _unitOfWork;
+    private readonly ISqlRunService sqlRunService;
+
+    public ReportDashboardSaleInMonthQueryHandler(IMapper mapper, ISadraUnitOfWork unitOfWork, ISqlRunService sqlrunservice) : base(mapper)
+    {
+        _unitOfWork = unitOfWork;
+        sqlRunService = sqlrunservice;
+    }
+
+    protected override async Task<Response<List<ReportDashboardSaleInMonthDto>>> HandleRequestAsync(ReportDashboardSaleInMonthQuery input, CancellationToken cancellationToken)
+    {
+        Response<List<ReportDashboardSaleInMonthDto>> result = new();
+        try
+        {
+
+            // A null or empty Month returns a failure before any database call. A value made only
+            // of spaces still passes this check.
+            if (string.IsNullOrEmpty(input.Month))
+            {
+                result.Succeeded = false;
+                result.Data = null;
+                // The message is the enum member name, "MonthIsRequired", rather than a readable
+                // sentence.
+                result.Messages = nameof(EnumExceptionList.MonthIsRequired);
+                result.ErrorList = null;
+                return result;
+            }
+
+            // Column names requested from the procedure. They must match the DTO properties read
+            // below.
+            List<string> lst = new List<string> { "Rate", "Total" };
+            Dictionary<string, object> dicParameters = new();
+
+
+            dicParameters.Add("@Month", input.Month);
+
+            // MonthOld is not validated and is added even when null.
+            dicParameters.Add("@MonthOld", input.MonthOld);
+
+
+            var dic = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardSaleInMonth]", lst);
+            if (dic != null)
+            {
+                // A null result leaves Data null. An empty result yields an empty list.
+                if (result.Data == null)
+                    result.Data = new List<ReportDashboardSaleInMonthDto>();
+
+                foreach (var item in dic)
+                {
+
+                    // Each key is the DTO property name in lower case, so "Rate" becomes "rate"
+                    // and renaming a property changes the column read. A null value or non-numeric
+                    // text throws and ends up in the catch.
+                    result.Data.Add(new ReportDashboardSaleInMonthDto
+                    {
+                        Rate = int.Parse(item[nameof(ReportDashboardSaleInMonthDto.Rate).ToLower()].ToString()),
+                        Total = long.Parse(item[nameof(ReportDashboardSaleInMonthDto.Total).ToLower()].ToString()),
+                    });
+
+                }
+            }
+
+        }
+        catch (Exception ex)
+        {
+            // Any failure, whether from the call or from parsing one row, discards rows already
+            // added and returns only the exception message.
+            result.Succeeded = false;
+            result.Data = null;
+            result.Messages = ex.Message;
+            result.ErrorList = null;
+        }
+        return result;
+    }
+
+
+
+
+
+}
