@@ -1,4 +1,3 @@
-using CleanArchitecture.Application.Interfaces.UserStore;
 using MediatR;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;

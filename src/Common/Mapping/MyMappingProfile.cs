@@ -1,6 +1,5 @@
 using AutoMapper;
 using CleanArchitecture.Application.Common.Mappings;
-using CrmWebApi.Domain.Entities.PettyCash;
 using System.Reflection;
 
 namespace CrmWebApi.Application.Common.Mapping

@@ -1,5 +1,4 @@
 using CrmWebApi.Domain.Attributes;
-using CrmWebApi.Domain.Entities.CrmNotification;
 using System.ComponentModel.DataAnnotations;
 
 namespace CrmWebApi.Application.Dtos.WorkflowInstance

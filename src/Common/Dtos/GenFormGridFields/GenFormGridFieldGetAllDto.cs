@@ -1,6 +1,5 @@
 using AutoMapper;
 using CleanArchitecture.Application.Common.Mappings;
-using CrmWebApi.Application.Common.Extentions;
 using CrmWebApi.Domain.Entities;
 using CrmWebApi.Domain.Enums;
 

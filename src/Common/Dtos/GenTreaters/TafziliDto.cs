@@ -1,5 +1,4 @@
 using CleanArchitecture.Application.Common.Mappings;
-using Sale.Entity;
 
 namespace CrmWebApi.Application.Common.Dtos.GenTreaters;
 

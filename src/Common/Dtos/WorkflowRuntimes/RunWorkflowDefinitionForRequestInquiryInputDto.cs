@@ -1,6 +1,4 @@
 using System.ComponentModel.DataAnnotations.Schema;
-using CrmWebApi.Domain.Entities.CrmMarketting;
-using CrmWebApi.Domain.Entities.CrmSale;
 
 namespace CrmWebApi.Application.Common.Dtos.WorkflowRuntimes
 {

@@ -1,4 +1,4 @@
-using CrmWebApi.Application.Dtos.ProductOwned;
+using CrmWebApi.Application.Common.Interfaces.MySadra;
 using CrmWebApi.Domain.Entities;
 
 namespace CrmWebApi.Application.Common.Interfaces.MySylerio;

@@ -24,4 +24,7 @@ public class GetLastStateOfActivityQueryHandler : BaseRequestHandler<GetLastStat
     {
         _unitOfWork = unitOfWork;
     }
+
+    protected override Task<Response<ActivityStatusDetailDto>> HandleRequestAsync(GetLastStateOfActivityQuery input, CancellationToken cancellationToken)
+        => throw new NotSupportedException("Kartables, activities, dashboards and report grids");
 }

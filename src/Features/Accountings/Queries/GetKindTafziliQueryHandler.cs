@@ -1,7 +1,6 @@
 using AutoMapper;
 using CleanArchitecture.Application.Common.Models;
 using CrmWebApi.Application.Common.Dtos.Accountings;
-using CrmWebApi.Application.Common.Helper;
 using CrmWebApi.Application.Common.Interfaces.Services.Accounting;
 using CleanArchitecture.Application.Features;
 using MediatR;

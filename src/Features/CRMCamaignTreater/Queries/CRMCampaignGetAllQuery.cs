@@ -10,10 +10,8 @@ using CrmWebApi.Application.Common.Interfaces;
 using AutoMapper;
 using Microsoft.EntityFrameworkCore;
 using CrmWebApi.Domain.Entities;
-using CrmWebApi.Application.Common.Exceptions;
 using CrmWebApi.Domain.Extensions;
 using CrmWebApi.Application.Common.Dtos.CRMCampaigns;
-using CleanArchitecture.Domain.Extensions;
 
 namespace CrmWebApi.Application.Features.CRMCamaignTreater.Queries;
 

@@ -2,7 +2,6 @@ using CleanArchitecture.Application.Common.Mappings;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
 using CrmWebApi.Application.Common.Dtos.CRMContactAttachments;
-using CrmWebApi.Application.Common.Exceptions;
 using CrmWebApi.Application.Common.Interfaces;
 using MediatR;
 

@@ -2,7 +2,6 @@ using AutoMapper;
 using CleanArchitecture.Application.Common.Mappings;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
-using CrmWebApi.Application.Common.Dtos.CRMContactGroups;
 using CrmWebApi.Application.Common.Dtos.CRMContactGroupTypes;
 using CrmWebApi.Application.Common.Interfaces;
 using MediatR;

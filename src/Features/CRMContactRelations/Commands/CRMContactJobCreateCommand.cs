@@ -7,7 +7,6 @@ using CrmWebApi.Application.Common.Interfaces.General;
 using Resources;
 using CrmWebApi.Domain.Entities;
 using System.ComponentModel.DataAnnotations;
-using static CleanArchitecture.Application.Authorization.Constants;
 
 namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
 {
@@ -46,7 +45,7 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
 
             _unitOfWork.CRMContactJobs.Insert(item);
             // The key is read only after Commit, because a database-generated key is set on save.
-            await _unitOfWork.Commit(cancellationToken,shouldAudited: false,disableSaveChangesAuditing: false);
+            await _unitOfWork.Commit(cancellationToken, false, false);
 
             return new Response<int>(item.PkfCRMContactJob);
         }

@@ -8,7 +8,6 @@ using CrmWebApi.Application.Common.Interfaces.General;
 using Resources;
 using CrmWebApi.Domain.Entities;
 using System.ComponentModel.DataAnnotations;
-using static CleanArchitecture.Application.Authorization.Constants;
 
 namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
 {
@@ -76,7 +75,7 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
             contactRelation.CreatedDate = DateTime.Now;
 
             _unitOfWork.CRMContactRelations.Insert(contactRelation);
-            await _unitOfWork.Commit(cancellationToken, shouldAudited: false, disableSaveChangesAuditing: false);
+            await _unitOfWork.Commit(cancellationToken, false, false);
 
             // The new key is only available after Commit.
             return new Response<int>(contactRelation.PkfCRMContactRelation);

@@ -5,7 +5,6 @@ using CleanArchitecture.Application.Features;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.General;
 using Resources;
-using static CleanArchitecture.Application.Authorization.Constants;
 using Microsoft.EntityFrameworkCore;
 
 
@@ -57,7 +56,7 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
 
             _unitOfWork.CRMContactRelations.Delete(contactRelation);
 
-            await _unitOfWork.Commit(cancellationToken, shouldAudited: false, disableSaveChangesAuditing: false);
+            await _unitOfWork.Commit(cancellationToken, false, false);
 
             // Returns the key of the deleted row.
             return new Response<int>(contactRelation.PkfCRMContactRelation);

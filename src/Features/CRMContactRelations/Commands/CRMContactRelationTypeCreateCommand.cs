@@ -7,7 +7,6 @@ using CrmWebApi.Application.Common.Interfaces.General;
 using Resources;
 using CrmWebApi.Domain.Entities;
 using System.ComponentModel.DataAnnotations;
-using static CleanArchitecture.Application.Authorization.Constants;
 
 namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
 {
@@ -45,7 +44,7 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
             var item = _mapper.Map<CRMContactRelationType>(model);
 
             _unitOfWork.CRMContactRelationTypes.Insert(item);
-            await _unitOfWork.Commit(cancellationToken, shouldAudited: false, disableSaveChangesAuditing: false);
+            await _unitOfWork.Commit(cancellationToken, false, false);
 
             // The key is read after Commit, once the database has assigned it.
             return new Response<int>(item.PkfCRMContactRelationType);

@@ -6,7 +6,6 @@ using CrmWebApi.Application.Common.Dtos.CrmContactRelations;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.General;
 using Resources;
-using static CleanArchitecture.Application.Authorization.Constants;
 using Microsoft.EntityFrameworkCore;
 
 namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
@@ -91,7 +90,7 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
 
             _unitOfWork.CRMContactRelations.Update(contactRelation);
 
-            await _unitOfWork.Commit(cancellationToken, shouldAudited: false, disableSaveChangesAuditing: false);
+            await _unitOfWork.Commit(cancellationToken, false, false);
 
             return new Response<int>(contactRelation.PkfCRMContactRelation);
         }

@@ -1,10 +1,8 @@
 using AutoMapper;
-using CleanArchitecture.Application.Common.Exceptions;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
 using CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
 using Resources;
-using static CleanArchitecture.Application.Authorization.Constants;
 
 namespace CrmWebApi.Application.Features.CRMContactRelations.Queries
 {

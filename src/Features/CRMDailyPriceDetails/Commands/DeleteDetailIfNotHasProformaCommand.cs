@@ -9,7 +9,6 @@ using Resources;
 using Microsoft.EntityFrameworkCore;
 using CrmWebApi.Application.Common.Interfaces.General;
 using CrmWebApi.Domain.Entities;
-using CleanArchitecture.Domain.Entities;
 using CrmWebApi.Application.Common.Interfaces.Services.Sales;
 using System.Diagnostics.Contracts;
 

@@ -4,10 +4,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
-using CleanArchitecture.Application.Common.Dtos;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
-using CleanArchitecture.Application.Helpers.Uitilties.ExpressionBuilder;
 using CrmWebApi.Application.Common.Dtos.CrmDailyPriceDetails;
 using CrmWebApi.Application.Common.Dtos.CRMDailyPrices;
 using CrmWebApi.Application.Common.Interfaces;
@@ -51,7 +49,7 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
         {
             if (input == null || input.PkfProforma == 0)
                 return new Response<CheckExistancyRuleQueryDto>(null, new List<string>() { String.Format(Messages.Errors.IsRequired, "شناسه پیش فاکتور") });
-            var proforma = proformaService.SelectAll(selectStr: $" pkfProforma={input.PkfProforma}");
+            var proforma = proformaService.SelectAll(SearchStr: $" pkfProforma={input.PkfProforma}");
             // A first row whose id is zero is treated the same as no row.
             if (proforma == null || proforma.Count == 0 || proforma[0].pkfProforma == 0)
                 return new Response<CheckExistancyRuleQueryDto>(null, new List<string>() { String.Format(Messages.Errors.IsNotDefined, "پیش فاکتور با این شناسه") });

@@ -1,17 +1,12 @@
 using AutoMapper;
-using CleanArchitecture.Application.Common.Exceptions;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
-using CleanArchitecture.Application.Helpers.Uitilties.ExpressionBuilder;
 using CleanArchitecture.Domain;
 using CrmWebApi.Application.Common.Dtos.Goods;
-using CrmWebApi.Application.Common.Dtos.Proformas;
-using CrmWebApi.Application.Common.Dtos.Stores;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.Repository.EF;
 using CrmWebApi.Application.Common.Interfaces.Services.Sales;
 using CrmWebApi.Application.Common.Interfaces.Services.SqlRuns;
-using CrmWebApi.Application.Features.Proformas.Queries;
 using CrmWebApi.Domain;
 using CrmWebApi.Domain.Entities;
 using MediatR;

@@ -3,14 +3,11 @@ using AutoMapper.QueryableExtensions;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
 using CrmWebApi.Application.Common.Dtos.CRMDailyPrices;
-using CrmWebApi.Application.Common.Extentions;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.General;
 using CrmWebApi.Application.Common.Interfaces.Services.Helpers;
 using CrmWebApi.Application.Common.Interfaces.Services.Sales;
 using CrmWebApi.Application.Common.Interfaces.Services.SqlRuns;
-using CrmWebApi.Application.Common.Interfaces.Services.StatiscData;
-using CrmWebApi.Domain.Enums.SylerioEnumurator;
 using CrmWebApi.Infrastructure.Helpers;
 using Microsoft.EntityFrameworkCore;
 using Resources;
@@ -206,7 +203,7 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
          + " left join CrmDailyPriceDetail dpd on dpd.FkfCrmDailyPrice=p.FkfCRMDailyPrice "
          + " and p.FkfProject=dpd.FkfProject and pd.FkfStore=dpd.FkfStore and pd.FkfGoods=dpd.FkfGood "
         +
-            $@" where p.FkfCRMDailyPrice={pkfDailyPrice} and p.FkfProject={fkfProject} and pd.FkfStore={fkfStore} and pd.FkfGoods={fkfGood}");
+            $@" where p.FkfCRMDailyPrice={pkfDailyPrice} and p.FkfProject={fkfProject} and pd.FkfStore={fkfStore} and pd.FkfGoods={fkfGood}", CancellationToken.None);
 
             // bigint comes back boxed as long, so the direct cast matches the CAST in the query.
             long remain = (long)data.FirstOrDefault()["remain"];

@@ -5,15 +5,11 @@ using System.Threading.Tasks;
 using AutoMapper;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
-using CleanArchitecture.Application.Features.CleanArchitecture.Application.Features;
-using CrmWebApi.Application.Common.Dtos.AuthenticationUser;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
 using CrmWebApi.Application.Common.Interfaces.Repository.EF;
 using CrmWebApi.Application.Common.Interfaces.Services.Sales;
-using CrmWebApi.Application.Features.BaseInfos.ValueGoods.Queries;
 using CrmWebApi.Application.Features.CRMDailyPriceByIds.Queries;
-using CrmWebApi.Application.Features.Proformas.Queries;
 using CrmWebApi.Domain.Entities;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
@@ -107,7 +103,7 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
             }
 
             // انبار
-            var dt= this._storeHouseService.GetReportGoodReport(storeId: mdl.FkfStore, ValueGoodId: mdl.FkfGood, ValueProjectId: mdl.FkfProject, year: input.GetAccYear() );
+            var dt= this._storeHouseService.GetReportGoodReport(fkfStore: mdl.FkfStore, fkfGood: mdl.FkfGood, fkfProject: mdl.FkfProject, accYear: input.GetAccYear() );
             // Stock figures are copied only when the report returns a row. Otherwise amount1 and
             // amountMandehProject keep their mapped values.
             if(dt!=null)

@@ -10,20 +10,15 @@ using CrmWebApi.Application.Common.Interfaces.Services.WorkflowRuntimes;
 using CrmWebApi.Application.Common.Interfaces.Services.Cashes;
 using CrmWebApi.Application.Common.Interfaces.Services.SqlRuns;
 using CrmWebApi.Application.Features.CrmPayRequestDetails.Queries;
-using CrmWebApi.Application.Common.Shared.Enums;
 
 using System.Threading.Tasks;
 using System.Threading;
 using System;
-using CrmWebApi.Application.Features.GenDocuments.Queries.GetById;
 using CrmWebApi.Application.Common.Dtos.GenDocuments;
 using CrmWebApi.Application.Features.GenDocuments.Commands.Create;
 using System.IO;
-using CrmWebApi.Domain.Common;
 using System.Collections.Generic;
-using CrmWebApi.Application.Common.Dtos.GenDocument;
 using Newtonsoft.Json;
-using CrmWebApi.Application.Features.GenDocuments.Commands.Update;
 
 namespace CrmWebApi.Application.Features.CrmPayRequestDetails.Commands
 {

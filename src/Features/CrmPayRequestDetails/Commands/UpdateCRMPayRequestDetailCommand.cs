@@ -8,7 +8,6 @@ using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.General;
 using CrmWebApi.Application.Common.Interfaces.Services.WorkflowRuntimes;
 using CrmWebApi.Application.Features.CrmPayRequestDetails.Queries;
-using CrmWebApi.Application.Common.Shared.Enums;
 
 using System.Threading.Tasks;
 using System.Threading;

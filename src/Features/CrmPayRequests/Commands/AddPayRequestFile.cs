@@ -1,18 +1,14 @@
 using System;
 using AutoMapper;
-using CleanArchitecture.Application.Common.Interfaces.Persistence;
 using CleanArchitecture.Application.Common.Models;
-using CleanArchitecture.Domain.Events.Customers;
 using CrmWebApi.Application.Common.Dtos.GenDocuments;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.General;
 using CrmWebApi.Application.Common.Interfaces.Services.WorkflowRuntimes;
-using CrmWebApi.Application.Features.CheckingAccountDetails.Command.Create;
 using CrmWebApi.Application.Features.CrmPayRequests.Queries;
 using CrmWebApi.Application.Features.GenDocuments.Commands.Create;
 using CrmWebApi.Domain.Entities;
 using MediatR;
-using Sadra.DynamicGrid.Extensions;
 
 namespace CrmWebApi.Application.Features.CrmPayRequests.Commands;
 

@@ -1,26 +1,16 @@
 using FluentValidation;
 using AutoMapper;
-using CleanArchitecture.Application.Common.Interfaces.Persistence;
 using CleanArchitecture.Application.Common.Models;
-using CrmWebApi.Application.Features.CheckingAccountDetails.Command.Create;
 using CrmWebApi.Domain.Entities;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using CrmWebApi.Application.Common.Interfaces;
-using CrmWebApi.Domain.Events.CheckingAccountDetails.Create;
-using CrmWebApi.Application.Features.FinancialDocuments.Queries.GetFinancialDocumentFull;  
-using CrmWebApi.Application.Common.Enums;
 using Microsoft.Extensions.Logging;
 using CrmWebApi.Application.Common.Interfaces.General;
 using RavandEngine.Application.Interfaces;
-using RavandEngine.Application.Features.Workflows.Queries.GetPhaseActions;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using CleanArchitecture.Application.Features.Customers.Notification;
-using CleanArchitecture.Application.Common.Interfaces.Services;
-using RavandEngine.Domain.Enums;
-using CrmWebApi.Application.Features.FinancialDocuments.Commands.Create;
 using RavandEngine.Domain.Entities;
 
 namespace CrmWebApi.Application.Features.CrmPayRequests.Commands;
@@ -59,7 +49,7 @@ public class CancelCrmPayRequestCommandHandler : IRequestHandler<CancelCrmPayReq
             .FirstOrDefaultAsync(r => r.PkfCrmPayRequest == request.PkfCrmPayRequest);
         CrmPayRequest!.FkfStatus = 3;
 
-        await _unitOfWork.Commit(cancellationToken, changeUserId: false, authorization: false);
+        await _unitOfWork.Commit(cancellationToken, false, false);
         return new Response<int>(0);
     }
 }

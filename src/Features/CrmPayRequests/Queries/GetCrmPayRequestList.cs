@@ -4,7 +4,6 @@ using AutoMapper;
 using CleanArchitecture.Application.Common.Models;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.General;
-using CrmWebApi.Application.Features.FrmBasicInfoes.Queries.FrmCoreList;
 using MediatR;
 
 namespace CrmWebApi.Application.Features.CrmPayRequests.Queries;

@@ -4,15 +4,11 @@ using CrmWebApi.Application.Common.Dtos.CRMRequestGoods;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
 using CrmWebApi.Application.Common.Interfaces.Services.Sales;
-using General_Entity.Dtos._ProjectDto;
 using Microsoft.EntityFrameworkCore;
 using Resources;
-using Sale_Entity.Dtos.CRMRequestGoods;
 using AutoMapper;
 using Microsoft.Extensions.Logging;
 using Sadra.DynamicGrid;
-using Sale_Entity.DomainModels.Entity.Sales;
-using Sale_Entity.Dtos.CrmRequestGoods;
 
 namespace CrmWebApi.Application.Features.CrmRequestGoodByIds.Queries
 {

@@ -5,7 +5,6 @@ using CrmWebApi.Domain.Entities;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using RavandEngine.Application.Interfaces;
-using Sale_Entity.Dtos.CRMRequestGoods;
 
 namespace CrmWebApi.Application.Features.CrmRequestGoods.Commands
 {

@@ -4,7 +4,6 @@ using CrmWebApi.Application.Common.Interfaces.General;
 using CrmWebApi.Domain.Entities;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
-using RavandEngine.Application.Dtos.Workflow;
 using RavandEngine.Application.Interfaces;
 using Resources;
 

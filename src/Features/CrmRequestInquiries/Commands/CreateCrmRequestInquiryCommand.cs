@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CleanArchitecture.Application.Common.Exceptions;
 using CleanArchitecture.Application.Common.Interfaces;
 using CleanArchitecture.Application.Common.Models;
 using CrmWebApi.Application.Common.Interfaces;

@@ -112,30 +112,30 @@ public class UpdateCrmRequestInquiryCommandHandler : IRequestHandler<UpdateCrmRe
     {
         // Zero usance is accepted; only negative values are rejected.
         if (request.Usance < 0)
-            return new Response<int>(0, new() { string.Format(Resources.Messages.Errors.GreaterThanZero, " مدت سررسید ") });
+            return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.GreaterThanZero, " مدت سررسید ") });
 
         if (request.UsanceSupplier < 0)
-            return new Response<int>(0, new() { string.Format(Resources.Messages.Errors.GreaterThanZero, "  مدت سررسید تامین کننده ") });
+            return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.GreaterThanZero, "  مدت سررسید تامین کننده ") });
 
         if (request.FkfStore == 0)
-            return new Response<int>(0, new() { string.Format(Resources.Messages.Errors.NotFoundObject, " انبار با شناسه " + request.FkfStore) });
+            return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.NotFoundObject, " انبار با شناسه " + request.FkfStore) });
 
         // A null FkfContact passes this check because null == 0 is false.
         if (request.FkfContact == 0)
-            return new Response<int>(0, new() { string.Format(Resources.Messages.Errors.NotFoundObject, " مخاطب با شناسه " + request.FkfContact) });
+            return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.NotFoundObject, " مخاطب با شناسه " + request.FkfContact) });
 
         if (request.Details.Count == 0)
-            return new Response<int>(0, new() { string.Format(Resources.Messages.Errors.AtLeastMustHaveOneDetail, " درخواست استعلام واسطه ای ") });
+            return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.AtLeastMustHaveOneDetail, " درخواست استعلام واسطه ای ") });
 
         // Only Amount1 is checked here. BuyFee and FinalFee are checked only when a proforma is
         // regenerated, and that check throws after the new lines are already committed.
         if (request.Details.Count(r => r.Amount1 <= 0) > 0)
-            return new Response<int>(0, new() { string.Format(Resources.Messages.Errors.GreaterThanZero, " مقدار واحد اصلی ") });
+            return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.GreaterThanZero, " مقدار واحد اصلی ") });
 
         // Details are included so the existing lines can be deleted below.
         var inquiry = await _context.CrmRequestInquiries.GetAll.Include(i => i.Details).FirstOrDefaultAsync(i => i.PkfCrmRequestInquiry == request.PkfCrmRequestInquiry, cancellationToken);
         if (inquiry == null)
-            return new Response<int>(0, new() { string.Format(Resources.Messages.Errors.NotFoundObject, request.PkfCrmRequestInquiry) });
+            return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.NotFoundObject, request.PkfCrmRequestInquiry) });
 
         var dto = request; 
         inquiry.FkfContact = dto.FkfContact;

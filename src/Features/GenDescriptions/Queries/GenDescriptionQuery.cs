@@ -1,10 +1,6 @@
 using System.Collections.Generic;
-using CleanArchitecture.Application.Common.Dtos.EmployeeTimeSheets;
-using CleanArchitecture.Application.Common.Helpers.DynamicQueries;
 using CleanArchitecture.Application.Common.Models;
-using CrmWebApi.Application.Common.Dtos.EmployeeTimeSheets;
 using CrmWebApi.Application.Common.Dtos.GenDescriptions;
-using CrmWebApi.Domain.Mapped;
 using MediatR;
 
 namespace CrmWebApi.Application.Features.GenDescriptions.Queries

@@ -4,7 +4,6 @@ using CleanArchitecture.Application.Common.Mappings;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
 using CrmWebApi.Application.Common.Dtos.Base;
-using CrmWebApi.Application.Common.Dtos.Parts;
 using CrmWebApi.Application.Common.Interfaces;
 using MediatR;
 

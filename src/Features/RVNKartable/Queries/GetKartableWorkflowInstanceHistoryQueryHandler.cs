@@ -1,11 +1,9 @@
 using AutoMapper;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
-using CrmWebApi.Application.Common.Enums;
 using CrmWebApi.Application.Common.Extensions;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Dtos.RvnKartable;
-using CrmWebApi.Domain.Entity;
 using Newtonsoft.Json;
 using CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
 

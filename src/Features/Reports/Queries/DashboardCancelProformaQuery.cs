@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using AutoMapper;
 using CleanArchitecture.Application.Common.Models;
-using CleanArchitecture.Application.Wrappers;
-using CrmWebApi.Application.Common.Enums;
 using CrmWebApi.Application.Common.Extensions;
 using CrmWebApi.Application.Common.Interfaces;
 using MediatR;
-using RavandEngine.Domain.Entity;
-using CrmWebApi.Domain.Entity;
 using CleanArchitecture.Application.Features;
 
 using CrmWebApi.Application.Common.Dtos.ReportDocs;

@@ -2,7 +2,6 @@ using CleanArchitecture.Application.Common.Models;
 using MediatR;
 using Sadra.DynamicGrid;
 using CrmWebApi.Application.Common.Dtos.Reports;
-using CrmWebApi.Application.Common.Dtos.ViewModel;
 
 namespace CrmWebApi.Application.Features.Reports.Queries
 {

@@ -3,24 +3,15 @@ using CleanArchitecture.Application.Common.Models;
 using CrmWebApi.Application.Common.Dtos.Commons;
 using CrmWebApi.Application.Common.Dtos.ReportDocs;
 using CrmWebApi.Application.Common.Interfaces;
-using CrmWebApi.Application.Common.Interfaces.Services.Commons;
-using CrmWebApi.Application.Common.Interfaces.Services.Identity;
 using CrmWebApi.Application.Common.Interfaces.Services.SqlRuns;
-using CrmWebApi.Application.Features.Commons.Queries.GetAll;
-using CrmWebApi.Application.Features.Transactions;
-using CrmWebApi.Application.Features.Reports.Queries.GetAll;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using RavandEngine.Application.Dynamic;
-using Sadra.DynamicGrid.Common.Enums;
 using System.ComponentModel.DataAnnotations;
 using System.Reflection.PortableExecutable;
 using System.Resources;
 using CleanArchitecture.Application.Features;
-using CrmWebApi.Application.Common.Dtos.Docs;
-using CrmWebApi.Application.Common.Interfaces.Services.Docs;
 
 namespace CrmWebApi.Application.Features.Reports.Queries;
 

@@ -2,7 +2,6 @@ using System.Data;
 using AutoMapper;
 using CleanArchitecture.Application.Common.Interfaces;
 using CleanArchitecture.Application.Common.Models;
-using CleanArchitecture.Application.Extensions;
 using CleanArchitecture.Application.Features;
 using CleanArchitecture.Domain.Enums;
 using CrmWebApi.Application.Common.Interfaces;

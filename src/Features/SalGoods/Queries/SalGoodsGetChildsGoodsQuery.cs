@@ -3,8 +3,6 @@ using AutoMapper;
 using CleanArchitecture.Application.Common.Models;
 using CrmWebApi.Application.Common.Dtos.Sales;
 using CrmWebApi.Application.Common.Interfaces;
-using static CleanArchitecture.Application.Common.Exceptions.Handler.FluentValidationException;
-using CleanArchitecture.Application.Common.Exceptions;
 using CleanArchitecture.Application.Common.Interfaces.Repository;
 using CleanArchitecture.Application.Common.Mappings;
 using MediatR;

@@ -1,8 +1,6 @@
 using AutoMapper;
 using CleanArchitecture.Application.Common.Mappings;
 using CleanArchitecture.Application.Common.Models;
-using CrmWebApi.Application.Common.Dtos.Ranks;
-using CrmWebApi.Application.Common.Dtos.SalDetailProformas.Nested;
 using CrmWebApi.Application.Common.Dtos.SalProformas;
 using CrmWebApi.Application.Common.Interfaces;
 using MediatR;
@@ -22,13 +20,11 @@ using System.Threading.Tasks;
 using AutoMapper;
 using CleanArchitecture.Application.Common.Mappings;
 using CleanArchitecture.Application.Common.Models;
-using CrmWebApi.Application.Common.Dtos.SalDetailProformas.Nested;
 using CrmWebApi.Application.Common.Dtos.SalProformas;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Domain.Entities;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
-using CrmWebApi.Application.Common.Exceptions;
 using CrmWebApi.Domain.Entities;
 using CleanArchitecture.Application.Features;
 

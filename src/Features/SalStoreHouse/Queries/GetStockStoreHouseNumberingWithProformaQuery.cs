@@ -11,10 +11,8 @@ using System.Data;
 using System.Threading;
 using System.Threading.Tasks;
 using AutoMapper;
-using CleanArchitecture.Application.Common.Exceptions;
 using CleanArchitecture.Application.Common.Mappings;
 using CleanArchitecture.Application.Common.Models;
-using CR.ReceptionOnlines.Application.Common.Exceptions;
 using CrmWebApi.Application.Common.Dtos.SalStoreHouse;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.Repository;
@@ -26,7 +24,6 @@ using CleanArchitecture.Application.Features;
 using CrmWebApi.Application.Common.Dtos.SalStoreHouse;
 using CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
 using MediatR;
-using Resources.Exceptions;
 using Resources.Messages;
 
 namespace CrmWebApi.Application.Features.SalStoreHouse.Queries;

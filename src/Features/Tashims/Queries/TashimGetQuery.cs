@@ -4,7 +4,6 @@ using CrmWebApi.Application.Common.Dtos.GenTreaters;
 using CrmWebApi.Application.Common.Dtos.Tashims;
 using CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
 using CrmWebApi.Application.Common.Interfaces.Services.Tashims;
-using CrmWebApi.Application.Common.Interfaces.TashimHandling;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,17 +20,12 @@ using CrmWebApi.Application.Common.Dtos.Tashims;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
 using CrmWebApi.Application.Common.Interfaces.Services.Tashims;
-using CrmWebApi.Application.Common.Interfaces.TashimHandling;
 using MediatR;
-using Sadra.DynamicGrid.Dtos;
-using Sadra.DynamicGrid.Enumeratoins;
-using Sadra.DynamicGrid.Filtering;
 using CleanArchitecture.Application.Features;
 using CrmWebApi.Application.Common.Dtos.GenTreaters;
 using CrmWebApi.Application.Common.Dtos.Tashims;
 using CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
 using CrmWebApi.Application.Common.Interfaces.Services.Tashims;
-using CrmWebApi.Application.Common.Interfaces.TashimHandling;
 
 namespace CrmWebApi.Application.Features.Tashims.Queries;
 /// <summary>

@@ -1,9 +1,6 @@
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
-using CrmWebApi.Application.Common.Dtos.BaseInfoDefs;
-using CrmWebApi.Application.Common.Dtos.Sale;
 using CrmWebApi.Application.Common.Dtos.TaskForms;
-using CrmWebApi.Application.Common.Dtos.TaskPersons;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Domain.Entities;
 using CleanArchitecture.Application.Common.Models;

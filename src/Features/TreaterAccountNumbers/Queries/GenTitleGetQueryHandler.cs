@@ -4,7 +4,6 @@ using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.Services.Treater;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
-using CrmWebApi.Application.Common.Dtos.TreaterAccountNumbers;
 using CrmWebApi.Application.Common.Dtos.Base;
 using MediatR;
 

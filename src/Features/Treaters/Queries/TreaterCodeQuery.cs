@@ -1,7 +1,6 @@
 using AutoMapper;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
-using CrmWebApi.Application.Common.Dtos.Treaters;
 using MediatR;
 using System.Threading;
 using System.Threading.Tasks;

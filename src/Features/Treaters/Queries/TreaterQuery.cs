@@ -5,7 +5,6 @@ using CrmWebApi.Application.Common.Interfaces.Services.Treater;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
 using MediatR;
-using CrmWebApi.Domain.Entities.CRMBase;
 using CrmWebApi.Domain.Enums;
 
 namespace CrmWebApi.Application.Features.Treaters.Queries;

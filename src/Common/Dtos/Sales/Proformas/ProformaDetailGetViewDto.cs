@@ -1,6 +1,6 @@
 using AutoMapper;
 using CleanArchitecture.Application.Common.Mappings;
-using Sale.Entity;
+using ProformaDetail = CrmWebApi.Domain.Entities.SalProformaDetail;
 
 namespace CrmWebApi.Application.Common.Dtos.Sales.Proformas
 {

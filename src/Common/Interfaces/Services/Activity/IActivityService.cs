@@ -1,11 +1,8 @@
 using CleanArchitecture.Application.Common.Models;
 using CrmWebApi.Application.Common.Dtos.ACTKartable;
-using CrmWebApi.Application.Common.Dtos.Files.Document;
-using CrmWebApi.Application.Common.Dtos.GeneralTypes;
 using CrmWebApi.Application.Common.Dtos.Sales;
 using CrmWebApi.Application.Common.Dtos.Weights;
 using CrmWebApi.Application.Common.Interfaces.Services.Sales;
-using CrmWebApi.Application.Common.Models;
 
 namespace CrmWebApi.Application.Common.Interfaces.Services.Activity;
 

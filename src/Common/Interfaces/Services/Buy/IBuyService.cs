@@ -1,5 +1,4 @@
 using CleanArchitecture.Application.Common.Models;
-using CrmWebApi.Application.Common.Dtos.Files.Document;
 using CrmWebApi.Application.Common.Dtos.Sales;
 
 namespace CrmWebApi.Application.Common.Interfaces.Services.Buy;

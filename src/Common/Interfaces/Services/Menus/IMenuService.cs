@@ -1,3 +1,4 @@
+using CrmWebApi.Application.Common.Dtos.MenuFavourites;
 using CrmWebApi.Application.Common.Dtos.Menus;
 using CrmWebApi.Domain.Entities;
 

@@ -2,7 +2,8 @@ using CrmWebApi.Application.Common.Dtos.CRMContact;
 using CrmWebApi.Application.Common.Dtos.Sales;
 using CrmWebApi.Application.Common.Dtos.Sales.Proformas;
 using CrmWebApi.Infrastructure.Helpers;
-using Sale.Entity;
+using SalProforma = CrmWebApi.Domain.Entities.SalProforma;
+using Store = CrmWebApi.Domain.Entities.SalStore;
 
 namespace CrmWebApi.Application.Common.Interfaces.Services.Sales;
 

@@ -1,4 +1,3 @@
-using CrmWebApi.Domain.Entities.CrmMarketting;
 
 namespace CrmWebApi.Application.Common.Interfaces.Services.Sales
 {

@@ -9,8 +9,6 @@ using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Dtos.CRMTreaterInformationForm.RelatedDTOs;
 using CrmWebApi.Domain.Entities;
 using Resources;
-using CrmWebApi.Application.Features.CRMCamaignTreater.Commands.Update;
-using CrmWebApi.Application.Features.SettingTime.Commands;
 using FluentValidation;
 
 namespace CrmWebApi.Application.Features.CRMCamaignTreater.Commands.Create;

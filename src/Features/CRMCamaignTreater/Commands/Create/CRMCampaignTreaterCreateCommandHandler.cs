@@ -8,6 +8,7 @@ using Microsoft.EntityFrameworkCore;
 using System.Security.Cryptography;
 
 namespace CrmWebApi.Application.Features.CRMCamaignTreater.Commands.Create;
+using CRMContact = CrmWebApi.Domain.Entities.CRMContact;
 
 public class CRMCampaignTreaterCreateCommandHandler : BaseRequestHandler<CRMCampaignSessionCreateCommand, Response<int>>
 {

@@ -13,6 +13,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace CrmWebApi.Application.Features.CRMCamaignTreater.Commands.Create
 {
+    using CRMContact = CrmWebApi.Domain.Entities.CRMContact;
     /// <summary>
     /// Updates the campaign session, its customer contact and property values, related persons and
     /// attachments. Each stage commits on its own, so a failure midway leaves the earlier stages

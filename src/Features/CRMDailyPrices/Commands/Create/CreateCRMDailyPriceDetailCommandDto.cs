@@ -1,7 +1,4 @@
-using CleanArchitecture.Application.Common.Extensions;
 using CleanArchitecture.Application.Common.Models;
-using CrmWebApi.Application.Common.Exceptions;
-using CrmWebApi.Application.Common.Extentions;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.General;
 using CrmWebApi.Infrastructure.Helpers;

@@ -1,6 +1,4 @@
 using CleanArchitecture.Application.Common.Models;
-using CleanArchitecture.Domain.Entities.Common;
-using CrmWebApi.Application.Common.Dtos.Sales.CRMDailyPrices;
 using CrmWebApi.Application.Common.Dtos.Sales.Proformas;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.General;

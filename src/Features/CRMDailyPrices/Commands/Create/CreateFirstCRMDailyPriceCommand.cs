@@ -2,7 +2,6 @@ using AutoMapper;
 using CleanArchitecture.Application.Common.Mappings;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
-using CleanArchitecture.Domain.Common;
 using CrmWebApi.Application.Common.Dtos.CRMDailyPrices;
 using CrmWebApi.Application.Common.Dtos.CrmDailyPriceDetails;
 using CrmWebApi.Application.Common.Extensions;

@@ -1,11 +1,8 @@
 using AutoMapper;
 using CrmWebApi.Application.Common.Interfaces.General;
-using CleanArchitecture.Application.Common.Interfaces.Query;
 using CrmWebApi.Application.Common.Interfaces;
 using CleanArchitecture.Application.Common.Models;
-using CleanArchitecture.Application.Common.Tools.ES;
 using CleanArchitecture.Application.Features;
-using CleanArchitecture.Domain.Events;
 using MediatR;
 using System.ComponentModel.DataAnnotations;
 using CrmWebApi.Application.Common.Interfaces.Services.Sales;

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations.Schema;
 using CleanArchitecture.Application.Common.Models;
-using CrmWebApi.Domain.Entities.Sale;
 using MediatR;
 
 namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create

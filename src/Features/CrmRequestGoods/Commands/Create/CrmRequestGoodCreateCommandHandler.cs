@@ -1,12 +1,10 @@
 using AutoMapper;
-using CleanArchitecture.Application.Common.Dtos;
 using CleanArchitecture.Application.Common.Interfaces;
 using CleanArchitecture.Application.Common.Mappings;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
 using CrmWebApi.Application.Common.Dtos.CRMRequestGoods;
 using CrmWebApi.Application.Common.Interfaces;
-using CrmWebApi.Domain.ConstDomains;
 using CrmWebApi.Domain.Entities;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
@@ -21,8 +19,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using CrmWebApi.Application.Common.Interfaces.General;
 using CrmWebApi.Application.Features.CRMContact.Queries;
-using Sale_Entity.DTOs.Pro.BaseInformation.BaseTafsilis;
-using CrmWebApi.Application.Features.BaseTafsilis.Queries;
 
 namespace CrmWebApi.Application.Features.CrmRequestGoods.Commands.Create;
 

@@ -6,7 +6,6 @@ using CrmWebApi.Application.Common.Dtos.GenDocuments;
 using CrmWebApi.Application.Common.Dtos.Sales.Proformas;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.Services.Sales;
-using CrmWebApi.Application.Features.Proformas.Queries;
 using CrmWebApi.Domain.Entities;
 using MediatR;
 using Newtonsoft.Json;

@@ -1,7 +1,6 @@
 using AutoMapper;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
-using CleanArchitecture.Domain.Entities;
 using CrmWebApi.Application.Common.Dtos.GenWebFormConfigs;
 using CrmWebApi.Application.Common.Dtos.GenWebFormFieldConfigs;
 using CrmWebApi.Application.Common.Interfaces;

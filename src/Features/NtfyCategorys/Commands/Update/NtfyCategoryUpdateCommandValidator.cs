@@ -1,5 +1,4 @@
 using FluentValidation;
-using CrmWebApi.Domain.Core.Enums;
 
 namespace CrmWebApi.Application.Features.NtfyCategorys.Commands.Update
 {

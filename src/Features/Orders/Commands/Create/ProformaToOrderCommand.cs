@@ -1,10 +1,7 @@
 using AutoMapper;
-using CleanArchitecture.Application.Common.Exceptions;
 using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
-using CrmWebApi.Application.Common.Dtos.Orders.Models;
 using CrmWebApi.Application.Common.Interfaces;
-using CrmWebApi.Application.Common.Interfaces.Repositories.Sales;
 using CrmWebApi.Application.Common.Interfaces.Services.Sales;
 using CrmWebApi.Domain.Entities;
 using MediatR;

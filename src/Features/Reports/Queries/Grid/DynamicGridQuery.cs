@@ -1,7 +1,6 @@
 using System.Data;
 using CleanArchitecture.Application.Common.Interfaces;
 using CleanArchitecture.Application.Common.Models;
-using CleanArchitecture.Application.Extensions;
 using CleanArchitecture.Application.Features;
 using CleanArchitecture.Domain.Enums;
 using CrmWebApi.Application.Common.Dtos.Reports;

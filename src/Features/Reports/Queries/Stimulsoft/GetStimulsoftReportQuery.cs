@@ -3,7 +3,6 @@ using System.Dynamic;
 using AutoMapper;
 using CleanArchitecture.Application.Common.Interfaces;
 using CleanArchitecture.Application.Common.Models;
-using CleanArchitecture.Application.Extensions;
 using CleanArchitecture.Application.Features;
 using CleanArchitecture.Domain.Enums;
 using CrmWebApi.Application.Common.Interfaces;

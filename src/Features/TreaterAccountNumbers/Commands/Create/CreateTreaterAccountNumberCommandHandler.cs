@@ -4,7 +4,6 @@ using CleanArchitecture.Application.Features;
 using MediatR;
 using AutoMapper;
 using CrmWebApi.Application.Common.Dtos.GenTreaters;
-using CrmWebApi.Application.Common.Dtos.TreaterAccountNumbers;
 
 namespace CrmWebApi.Application.Features.TreaterAccountNumbers.Commands.Create;
 /// <summary>

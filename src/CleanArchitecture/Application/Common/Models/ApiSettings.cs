@@ -1,0 +1,5 @@
+namespace CleanArchitecture.Application.Common.Models;
+
+public class ApiSettings
+{
+}

@@ -1,0 +1,7 @@
+namespace CleanArchitecture.Domain.Enums;
+
+public enum CacheTech
+{
+    Memory,
+    Hybrid
+}

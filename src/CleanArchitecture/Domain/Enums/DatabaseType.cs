@@ -1,0 +1,6 @@
+namespace CleanArchitecture.Domain.Enums;
+
+public enum DatabaseType
+{
+    Primary
+}

@@ -1,0 +1,6 @@
+namespace CrmWebApi.Application.Common.Constants.Entities;
+
+public enum ProFormaStatus
+{
+    CreateProForma = 1
+}

@@ -1,0 +1,5 @@
+namespace CrmWebApi.Application.Common.Dtos.Base;
+
+public class GetSecurityDto
+{
+}

@@ -1,0 +1,8 @@
+namespace CrmWebApi.Application.Common.Dtos.CRMContact;
+
+/// <summary>
+/// Input of IProformaService.ChangeContactOfProformaAsync. No code reads or sets a member yet.
+/// </summary>
+public class CRMContactAssignToTreaterDto
+{
+}

@@ -1,0 +1,12 @@
+using CleanArchitecture.Application.Common.Interfaces.Repository.Base;
+using CrmWebApi.Domain.Entities;
+
+namespace CrmWebApi.Application.Common.Interfaces;
+
+/// <summary>
+/// The unit of work most handlers take: every ISylerioUnitOfWork member plus the contacts' tree access.
+/// </summary>
+public interface ISadraUnitOfWork : ISylerioUnitOfWork
+{
+    IRepository<ContactTreeDataInfo> ContactTreeDataInfo { get; }
+}

@@ -1,0 +1,7 @@
+using CleanArchitecture.Application.Common.Interfaces.Repository.Dapper;
+
+namespace CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
+
+public interface ITashimDapperRepository : IDapperRepository<object>
+{
+}

@@ -1,0 +1,9 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace CrmWebApi.Domain.Entities;
+
+public class ACTActivity
+{
+    [Key]
+    public int PkfActivity { get; set; }
+}

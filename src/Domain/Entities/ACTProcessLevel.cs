@@ -1,0 +1,9 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace CrmWebApi.Domain.Entities;
+
+public class ACTProcessLevel
+{
+    [Key]
+    public int PkfProcessLevel { get; set; }
+}

@@ -1,0 +1,9 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace CrmWebApi.Domain.Entities;
+
+public class ACTProcessLevelStatus
+{
+    [Key]
+    public int PkfProcessLevelStatus { get; set; }
+}

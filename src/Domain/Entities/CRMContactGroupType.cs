@@ -1,0 +1,11 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace CrmWebApi.Domain.Entities;
+
+public class CRMContactGroupType
+{
+    [Key]
+    public int PKFContactGroupType { get; set; }
+
+    public string? GroupTitle { get; set; }
+}

@@ -1,0 +1,11 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace CrmWebApi.Domain.Entities;
+
+public class CRMContactProperty
+{
+    [Key]
+    public int PKFProperty { get; set; }
+
+    public string? Title { get; set; }
+}

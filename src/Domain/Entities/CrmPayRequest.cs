@@ -1,0 +1,11 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace CrmWebApi.Domain.Entities;
+
+public class CrmPayRequest
+{
+    [Key]
+    public int PkfCrmPayRequest { get; set; }
+
+    public int FkfStatus { get; set; }
+}

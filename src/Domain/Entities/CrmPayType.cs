@@ -1,0 +1,9 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace CrmWebApi.Domain.Entities;
+
+public class CrmPayType
+{
+    [Key]
+    public int PkfCrmPayType { get; set; }
+}

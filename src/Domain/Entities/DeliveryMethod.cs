@@ -1,0 +1,6 @@
+namespace CrmWebApi.Domain.Entities;
+
+public enum DeliveryMethod
+{
+    InMemoryOfSupplier = 1
+}

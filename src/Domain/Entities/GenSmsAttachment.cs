@@ -1,0 +1,9 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace CrmWebApi.Domain.Entities;
+
+public class GenSmsAttachment
+{
+    [Key]
+    public int PkfSmsAttachment { get; set; }
+}

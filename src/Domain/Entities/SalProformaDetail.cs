@@ -1,0 +1,51 @@
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace CrmWebApi.Domain.Entities;
+
+/// <summary>
+/// Proforma line (table salproformadetail). The code also names it Sale.Entity.ProformaDetail.
+/// Amount1 is in the goods' main unit, Amount2 in its secondary unit.
+/// </summary>
+public class SalProformaDetail
+{
+    [Key]
+    public int PkfProformaDetail { get; set; }
+    public int FkfProforma { get; set; }
+
+    [ForeignKey(nameof(FkfProforma))]
+    public virtual SalProforma? SalProforma { get; set; }
+
+    public int FkfStore { get; set; }
+    public int FkfGoods { get; set; }
+    public decimal Amount1 { get; set; }
+    public decimal Amount2 { get; set; }
+    public double Fee { get; set; }
+    public int CalcBase { get; set; }
+    public int DiscountP { get; set; }
+    public decimal DiscountPercent { get; set; }
+    public decimal DiscountPCur { get; set; }
+    public decimal FeeAgreement { get; set; }
+    public double FeeCurrency { get; set; }
+    public int CommisinFee { get; set; }
+    public int CarCount { get; set; }
+    public int? FkfContract { get; set; }
+    public bool PayOff { get; set; }
+    public bool Estimate { get; set; }
+    public int? FKFGoodType { get; set; }
+    public int? FkfUnit1 { get; set; }
+    public int? FkfUnit2 { get; set; }
+    public decimal WeigthM { get; set; }
+    public decimal WeightLength { get; set; }
+    public int? FkfCommodityGoods { get; set; }
+    public int? LockType { get; set; }
+    public string? LockSerialNumber { get; set; }
+    public bool? IsDirty { get; set; }
+    public bool? IsDeleted { get; set; }
+    public string? Memo { get; set; }
+    public string? Tracing { get; set; }
+    public string? ColorCar { get; set; }
+    public string? PowerCar { get; set; }
+    public string? CapacityCar { get; set; }
+    public string? GetDate { get; set; }
+}

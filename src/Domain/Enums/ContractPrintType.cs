@@ -1,0 +1,8 @@
+namespace CrmWebApi.Domain.Enums;
+
+public enum ContractPrintType
+{
+    InvoiceProforma,
+    CarryingBill,
+    InvoiceWithoutCommodity
+}

@@ -1,0 +1,12 @@
+namespace CrmWebApi.Application.Features.CrmPayRequests.Queries;
+
+/// <summary>
+/// A payment request as GetCrmPayRequestByIdQuery returns it.
+/// </summary>
+public class CrmPayRequestDto
+{
+    public int PkfCrmPayRequest { get; set; }
+    public int AccYear { get; set; }
+    public int Serial { get; set; }
+    public Guid? UID { get; set; }
+}

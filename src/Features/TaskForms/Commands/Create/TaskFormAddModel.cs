@@ -1,0 +1,6 @@
+namespace CrmWebApi.Application.Features.TaskForms.Commands.Create;
+
+public class TaskFormAddModel
+{
+    public string? Title { get; set; }
+}

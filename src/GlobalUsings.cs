@@ -1,0 +1,12 @@
+global using AutoMapper;
+global using AutoMapper.QueryableExtensions;
+global using CleanArchitecture.Application.Common.Mappings;
+global using CleanArchitecture.Application.Common.Models;
+global using CleanArchitecture.Application.Features;
+global using CrmWebApi.Application.Common.Interfaces;
+global using CrmWebApi.Application.Common.Interfaces.General;
+global using CrmWebApi.Application.Common.Dtos.CRMContactPropertyValues;
+global using MediatR;
+global using Microsoft.EntityFrameworkCore;
+global using Resources;
+global using Messages = Resources.Messages;

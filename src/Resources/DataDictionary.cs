@@ -1,0 +1,6 @@
+namespace Resources;
+
+public static class DataDictionary
+{
+    public static string Title => "عنوان";
+}

@@ -1,0 +1,80 @@
+using CrmWebApi.Application.Common.Mapping;
+using CrmWebApi.Infrastructure.Persistence;
+using CrmWebApi.Infrastructure.Services.Users;
+using CrmWebApi.WebApi;
+using FluentValidation;
+using Microsoft.AspNetCore.Authentication.JwtBearer;
+using Microsoft.AspNetCore.Diagnostics;
+using Microsoft.IdentityModel.Tokens;
+
+// The code keeps local (unspecified-kind) DateTime values, as it did on SQL Server.
+AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
+
+var builder = WebApplication.CreateBuilder(args);
+builder.Host.UseDefaultServiceProvider(options => options.ValidateOnBuild = false);
+var services = builder.Services;
+var configuration = builder.Configuration;
+var assembly = typeof(Program).Assembly;
+
+services.AddDbContext<CrmDbContext>(options => options
+    .UseNpgsql(configuration.GetConnectionString("Default"))
+    .UseLowerCaseNamingConvention());
+
+// Own implementations (CrmWebApi.Infrastructure.*) and the stand-ins (stubs/), each serving its interfaces
+// with one instance a request.
+foreach (var type in assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition
+    && !t.IsNested && (t.Namespace?.StartsWith("CrmWebApi.Infrastructure") == true || t.Namespace?.StartsWith("RavandEngine") == true)))
+{
+    var interfaces = type.GetInterfaces().Where(i => i.Namespace?.StartsWith("CrmWebApi.Application") == true
+        || i.Namespace?.StartsWith("CleanArchitecture") == true || i.Namespace?.StartsWith("RavandEngine") == true).ToList();
+    if (interfaces.Count == 0)
+        continue;
+    services.AddScoped(type);
+    foreach (var face in interfaces)
+        services.AddScoped(face, provider => provider.GetRequiredService(type));
+}
+services.AddSingleton<UserDirectory.UserDirectory>();
+
+services.AddMediatR(options =>
+{
+    options.RegisterServicesFromAssembly(assembly);
+    options.AddOpenBehavior(typeof(ValidationBehaviour<,>));
+});
+services.AddAutoMapper(options => options.AddProfile<MyMappingProfile>());
+services.AddValidatorsFromAssembly(assembly);
+
+services.AddAuthentication(JwtBearerDefaults.AuthenticationScheme).AddJwtBearer(options =>
+{
+    options.MapInboundClaims = false;
+    options.TokenValidationParameters = new TokenValidationParameters
+    {
+        ValidIssuer = configuration["Jwt:Issuer"],
+        ValidAudience = configuration["Jwt:Audience"],
+        IssuerSigningKey = UserLoginService.SigningKey(configuration)
+    };
+});
+services.AddAuthorization();
+services.AddControllers();
+
+var app = builder.Build();
+
+// A request that its validators reject is answered 400 with their messages, in the Response shape.
+app.UseExceptionHandler(handler => handler.Run(async context =>
+{
+    var error = context.Features.Get<IExceptionHandlerFeature>()?.Error;
+    context.Response.StatusCode = error is ValidationException ? StatusCodes.Status400BadRequest : StatusCodes.Status500InternalServerError;
+    var messages = error is ValidationException invalid
+        ? invalid.Errors.Select(e => e.ErrorMessage).ToList()
+        : new List<string> { error?.Message ?? "" };
+    await context.Response.WriteAsJsonAsync(new Response<object>(null, messages));
+}));
+app.UseAuthentication();
+app.UseAuthorization();
+app.MapControllers();
+
+using (var scope = app.Services.CreateScope())
+    await DatabaseInitializer.InitializeAsync(scope.ServiceProvider.GetRequiredService<CrmDbContext>());
+
+app.Run();
+
+public partial class Program;

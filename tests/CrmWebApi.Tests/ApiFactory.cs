@@ -1,0 +1,44 @@
+using System.Net.Http.Headers;
+using System.Net.Http.Json;
+using System.Text.Json;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Npgsql;
+
+namespace CrmWebApi.Tests;
+
+/// <summary>
+/// The real program, hosted once for all tests on a fresh database of the local PostgreSQL.
+/// </summary>
+public class ApiFactory : WebApplicationFactory<Program>
+{
+    public static readonly string Database = Environment.GetEnvironmentVariable("CRM_TEST_DATABASE") ?? "crm_test";
+    private const string Server = "Host=127.0.0.1;Port=5432;Username=crm;Password=crm";
+
+    public static readonly JsonSerializerOptions Json = new(JsonSerializerDefaults.Web);
+
+    public ApiFactory()
+    {
+        using var connection = new NpgsqlConnection(Server + ";Database=crm");
+        connection.Open();
+        using var command = new NpgsqlCommand($"drop database if exists {Database} with (force); create database {Database}", connection);
+        command.ExecuteNonQuery();
+    }
+
+    protected override void ConfigureWebHost(IWebHostBuilder builder)
+        => builder.UseSetting("ConnectionStrings:Default", $"{Server};Database={Database}");
+
+    /// <summary>A client signed in as the given user of appsettings.json, working in the given accounting year.</summary>
+    public async Task<HttpClient> SignedInClient(string userName = "admin", string password = "admin123", int accYear = 1403)
+    {
+        var client = CreateClient();
+        var login = await client.PostAsJsonAsync("api/Users/Login", new { userName, password });
+        var body = await login.Content.ReadFromJsonAsync<JsonElement>();
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", body.GetProperty("data").GetProperty("token").GetString());
+        client.DefaultRequestHeaders.Add("AccYear", accYear.ToString());
+        return client;
+    }
+}
+
+[CollectionDefinition("api")]
+public class ApiCollection : ICollectionFixture<ApiFactory>;
