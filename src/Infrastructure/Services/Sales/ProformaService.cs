@@ -5,13 +5,14 @@ using CrmWebApi.Infrastructure.Helpers;
 using SalProforma = CrmWebApi.Domain.Entities.SalProforma;
 using Store = CrmWebApi.Domain.Entities.SalStore;
 using CrmWebApi.Application.Common.Interfaces.Services.Sales;
+using CrmWebApi.Infrastructure.Persistence;
 
 namespace CrmWebApi.Infrastructure.Services.Sales;
 
 /// <summary>
 /// Proformas on the database. Each job's members stand in their own file of this partial class; a member that no job calls throws.
 /// </summary>
-public partial class ProformaService : IProformaService
+public partial class ProformaService(CrmDbContext context, ISadraUnitOfWork unitOfWork, IServiceProvider services) : IProformaService
 {
     public Task<(SalProforma, Store,CrmWebApi.Domain.Entities.CRMContact)> OnlyCreateProforma(ProformaConfigDto model)
         => throw new NotSupportedException();
@@ -59,9 +60,6 @@ public partial class ProformaService : IProformaService
         => throw new NotSupportedException();
 
     public Task CancelAsync(ProformaCancelDto dto)
-        => throw new NotSupportedException();
-
-    public List<ProformaGetViewDto> SelectAll(string SearchStr)
         => throw new NotSupportedException();
 
     public List<ProformaGetDto> GetAll()

@@ -4,13 +4,14 @@ using CrmWebApi.Application.Common.Dtos.Tashims;
 using CrmWebApi.Application.Common.Dtos.Weights;
 using CrmWebApi.Domain.Enums;
 using CrmWebApi.Application.Common.Interfaces.Services.Sales;
+using CrmWebApi.Infrastructure.Persistence;
 
 namespace CrmWebApi.Infrastructure.Services.Sales;
 
 /// <summary>
 /// Contracts (sales) on the database. Each job's members stand in their own file of this partial class; a member that no job calls throws.
 /// </summary>
-public partial class SaleService : ISaleService
+public partial class SaleService(CrmDbContext context, ISadraUnitOfWork unitOfWork, IServiceProvider services) : ISaleService
 {
     public SalContractDetailDto GetContractDetailById(int id)
         => throw new NotSupportedException();
