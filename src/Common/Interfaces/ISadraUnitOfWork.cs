@@ -9,4 +9,5 @@ namespace CrmWebApi.Application.Common.Interfaces;
 public interface ISadraUnitOfWork : ISylerioUnitOfWork
 {
     IRepository<ContactTreeDataInfo> ContactTreeDataInfo { get; }
+    IRepository<global::General.Entity.Treater> Treaters { get; }
 }

@@ -90,6 +90,7 @@ public class UnitOfWork(CrmDbContext context, IServiceProvider services) : ISadr
     public IRepository<CrmPayRequestDetail> CrmPayRequestDetails => Repository<CrmPayRequestDetail>();
     public IRepository<CrmPayType> CrmPayTypes => Repository<CrmPayType>();
     public IRepository<ContactTreeDataInfo> ContactTreeDataInfo => Repository<ContactTreeDataInfo>();
+    public IRepository<global::General.Entity.Treater> Treaters => Repository<global::General.Entity.Treater>();
     public IRepository<GenDocument> GenDocuments => Repository<GenDocument>();
     public ICRMContactRepository CRMContact => services.GetRequiredService<ICRMContactRepository>();
     public IReportDapperRepository ReportDapper => services.GetRequiredService<IReportDapperRepository>();

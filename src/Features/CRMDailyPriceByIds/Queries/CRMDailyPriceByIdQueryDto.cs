@@ -1,10 +1,12 @@
+using CrmWebApi.Domain.Entities;
+
 namespace CrmWebApi.Application.Features.CRMDailyPriceByIds.Queries;
 
 /// <summary>
 /// A price list header with its lines, as read by ICrmDailyPriceDapperRepository and the by-id
 /// queries. Same-named members are copied when it is mapped onto CRMDailyPrice.
 /// </summary>
-public class CRMDailyPriceByIdQueryDto
+public class CRMDailyPriceByIdQueryDto : IMapFrom<CRMDailyPrice>
 {
     public int PkfCRMDailyPrice { get; set; }
     public int AccYear { get; set; }

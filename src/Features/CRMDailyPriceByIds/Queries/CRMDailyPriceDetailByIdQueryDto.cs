@@ -1,3 +1,5 @@
+using CrmWebApi.Domain.Entities;
+
 namespace CrmWebApi.Application.Features.CRMDailyPriceByIds.Queries;
 
 /// <summary>
@@ -5,7 +7,7 @@ namespace CrmWebApi.Application.Features.CRMDailyPriceByIds.Queries;
 /// store and project names and codes and the goods' VAT rate. Same-named members are copied when it
 /// is mapped onto CRMDailyPriceDetail.
 /// </summary>
-public class CRMDailyPriceDetailByIdQueryDto
+public class CRMDailyPriceDetailByIdQueryDto : IMapFrom<CRMDailyPriceDetail>
 {
     public int PkfCrmDailyPriceDetail { get; set; }
     public int FkfGood { get; set; }

@@ -103,7 +103,7 @@ public class CRMDailyPriceCreateCommandHandler : BaseRequestHandler<CreateCRMDai
             #endregion
             //end check date conflict
             mdlExist = await _unitOfWork.CRMDailyPrices.GetAll.Where(x => (x.ValidityFromDate + " " + x.ValidityFromTime).CompareTo(input.ValidityFromDate + " " + input.ValidityFromTime) > 0 ||
-                (x.ValidityToDate + " " + x.ValidityToTime).CompareTo(input.ValidityFromDate + " " + input.ValidityFromTime) < 0).FirstOrDefaultAsync();
+                (x.ValidityToDate + " " + x.ValidityToTime).CompareTo(input.ValidityFromDate + " " + input.ValidityFromTime) > 0).FirstOrDefaultAsync();
             if (mdlExist is not null)
                 errorList.Add(Errors.OnlyOnePlanForFeatureCanExist);
 

@@ -1,6 +1,7 @@
 using CleanArchitecture.Application.Common.Models;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Application.Common.Interfaces.General;
+using CrmWebApi.Domain.Entities;
 using CrmWebApi.Infrastructure.Helpers;
 using MediatR;
 using Resources;
@@ -12,7 +13,7 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create;
 /// pkfUser sits behind methods, so the request body cannot set it. The caller supplies it through
 /// SetPkfUser.
 /// </summary>
-public class CreateCRMDailyPriceDetailCommandDto : IRequest<Response<int>>
+public class CreateCRMDailyPriceDetailCommandDto : IMapFrom<CRMDailyPriceDetail>, IRequest<Response<int>>
 {
     private int pkfUser;
     public int GetPkfUser()

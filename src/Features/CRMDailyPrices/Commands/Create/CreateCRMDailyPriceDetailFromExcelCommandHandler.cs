@@ -97,8 +97,8 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
                         myNewData.Discount2 = intData;
 
                     myNewData.FkfCRMDailyPrice = pkfCrmDailyPrice;
-                    myNewData.validityDateInventoryStart = item[++index].ToString();
-                    myNewData.validityDateInventoryEnd = item[++index].ToString();
+                    myNewData.validityDateInventoryStart = item[++index]?.ToString();
+                    myNewData.validityDateInventoryEnd = item[++index]?.ToString();
 
                     List<string> errors = await checkedValidationOfData(myNewData, cancellationToken);
                     if (errors.Count == 0)
@@ -125,7 +125,7 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
                     
               }
             }
-            Response<int> result = new Response<int>();
+            Response<int> result = res.Succeeded ? new Response<int>() : new Response<int>(0, res.ErrorList!);
             return result;
         }
 
@@ -147,7 +147,7 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
                 $"select top 1 PkfCRMDailyPriceDetail from CrmDailyPriceDetail where FkfCrmDailyPrice={fkfCrmDailyPrice} and FkfGood={fkfGood} and FkfProject={fkfProject} and FkfStore={fkfStore} order by PkfCRMDailyPriceDetail desc",
                 cancellationToken).FirstOrDefault();
 
-            return (int?)dataDetail["PkfCRMDailyPriceDetail"];
+            return (int?)dataDetail?["PkfCRMDailyPriceDetail"];
         }
 
         private int getProjectIdByCode(string code, int accYear, CancellationToken cancellationToken)
@@ -156,7 +156,7 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
                  $"select pkfTreater from gentreater with(nolock) where treaterCode='{code?.Replace("'", "''")}' and accYear={accYear}",
                  cancellationToken).FirstOrDefault();
 
-            return (int)projectCode["pkfTreater"];
+            return (int?)projectCode?["pkfTreater"] ?? 0;
         }
 
         private int getStoreIdByCode(string code, int accYear, CancellationToken cancellationToken)
@@ -165,7 +165,7 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
                  $"select pkfStore from salStore with(nolock) where storeCode='{code?.Replace("'", "''")}' and accYear={accYear}",
                  cancellationToken).FirstOrDefault();
 
-            return (int)storeCode["pkfStore"];
+            return (int?)storeCode?["pkfStore"] ?? 0;
         }
 
         private int getGoodIdByCode(string code, int accYear, CancellationToken cancellationToken)
@@ -177,7 +177,7 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
                  $"select pkfGood from salGoods with(nolock) where goodCode='{code?.Replace("'", "''")}' and accYear={accYear}",
                  cancellationToken).FirstOrDefault();
 
-            return (int)goodCode["pkfGood"];
+            return (int?)goodCode?["pkfGood"] ?? 0;
         }
 
         private string notExistsPkfCrmDailyPrice(int pkfCrmDailyPrice, int accyear, CancellationToken cancellationToken)

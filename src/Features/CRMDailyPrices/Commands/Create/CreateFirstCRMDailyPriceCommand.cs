@@ -55,6 +55,7 @@ public class FirstCRMDailyPriceCreateCommandHandler : BaseRequestHandler<CreateF
             entity.CreateTime = currentTime;
             // Fiscal year is set explicitly from the value the caller put in with SetAccYear.
             entity.AccYear = input.GetAccYear();
+            entity.CreateUser = input.GetPkfContact();
             _unitOfWork.CRMDailyPrices.Insert(entity);
             await _unitOfWork.Commit(cancellationToken, false, false);
 
