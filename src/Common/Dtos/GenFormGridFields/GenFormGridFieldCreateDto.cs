@@ -1,3 +1,4 @@
+using CrmWebApi.Domain.Entities;
 using CrmWebApi.Domain.Enums;
 
 namespace CrmWebApi.Application.Common.Dtos.GenFormGridFields;
@@ -26,6 +27,6 @@ public record GenFormGridFieldCreateDto
     bool IsPkf,
     AggType? AggType,
     int? FkfSystem
-)
+) : IMapFrom<GenFormGridField>
 {
 }

@@ -7,6 +7,7 @@ namespace CrmWebApi.Application.Common.Dtos.GenTreaters;
 public class TreaterDto : IMapFrom<Treater>
 {
     public int? Id { get;  set; }
+    [System.Text.Json.Serialization.JsonIgnore] // same value as name below, whose JSON name it would take
     public string Name { get;  set; } = null;
     public int? Famil { get;  set; }
     public bool IsActive { get;  set; } 

@@ -4,10 +4,7 @@ using CrmWebApi.Domain.Entities;
 
 namespace CrmWebApi.Application.Common.Dtos.GenTypeForms
 {
-    /// <summary>
-    /// Unlike the other DTOs here, it implements no IMapFrom interface.
-    /// </summary>
-    public class GenTypeFormGetAllDto
+    public class GenTypeFormGetAllDto : IMapFrom<GenTypeForm>
     {
         public int PkfTypeForm { get; set; }
         public string TypeForm { get; set; }

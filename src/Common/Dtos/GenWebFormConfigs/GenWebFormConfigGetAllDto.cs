@@ -14,4 +14,8 @@ public class GenWebFormConfigGetAllDto : IMapFrom<GenWebFormConfig>
     /// This has no initializer, so it is null unless mapping fills it.
     /// </summary>
     public List<GenWebFormFieldConfigGetAllDto> GenWebFormFieldConfig { get; set; }
+
+    public void Mapping(Profile profile)
+        => profile.CreateMap<GenWebFormConfig, GenWebFormConfigGetAllDto>()
+            .ForMember(d => d.GenWebFormFieldConfig, o => o.MapFrom(s => s.GenWebFormFieldConfigs));
 }

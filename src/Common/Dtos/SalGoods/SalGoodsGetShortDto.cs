@@ -3,7 +3,7 @@ using CrmWebApi.Domain.Entities;
 
 namespace CrmWebApi.Application.Common.Dtos.SalGoods;
 
-public class SalGoodsGetShortDto 
+public class SalGoodsGetShortDto : IMapFrom<CrmWebApi.Domain.Entities.SalGoods>
 {
     public int PkfGood { get; set; }
     public string GoodCode { get; set; } = string.Empty;

@@ -1,6 +1,6 @@
 namespace CrmWebApi.Application.Common.Dtos.SalStores;
 
-public class SalStoreGetShortDto
+public class SalStoreGetShortDto : IMapFrom<CrmWebApi.Domain.Entities.SalStore>
 {
     public int PkfStore { get; set; }
     public string StoreCode { get; set; }

@@ -14,7 +14,8 @@ public class MappingProfile : Profile
 
         foreach (var type in types)
         {
-            var instance = Activator.CreateInstance(type);
+            // A positional record has no parameterless constructor; Mapping reads no state, so a blank instance serves.
+            var instance = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
             var own = type.GetMethod("Mapping", BindingFlags.Public | BindingFlags.Instance, new[] { typeof(Profile) });
             if (own is not null)
             {

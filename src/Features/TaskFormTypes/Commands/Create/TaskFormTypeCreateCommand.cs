@@ -8,7 +8,7 @@ using MediatR;
 
 namespace CrmWebApi.Application.Features.TaskFormTypes.Commands.Create
 {
-    public class TaskFormTypeCreateCommand : IRequest<Response<TaskFormTypeDto>>
+    public class TaskFormTypeCreateCommand : IRequest<Response<TaskFormTypeDto>>, IMapFrom<CRMTaskFormType>
     {
         public string Title { get; set; }
         public bool IsActive { get; set; }

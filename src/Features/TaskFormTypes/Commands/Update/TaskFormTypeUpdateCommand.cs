@@ -8,11 +8,14 @@ using MediatR;
 
 namespace CrmWebApi.Application.Features.TaskFormTypes.Commands.Update
 {
-    public class TaskFormTypeUpdateCommand : IRequest<Response<TaskFormTypeDto>>
+    public class TaskFormTypeUpdateCommand : IRequest<Response<TaskFormTypeDto>>, IMapFrom<CRMTaskFormType>
     {
         public int Id { get; set; }
         public string Title { get; set; }
         public bool IsActive { get; set; }
+
+        public void Mapping(Profile profile)
+            => profile.CreateMap<TaskFormTypeUpdateCommand, CRMTaskFormType>().ForMember(d => d.PkfTaskFormType, o => o.MapFrom(s => s.Id));
     }
     /// <summary>
     /// Overwrites a task form type using only the values in the command.
