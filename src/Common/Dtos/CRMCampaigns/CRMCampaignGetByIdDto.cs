@@ -1,10 +1,12 @@
+using CrmWebApi.Domain.Entities;
+
 namespace CrmWebApi.Application.Common.Dtos.CRMCampaigns
 {
     /// <summary>
     /// Same shape as CRMCampaignGetAllDto. The Fa strings and CRMCampaignSessionCount stay null
     /// when not supplied.
     /// </summary>
-    public class CRMCampaignGetByIdDto
+    public class CRMCampaignGetByIdDto : IMapFrom<CRMCampaign>
     {
         public int PkfCampaign { get; set; }
         public string Title { get; set; }
@@ -18,5 +20,8 @@ namespace CrmWebApi.Application.Common.Dtos.CRMCampaigns
         public bool IsActive { get; set; }
         public int? CRMCampaignSessionCount { get; set; }
 
+        public void Mapping(Profile profile) =>
+            profile.CreateMap<CRMCampaign, CRMCampaignGetByIdDto>()
+                .ForMember(d => d.CRMCampaignSessionCount, o => o.MapFrom(s => s.CRMCampaignSessions.Count));
     }
 }

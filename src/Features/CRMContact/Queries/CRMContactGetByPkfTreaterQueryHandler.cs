@@ -30,13 +30,15 @@ public class CRMContactGetByPkfTreaterQueryHandler :
             AsNoTracking().
             SingleOrDefaultAsync();
         var viewModel = _mapper.Map<CRMContactGetDto>(data);
-        // Property values are matched by the treater id. When no value is stored, Tell or Mobile
+        if (viewModel == null)
+            return new Response<CRMContactGetDto>(null, true);
+        // Property values are matched by the contact id. When no value is stored, Tell or Mobile
         // stays null.
         viewModel.Tell = await _unitOfWork.CRMContactPropertyValues
-             .GetAll.Where(x => x.FkfCustomer == input.pkfTreater && x.FkfProperty == 1).Select(y => y.UserValue)
+             .GetAll.Where(x => x.FkfCustomer == data.PkfContact && x.FkfProperty == 1).Select(y => y.UserValue)
             .FirstOrDefaultAsync();
         viewModel.Mobile = await _unitOfWork.CRMContactPropertyValues
-            .GetAll.Where(x => x.FkfCustomer == input.pkfTreater && x.FkfProperty == 2).Select(y => y.UserValue)
+            .GetAll.Where(x => x.FkfCustomer == data.PkfContact && x.FkfProperty == 2).Select(y => y.UserValue)
             .FirstOrDefaultAsync();
         return new Response<CRMContactGetDto>(viewModel, true);
     }

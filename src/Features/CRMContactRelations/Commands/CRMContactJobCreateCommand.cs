@@ -14,7 +14,7 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
     /// <summary>
     /// Input for a new job entry, mapped straight onto the CRMContactJob entity.
     /// </summary>
-    public class CRMContactJobCreateCommand : IRequest<Response<int>>
+    public class CRMContactJobCreateCommand : IRequest<Response<int>>, IMapFrom<CRMContactJob>
     {
         public string Title { get; set; }
         public bool IsActive { get; set; }

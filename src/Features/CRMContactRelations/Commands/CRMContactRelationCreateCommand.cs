@@ -16,7 +16,7 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
     /// Relation input. The creator id sits behind methods instead of a property, so request binding
     /// cannot fill it; the caller must set it.
     /// </summary>
-    public class CRMContactRelationCreateCommand : CRMContactRelationBase, IRequest<Response<int>>
+    public class CRMContactRelationCreateCommand : CRMContactRelationBase, IRequest<Response<int>>, IMapFrom<CRMContactRelation>
     {
         private int createdUserId;
 

@@ -14,7 +14,7 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
     /// <summary>
     /// Input for a new relation type, mapped straight onto the CRMContactRelationType entity.
     /// </summary>
-    public class CRMContactRelationTypeCreateCommand : IRequest<Response<int>>
+    public class CRMContactRelationTypeCreateCommand : IRequest<Response<int>>, IMapFrom<CRMContactRelationType>
     {
         public string Title { get; set; }
         public bool IsActive { get; set; }

@@ -77,13 +77,13 @@ namespace CrmWebApi.Application.Features.CRMCamaignTreater.Commands.Create
             // are never updated or removed.
             foreach (var mobile in model?.MobileSocialMedia ?? new List<MobileSocialMediaDto>())
             {
-                // The literals 16 and 17 must match EContactProperty.Telegram and Whatsapp.
+                // The literals 17 and 16 must match EContactProperty.Telegram and Whatsapp.
                 // Otherwise these lookups never find the rows inserted below.
                 var crmContactPropertyValueMobileTelegram = await _unitOfWork.CRMContactPropertyValues.GetAll
-                 .FirstOrDefaultAsync(x => x.FkfCustomer == crmContact.PkfContact && x.FkfProperty == 16 && x.UserValue == mobile.Mobile);
+                 .FirstOrDefaultAsync(x => x.FkfCustomer == crmContact.PkfContact && x.FkfProperty == 17 && x.UserValue == mobile.Mobile);
 
                 var crmContactPropertyValueMobileWhatsapp = await _unitOfWork.CRMContactPropertyValues.GetAll
-                 .FirstOrDefaultAsync(x => x.FkfCustomer == crmContact.PkfContact && x.FkfProperty == 17 && x.UserValue == mobile.Mobile);
+                 .FirstOrDefaultAsync(x => x.FkfCustomer == crmContact.PkfContact && x.FkfProperty == 16 && x.UserValue == mobile.Mobile);
 
                 // An insert happens only when this number has no Telegram row yet and the entry is
                 // typed as Telegram. The Whatsapp branch follows the same rule.
@@ -197,8 +197,8 @@ namespace CrmWebApi.Application.Features.CRMCamaignTreater.Commands.Create
                     {
                         contacRelatedPerson = new CRMContact();
 
-                        string maxCodeRelated = _unitOfWork.CRMContact.GetAll.AsEnumerable().Max(x => x.Code);
-                        contacRelatedPerson.Code = maxCodeRelated == null ? "1" : (int.Parse(maxCodeRelated) + 1).ToString();
+                        var maxCodeRelated = _unitOfWork.CRMContact.GetAll.AsEnumerable().Max(x => int.TryParse(x.Code, out var code) ? code : (int?)null);
+                        contacRelatedPerson.Code = maxCodeRelated == null ? "1" : (maxCodeRelated.Value + 1).ToString();
                         contacRelatedPerson.Name = person.Name;
                         contacRelatedPerson.Family = person.Family;
                         _unitOfWork.CRMContact.Insert(contacRelatedPerson);
