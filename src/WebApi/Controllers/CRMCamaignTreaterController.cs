@@ -6,7 +6,6 @@ using CrmWebApi.Application.Features.CRMCamaignTreater.Commands.DeleteMobileCont
 using CrmWebApi.Application.Features.CRMCamaignTreater.Commands.ExportExcel;
 using CrmWebApi.Application.Features.CRMCamaignTreater.Queries;
 using Microsoft.AspNetCore.Mvc;
-using Microsoft.AspNetCore.Mvc.ModelBinding.Validation;
 
 namespace CrmWebApi.WebApi.Controllers;
 
@@ -31,9 +30,8 @@ public class CRMCamaignTreaterController : ApiControllerBase
         return await Mediator.Send(command);
     }
 
-    /// <summary>Blank fields are left alone by the handler, so the body is not checked for them.</summary>
     [HttpPut]
-    public async Task<Response<int>> CRMCampaignSessionUpdate([ValidateNever] CRMCampaignSessionUpdateCommand command)
+    public async Task<Response<int>> CRMCampaignSessionUpdate(CRMCampaignSessionUpdateCommand command)
     {
         command.CurrentUser = UserId;
         return await Mediator.Send(command);
