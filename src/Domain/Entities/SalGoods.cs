@@ -15,5 +15,6 @@ public class SalGoods
     public int? FKFGroupGood2 { get; set; }
     public int? FKFGroupGood3 { get; set; }
     public int? FkfGoodsMatter { get; set; }
+    public double VatTax { get; set; }
     public int AccYear { get; set; }
 }

@@ -32,6 +32,9 @@ namespace CrmWebApi.Application.Common.Dtos.CRMDailyPrices
         public string ValidityToTime { get; set; }
 
 
+        public void Mapping(AutoMapper.Profile profile) => profile.CreateMap<CRMDailyPrice, CRMDailyPriceByIdDto>()
+            .ForMember(d => d.createCrmDailyPriceDetailCommandDtos, o => o.MapFrom(s => s.CRMDailyPriceDetails));
+
         public int GetAccYear()
         {
             return accYear;

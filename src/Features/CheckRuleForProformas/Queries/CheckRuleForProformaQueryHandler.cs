@@ -72,10 +72,9 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
                     var weight = item.weight;
                     foreach (var itemDetail in item.ProformaDetail)
                     {
-                        // The match uses the proforma header's goods, project and store, so every
-                        // detail row resolves to the same price-list line.
+                        // The match uses the line's goods with the proforma header's project and store.
                         var dailyDetail = dailyDto.createCrmDailyPriceDetailCommandDtos
-                              .FirstOrDefault(r => r.FkfGood == fkfGoods && r.FkfProject == fkfProject && r.FkfStore == fkfStore);
+                              .FirstOrDefault(r => r.FkfGood == itemDetail.FkfGoods && r.FkfProject == fkfProject && r.FkfStore == fkfStore);
                         if (dailyDetail == null)
                         {
                             InvalidText.Add("در لیست قیمت روزانه کالای انتخابی، تعریف نشده است");

@@ -4,7 +4,7 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
     /// Edit view of one daily price-list line: the mapped detail row, plus names, codes and VAT
     /// from the price-list header query, plus stock figures from the store report.
     /// </summary>
-    public class GetCRMDailyPriceDetailByIdQueryDto
+    public class GetCRMDailyPriceDetailByIdQueryDto : IMapFrom<CrmWebApi.Domain.Entities.CRMDailyPriceDetail>
     {
         public int? FkfCRMDailyPrice { get; set; }
         public int FkfGood { get; set; }

@@ -75,9 +75,8 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
                 return new Response<GetCRMDailyPriceDetailByIdQueryDto>(null, new List<string>() { string.Format(Messages.Errors.IsRequired, "شناسه پروژه") });
 
             Response<GetCRMDailyPriceDetailByIdQueryDto> result = new Response<GetCRMDailyPriceDetailByIdQueryDto>();
-            // The line is matched on store, project and good only. If several rows share that
-            // combination, FirstOrDefault takes the first one the store returns.
-            var dtl =await _unitOfWork.CRMDailyPriceDetails.GetAll.FirstOrDefaultAsync(r=>r.FkfStore== input.fkfStore &&
+            // The line is matched on price list, store, project and good.
+            var dtl =await _unitOfWork.CRMDailyPriceDetails.GetAll.FirstOrDefaultAsync(r=>r.FkfCrmDailyPrice== input.pkfDailyPrice && r.FkfStore== input.fkfStore &&
                                                         r.FkfProject== input.fkfProject &&
                                                         r.FkfGood== input.fkfGood
                             );

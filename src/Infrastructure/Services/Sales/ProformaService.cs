@@ -74,12 +74,6 @@ public partial class ProformaService(CrmDbContext context, ISadraUnitOfWork unit
     public bool IsfeeAgreementToFeeNotDiscount()
         => throw new NotSupportedException();
 
-    public Task<int> SaveToOrder(int id, int employeeId)
-        => throw new NotSupportedException();
-
-    public Task<byte[]> ExportPdfDocument(int pkfProforma, int pkfEmployee, string rootPath)
-        => throw new NotSupportedException();
-
     public Task<int> SaveToBuyContractFromFeeAgreement(int pkfProforma, int employeeId, int? Tafzily2 = null, string treaterAddress = null, string memo = null)
         => throw new NotSupportedException();
 

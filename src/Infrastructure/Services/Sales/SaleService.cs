@@ -40,9 +40,6 @@ public partial class SaleService(CrmDbContext context, ISadraUnitOfWork unitOfWo
     public ContractDto GetWeight(int id)
         => throw new NotSupportedException();
 
-    public SalContractDto GetContractById(int id)
-        => throw new NotSupportedException();
-
     public Task<Response<int>> SetOrderNoPointInContractDetails(OrderNoPointInContractModel model, int pkfEmployee)
         => throw new NotSupportedException();
 
@@ -71,15 +68,6 @@ public partial class SaleService(CrmDbContext context, ISadraUnitOfWork unitOfWo
         => throw new NotSupportedException();
 
     public Task<int> SaveToStoreHouse(int id, int employeeId)
-        => throw new NotSupportedException();
-
-    public Task<byte[]> ExportPdfDocument(int pkfProforma, int pkfEmployee, string rootPath, ContractPrintType contractPrintType)
-        => throw new NotSupportedException();
-
-    public Task<ContractWithTashimDto> getListPortionAllExport(int pkfContract)
-        => throw new NotSupportedException();
-
-    public Task<List<PortionDataDto>> getListPortionAllImport(int FkfTreater, bool allImport)
         => throw new NotSupportedException();
 
     public Task<bool> DeleteContractAsync(int id, int pkfEmployee)

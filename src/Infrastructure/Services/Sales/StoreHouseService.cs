@@ -10,16 +10,10 @@ namespace CrmWebApi.Infrastructure.Services.Sales;
 /// </summary>
 public partial class StoreHouseService(CrmDbContext context, ISadraUnitOfWork unitOfWork, IServiceProvider services) : IStoreHouseService
 {
-    public Task<int> SaveToContract(int id,int employeeId)
-        => throw new NotSupportedException();
-
     public Task<bool> ChangeStateToFinal(int pkfStoreHouse, int employeeId)
         => throw new NotSupportedException();
 
     public Task<byte[]> ExportPdfDocument(int pkfStoreHouse, string rootPath)
-        => throw new NotSupportedException();
-
-    public ReportGoodsFlowDto GetReportGoodReport(int fkfStore, int fkfGood, int fkfProject, int? accYear)
         => throw new NotSupportedException();
 
     public Task<int> SaveToStoreHouse(CrmRequestGoodByIdQueryDto input, int employeeId)
