@@ -7,7 +7,8 @@ using SqlServerDialect;
 namespace CrmWebApi.Infrastructure.Repositories;
 
 /// <summary>
-/// Stock per goods, store and project of a year, beside what open proformas (lines not yet in a contract) reserve.
+/// Stock per goods, store and project of a year, beside what open proformas reserve (their lines neither issued from
+/// the store nor in a contract).
 /// </summary>
 public class StockStoreHouseNumberingDapperRepository(CrmDbContext context) : DapperRepository<GetStockStoreHouseNumberingWithProformaDto>(context), IStockStoreHouseNumberingDapperRepository
 {
@@ -38,7 +39,9 @@ public class StockStoreHouseNumberingDapperRepository(CrmDbContext context) : Da
                                union all
                                select p.accyear, d.fkfstore, coalesce(p.fkfproject, 0), d.fkfgoods, 0, 0, d.amount1, d.amount2
                                from salproforma p join salproformadetail d on d.fkfproforma = p.pkfproforma
-                               where d.fkfcontract is null and d.isdeleted is not true) m
+                               where d.fkfcontract is null and d.isdeleted is not true
+                                 and not exists (select 1 from salstorehouse ih join salstorehousedetail id on id.fkfstorehouse = ih.pkfstorehouse
+                                                 where ih.fkfproforma = p.pkfproforma and ih.fkftype = 2 and id.fkfgoods = d.fkfgoods)) m
                          where accyear = @accYear and (@FkfStore::int is null or fkfstore = @FkfStore)
                          group by accyear, fkfstore, fkfproject, fkfgood
                          having @zero or sum(a1) <> 0 or sum(a2) <> 0) k

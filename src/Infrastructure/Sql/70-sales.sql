@@ -26,13 +26,14 @@ language sql stable as $$
 $$;
 
 -- The payments (imports) of a customer: each one's amount, what is allocated of it (totalpricetashim) and what
--- is not yet (mandehtashim). Without allimport only the payments not wholly allocated.
+-- is not yet (mandehtashim); a payment without a due day is due the day it was received. Without allimport only
+-- the payments not wholly allocated.
 create or replace function casstpPortionAllImport(fkftreater int default null, allimport boolean default false)
 returns table(gettype text, serial text, totalprice bigint, actiondate text, payoffdate text, totalpricetashim bigint,
               mandehtashim bigint, memo text, fkftype int, pkf int, fkftreater int)
 language sql stable as $$
     select case p.fkftype when 1 then 'نقد' when 2 then 'چک' else 'دریافت' end, p.serial, p.totalprice, p.actiondate,
-           p.payoffdate, a.allocated, p.totalprice - a.allocated, p.memo, p.fkftype, p.pkfportion, p.fkftreater
+           coalesce(nullif(p.payoffdate, ''), p.actiondate), a.allocated, p.totalprice - a.allocated, p.memo, p.fkftype, p.pkfportion, p.fkftreater
     from casportion p
     cross join lateral (select coalesce(sum(pd.price), 0)::bigint as allocated
                         from casportiondetail pd where pd.fkfportion = p.pkfportion) a

@@ -18,7 +18,7 @@ public class TashimsController : ApiControllerBase
 
     private static object Plain(JsonElement value) => value.ValueKind switch
     {
-        JsonValueKind.Number => value.TryGetInt32(out var number) ? number : value.GetDecimal(),
+        JsonValueKind.Number => value.TryGetInt32(out var number) ? number : (object)value.GetDecimal(),
         JsonValueKind.True or JsonValueKind.False => value.GetBoolean(),
         JsonValueKind.String => value.GetString(),
         _ => null,

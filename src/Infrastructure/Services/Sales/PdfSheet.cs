@@ -61,7 +61,7 @@ public static class PdfSheet
     private static string Text(object? value) => value switch
     {
         null => "",
-        double or decimal or long or int => string.Format(CultureInfo.InvariantCulture, "{0:#,0.###}", value),
+        double or decimal or long => string.Format(CultureInfo.InvariantCulture, "{0:#,0.###}", value),
         _ => value.ToString() ?? "",
     };
 

@@ -24,10 +24,12 @@ public partial class ProformaService
             @"select d.pkfproformadetail, d.fkfproforma, d.fkfstore, d.fkfgoods, d.fkfgoods as fkfgood,
                      d.amount1::float8 as amount1, d.amount2::float8 as amount2, d.fee, d.discountp,
                      d.memo, d.discountpercent::float8 as discountpercent, d.feeagreement::float8 as feeagreement,
-                     d.calcbase as fkfcalcbase, s.storename, g.goodcode, g.goodname
+                     d.calcbase as fkfcalcbase, s.storename, g.goodcode, g.goodname, coalesce(t.fullname, t.name) as project
               from salproformadetail d
               left join salstore s on s.pkfstore = d.fkfstore
               left join salgoods g on g.pkfgood = d.fkfgoods
+              left join salproforma p on p.pkfproforma = d.fkfproforma
+              left join gentreater t on t.pkftreater = p.fkfproject
               where d.fkfproforma = any(@ids)
               order by d.pkfproformadetail", new { ids = proformas.Select(p => p.pkfProforma).ToArray() }).ToList();
         foreach (var proforma in proformas)
