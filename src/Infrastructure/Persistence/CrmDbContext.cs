@@ -8,7 +8,7 @@ namespace CrmWebApi.Infrastructure.Persistence;
 /// </summary>
 public class CrmDbContext(DbContextOptions<CrmDbContext> options) : DbContext(options)
 {
-    private static readonly string[] EntityNamespaces = { "CrmWebApi.Domain.Entities", "General.Entity" };
+    private static readonly string[] EntityNamespaces = { "CrmWebApi.Domain.Entities", "General.Entity", "RavandEngine.Domain.Entities" };
 
     public static IEnumerable<Type> EntityTypes => typeof(CrmDbContext).Assembly.GetTypes()
         .Where(t => t.IsClass && !t.IsAbstract && EntityNamespaces.Contains(t.Namespace)
