@@ -14,9 +14,6 @@ namespace CrmWebApi.Infrastructure.Services.Sales;
 /// </summary>
 public partial class ProformaService(CrmDbContext context, ISadraUnitOfWork unitOfWork, IServiceProvider services) : IProformaService
 {
-    public Task<(SalProforma, Store,CrmWebApi.Domain.Entities.CRMContact)> OnlyCreateProforma(ProformaConfigDto model)
-        => throw new NotSupportedException();
-
     public Task<ProformaAddressDto> GetListAddressesByContact(int pkfContact)
         => throw new NotSupportedException();
 
@@ -44,16 +41,10 @@ public partial class ProformaService(CrmDbContext context, ISadraUnitOfWork unit
     public Task ChangeContactOfProformaAsync(CRMContactAssignToTreaterDto dto)
         => throw new NotSupportedException();
 
-    public Task<ProformaGetDto> GetById(int id)
-        => throw new NotSupportedException();
-
     public Task<ProformaGetDto> GetByIdNewMethod(int id)
         => throw new NotSupportedException();
 
     public Task<ProformaConfigDto> GetProformaById(int id)
-        => throw new NotSupportedException();
-
-    public void Delete(int id)
         => throw new NotSupportedException();
 
     public Task DeleteNewMethod(int id)
