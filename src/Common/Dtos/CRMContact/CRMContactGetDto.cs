@@ -3,7 +3,7 @@ namespace CrmWebApi.Application.Common.Dtos.CRMContact;
 /// <summary>
 /// One contact with its phone (Tell) and mobile numbers.
 /// </summary>
-public class CRMContactGetDto
+public class CRMContactGetDto : IMapFrom<CrmWebApi.Domain.Entities.CRMContact>
 {
     public int PkfContact { get; set; }
     public string? Name { get; set; }

@@ -69,7 +69,7 @@ public class
                     string.Format(Errors.NotFoundObject, " مخاطب با شناسه " + request.FkfContact),
                 });
 
-        if (request.Details.Count == 0)
+        if (request.Details == null || request.Details.Count == 0)
             return new Response<int>(0,
                 new List<string>(1)
                 {
@@ -104,6 +104,7 @@ public class
 
         entity.Serial = Maxserial + 1;
         entity.CreateDate = await dateTimeProvider.GetCurrentDatePersianAsync();
+        entity.CreateDateM = await dateTimeProvider.GetCurrentDateAsync();
         entity.CrmRequestInquiryDate = request.CrmRequestInquiryDate;
         entity.FkfCreateUser = request.GetFkfCreateUser();
         entity.AccYear = request.GetAccYear();

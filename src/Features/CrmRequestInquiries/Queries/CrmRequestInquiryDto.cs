@@ -1,10 +1,12 @@
+using CrmWebApi.Domain.Entities;
+
 namespace CrmWebApi.Application.Features.CrmRequestInquiries.Queries;
 
 /// <summary>
 /// As a record this compares by value, but Details is compared by list reference, so two copies
 /// with equal lines in different lists are unequal.
 /// </summary>
-public record CrmRequestInquiryDto
+public record CrmRequestInquiryDto : IMapFrom<CrmRequestInquiry>
 {
     public int PkfCrmRequestInquiry { get; set; }
     public int AccYear { get; set; }
@@ -39,6 +41,13 @@ public record CrmRequestInquiryDto
     /// Starts as an empty list, so it is never null unless null is assigned.
     /// </summary>
     public List<CrmRequestInquiryDetailDto> Details { get; set; } = [];
+
+    public void Mapping(Profile profile)
+    {
+        profile.CreateMap<CrmRequestInquiry, CrmRequestInquiryDto>();
+        profile.CreateMap<CrmRequestInquiryDetail, CrmRequestInquiryDetailDto>()
+            .ForMember(d => d.GoodsName, o => o.MapFrom(s => s.Goods!.GoodName));
+    }
 
     public record CrmRequestInquiryDetailDto
     {

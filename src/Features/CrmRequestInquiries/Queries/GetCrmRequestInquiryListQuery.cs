@@ -80,12 +80,14 @@ namespace CrmWebApi.Application.Features.CrmRequestInquiries.Queries
         }
     }
 
-    public record CrmRequestInquiryListDto
+    public record CrmRequestInquiryListDto : IMapFrom<CrmRequestInquiry>
     {
         public int PkfCrmRequestInquiry { get; set; }
         public int AccYear { get; set; }
         public int Serial { get; set; }
         public string CreateDate { get; set; } = string.Empty;
         public int DetailsCount { get; set; }
+
+        public void Mapping(Profile profile) => profile.CreateMap<CrmRequestInquiry, CrmRequestInquiryListDto>();
     }
 }

@@ -58,7 +58,7 @@ public class CrmRequestGoodCreateCommandHandler : BaseRequestHandler<CreateCrmRe
 
         var errorList = new List<string>();
         
-        if (input.WorkflowDefinitionId is <= 0)
+        if (input.WorkflowDefinitionId is not > 0)
             errorList.Add(string.Format(Messages.Errors.IsRequired, "WorkflowDefinitionId"));        
         // Creator, fiscal year and employee come from the command's private fields. A zero here
         // means the caller never set them.

@@ -1,0 +1,3 @@
+namespace CrmWebApi.WebApi.Controllers;
+
+public partial class CRMContactController : ApiControllerBase { }
