@@ -2,21 +2,23 @@ using CrmWebApi.Application.Common.Dtos.CRMContact;
 
 namespace CrmWebApi.Application.Features.CRMContact.Queries;
 
-public class CRMContactGetByIdQueryHandler : BaseRequestHandler<CRMContactGetByIdQuery, Response<CRMContactGetDto>>
+public class CRMContactGetByIdQueryHandler(IMapper mapper, ISadraUnitOfWork unitOfWork)
+    : BaseRequestHandler<CRMContactGetByIdQuery, Response<CRMContactGetDto>>(mapper)
 {
-    private readonly ISadraUnitOfWork _unitOfWork;
-
-    public CRMContactGetByIdQueryHandler(IMapper mapper, ISadraUnitOfWork unitOfWork) : base(mapper)
-    {
-        _unitOfWork = unitOfWork;
-    }
-
     protected override async Task<Response<CRMContactGetDto>> HandleRequestAsync(CRMContactGetByIdQuery input, CancellationToken cancellationToken)
     {
-        var data = await _unitOfWork.CRMContact.GetAll.AsNoTracking()
-            .FirstOrDefaultAsync(c => c.PkfContact == input.pkfContact, cancellationToken);
+        var data = await unitOfWork.CRMContact.GetAll.AsNoTracking()
+            .SingleOrDefaultAsync(s => s.PkfContact == input.pkfContact, cancellationToken);
         if (data == null)
-            return new Response<CRMContactGetDto>(null, [string.Format(Messages.Errors.NotFoundObject, "مخاطب " + input.pkfContact)]);
-        return new Response<CRMContactGetDto>(_mapper.Map<CRMContactGetDto>(data));
+            return new Response<CRMContactGetDto>(string.Format(Messages.Errors.NotFoundObject, "مخاطب"));
+
+        var viewModel = _mapper.Map<CRMContactGetDto>(data);
+        viewModel.Tell = await unitOfWork.CRMContactPropertyValues.GetAll
+            .Where(x => x.FkfCustomer == data.PkfContact && x.FkfProperty == 1).Select(y => y.UserValue)
+            .FirstOrDefaultAsync(cancellationToken);
+        viewModel.Mobile = await unitOfWork.CRMContactPropertyValues.GetAll
+            .Where(x => x.FkfCustomer == data.PkfContact && x.FkfProperty == 2).Select(y => y.UserValue)
+            .FirstOrDefaultAsync(cancellationToken);
+        return new Response<CRMContactGetDto>(viewModel, true);
     }
 }
