@@ -4,7 +4,7 @@ using Microsoft.AspNetCore.Mvc;
 
 namespace CrmWebApi.WebApi.Controllers;
 
-public class CRMContactController : ApiControllerBase
+public partial class CRMContactController : ApiControllerBase
 {
     [HttpGet]
     public async Task<Response<List<CRMContactGetActivePersonelsDto>>> CRMContactGetActivePersonels([FromQuery] CRMContactGetActivePersonelsQuery query)
