@@ -8,4 +8,16 @@ public class CrmPayRequest
     public int PkfCrmPayRequest { get; set; }
 
     public int FkfStatus { get; set; }
+
+    public int AccYear { get; set; }
+
+    public int Serial { get; set; }
+
+    public Guid UID { get; set; }
+
+    public int CreateUserId { get; set; }
+
+    public string? CreateDate { get; set; }
+
+    public DateTime CreateDateM { get; set; }
 }

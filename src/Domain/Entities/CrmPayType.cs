@@ -6,4 +6,6 @@ public class CrmPayType
 {
     [Key]
     public int PkfCrmPayType { get; set; }
+
+    public string? Title { get; set; }
 }

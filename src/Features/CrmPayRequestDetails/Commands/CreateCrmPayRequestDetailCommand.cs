@@ -1,6 +1,7 @@
 using AutoMapper;
 using CrmWebApi.Application.Common.Dtos.CrmPayRequests;
 using CrmWebApi.Domain.Entities;
+using CleanArchitecture.Application.Common.Mappings;
 using CleanArchitecture.Application.Common.Models;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
@@ -104,7 +105,7 @@ namespace CrmWebApi.Application.Features.CrmPayRequestDetails.Commands
         }
     }
 
-    public class CreateCrmPayRequestDetailCommand : CrmPayRequestDetailBase, IRequest<Response<int>>,IBaseRequest
+    public class CreateCrmPayRequestDetailCommand : CrmPayRequestDetailBase, IRequest<Response<int>>,IBaseRequest, IMapFrom<CrmPayRequestDetail>
     {
         private int fkfContactCreator;
         private int fkfEmployee;

@@ -10,8 +10,12 @@ public class CrmPayRequestDetailDto
 {
     public int PkfCrmPayRequestDetail { get; set; }
     public Guid UID { get; set; }
+    public int FkfCrmPayRequest { get; set; }
     public int? FkfCrmPayType { get; set; }
     public int? FkfBankTreater { get; set; }
+    public long? Price { get; set; }
+    public string? Description { get; set; }
+    public string? ReceiverName { get; set; }
     public string? PayDate { get; set; }
     public string? SerialDate { get; set; }
     public string? SerialNo { get; set; }

@@ -1,9 +1,11 @@
+using CrmWebApi.Domain.Entities;
+
 namespace CrmWebApi.Application.Features.CrmPayRequests.Queries;
 
 /// <summary>
 /// A payment request as GetCrmPayRequestByIdQuery returns it.
 /// </summary>
-public class CrmPayRequestDto
+public class CrmPayRequestDto : IMapFrom<CrmPayRequest>
 {
     public int PkfCrmPayRequest { get; set; }
     public int AccYear { get; set; }

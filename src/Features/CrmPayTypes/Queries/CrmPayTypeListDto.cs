@@ -9,4 +9,5 @@ namespace CrmWebApi.Application.Features.CrmPayTypes.Queries;
 public class CrmPayTypeListDto : IMapFrom<CrmPayType>
 {
     public int PkfCrmPayType { get; set; }
+    public string? Title { get; set; }
 }
