@@ -1,6 +1,9 @@
+using CleanArchitecture.Application.Common.Mappings;
+using CrmWebApi.Domain.Entities;
+
 namespace CrmWebApi.Application.Common.Dtos.SalProformaPayDetails;
 
-public class SalProformaPayDetailDto
+public class SalProformaPayDetailDto : IMapFrom<SalProformaPayDetail>
 {
     public int PkfSalProformaPayDetail { get; set; }
     public int? FkfPayType { get; set; }

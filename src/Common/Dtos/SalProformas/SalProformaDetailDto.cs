@@ -1,8 +1,9 @@
+using CleanArchitecture.Application.Common.Mappings;
 using CrmWebApi.Domain.Entities;
 
 namespace CrmWebApi.Application.Common.Dtos.SalProformas;
 
-public class SalProformaDetailDto
+public class SalProformaDetailDto : IMapFrom<SalProformaDetail>
 {
     public int PkfProformaDetail { get; set; }
     

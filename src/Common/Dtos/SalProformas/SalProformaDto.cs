@@ -3,7 +3,7 @@ using CrmWebApi.Domain.Entities;
 
 namespace CrmWebApi.Application.Common.Dtos.SalProformas;
 
-public class SalProformaDto
+public class SalProformaDto : IMapFrom<SalProforma>
 {
     public int pkfProforma { get; set; }
 

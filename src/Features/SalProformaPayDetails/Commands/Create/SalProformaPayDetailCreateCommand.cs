@@ -1,4 +1,5 @@
 using CleanArchitecture.Application.Common.Interfaces.Repository;
+using CleanArchitecture.Application.Common.Mappings;
 using CleanArchitecture.Application.Common.Models;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Domain.Entities;
@@ -8,7 +9,7 @@ namespace CrmWebApi.Application.Features.SalProformaPayDetails.Commands.Create;
 /// <summary>
 /// Has no key field, because the key is generated on save and returned as the response Data.
 /// </summary>
-public class SalProformaPayDetailCreateCommand : IRequest<Response<int>>
+public class SalProformaPayDetailCreateCommand : IRequest<Response<int>>, IMapFrom<SalProformaPayDetail>
 {
     public int? FkfPayType { get; set; }
     public string? PayTypeValue { get; set; }

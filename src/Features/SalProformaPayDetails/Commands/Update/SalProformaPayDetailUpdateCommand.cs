@@ -1,4 +1,5 @@
 using CleanArchitecture.Application.Common.Interfaces.Repository;
+using CleanArchitecture.Application.Common.Mappings;
 using CleanArchitecture.Application.Common.Models;
 using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Domain.Entities;
@@ -8,7 +9,7 @@ namespace CrmWebApi.Application.Features.SalProformaPayDetails.Commands.Update;
 /// <summary>
 /// Same fields as the create command plus PkfSalProformaPayDetail, which picks the row to update.
 /// </summary>
-public class SalProformaPayDetailUpdateCommand : IRequest<Response<int>>
+public class SalProformaPayDetailUpdateCommand : IRequest<Response<int>>, IMapFrom<SalProformaPayDetail>
 {
     public int PkfSalProformaPayDetail { get; set; }
     public int? FkfPayType { get; set; }
