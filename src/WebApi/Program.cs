@@ -1,4 +1,10 @@
+using System.Reflection;
+using CleanArchitecture.Application.Common.Interfaces;
+using CleanArchitecture.Domain.Enums;
 using CrmWebApi.Application.Common.Mapping;
+using CrmWebApi.Application.Features.Reports.Queries.Grid;
+using CrmWebApi.Domain.Attributes;
+using CrmWebApi.Infrastructure.Services.Caching;
 using CrmWebApi.Infrastructure.Persistence;
 using CrmWebApi.Infrastructure.Services.Users;
 using CrmWebApi.WebApi;
@@ -6,6 +12,7 @@ using FluentValidation;
 using Microsoft.AspNetCore.Authentication.JwtBearer;
 using Microsoft.AspNetCore.Diagnostics;
 using Microsoft.IdentityModel.Tokens;
+using Sadra.DynamicGrid;
 
 // The code keeps local (unspecified-kind) DateTime values, as it did on SQL Server.
 AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
@@ -34,12 +41,24 @@ foreach (var type in assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract &
         services.AddScoped(face, provider => provider.GetRequiredService(type));
 }
 services.AddSingleton<UserDirectory.UserDirectory>();
+services.AddHttpContextAccessor();
+services.AddMemoryCache();
+services.AddScoped<Func<CacheTech, ICacheService>>(provider => tech => tech == CacheTech.Hybrid
+    ? provider.GetRequiredService<HybridCacheService>() : provider.GetRequiredService<MemoryCacheService>());
 
 services.AddMediatR(options =>
 {
     options.RegisterServicesFromAssembly(assembly);
     options.AddOpenBehavior(typeof(ValidationBehaviour<,>));
 });
+// The generic grid handlers, closed over each grid row type: the classes that name their procedure with [SpName].
+foreach (var row in assembly.GetTypes().Where(t => t.GetCustomAttribute<SpNameAttribute>() is not null))
+{
+    services.AddTransient(typeof(IRequestHandler<,>).MakeGenericType(typeof(DynamicGridQuery<>).MakeGenericType(row),
+        typeof(Response<DataSourceResult>)), typeof(DynamicGridQueryHandler<>).MakeGenericType(row));
+    services.AddTransient(typeof(IRequestHandler<,>).MakeGenericType(typeof(SearchQuery<>).MakeGenericType(row),
+        typeof(Response<>).MakeGenericType(typeof(List<>).MakeGenericType(row))), typeof(SearchQueryHandler<>).MakeGenericType(row));
+}
 services.AddAutoMapper(options => options.AddProfile<MyMappingProfile>());
 services.AddValidatorsFromAssembly(assembly);
 
@@ -54,7 +73,7 @@ services.AddAuthentication(JwtBearerDefaults.AuthenticationScheme).AddJwtBearer(
     };
 });
 services.AddAuthorization();
-services.AddControllers();
+services.AddControllers(options => options.SuppressImplicitRequiredAttributeForNonNullableReferenceTypes = true);
 
 var app = builder.Build();
 

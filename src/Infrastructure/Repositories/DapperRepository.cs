@@ -1,4 +1,5 @@
 using System.Data;
+using System.Dynamic;
 using CleanArchitecture.Application.Common.Interfaces.Repository.Dapper;
 using CleanArchitecture.Domain.Enums;
 using CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
@@ -33,7 +34,18 @@ public class DapperRepository<T>(CrmDbContext context) : IDapperRepository<T>
             ? TSqlDialect.ProcedureCall(spName, param.ParameterNames)
             : TSqlDialect.ToPostgres(spName);
         var connection = await OpenConnectionAsync();
+        // Dapper cannot fill an ExpandoObject itself: such rows are copied from its dynamic rows.
+        if (typeof(TResult) == typeof(ExpandoObject))
+            return (await connection.QueryAsync(sql, param, Transaction)).Select(row => (TResult)(object)ToExpando(row)).ToList();
         return (await connection.QueryAsync<TResult>(sql, param, Transaction)).ToList();
+    }
+
+    private static ExpandoObject ToExpando(IDictionary<string, object> row)
+    {
+        IDictionary<string, object?> expando = new ExpandoObject();
+        foreach (var column in row)
+            expando[column.Key] = column.Value;
+        return (ExpandoObject)expando;
     }
 }
 

@@ -46,3 +46,13 @@ public class DataSourceResult
     public int Total { get; set; }
     public object? Aggregates { get; set; }
 }
+
+/// <summary>One group of a grouped result: its items are rows, or the groups of the next level.</summary>
+public class GroupResult
+{
+    public string Field { get; set; }
+    public object? Value { get; set; }
+    public bool HasSubgroups { get; set; }
+    public IEnumerable Items { get; set; }
+    public object? Aggregates { get; set; }
+}

@@ -48,7 +48,7 @@ public class ReportGetQueryHandler(
             //اجرای گزارش
             results = await _unitOfWork.ReportDapper.GetListAsync<Object>(
                 objParm,
-                "TestDataGrid",
+                genformGrid.SpName,
                 DatabaseType.Primary,
                 CommandType.StoredProcedure
             );
