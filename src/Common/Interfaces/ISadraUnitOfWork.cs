@@ -9,4 +9,6 @@ namespace CrmWebApi.Application.Common.Interfaces;
 public interface ISadraUnitOfWork : ISylerioUnitOfWork
 {
     IRepository<ContactTreeDataInfo> ContactTreeDataInfo { get; }
+    IRepository<ACTProcess> ACTProcess { get; }
+    IRepository<ACTActStatusHistory> ACTActStatusHistory { get; }
 }

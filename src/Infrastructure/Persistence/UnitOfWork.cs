@@ -64,6 +64,8 @@ public class UnitOfWork(CrmDbContext context, IServiceProvider services) : ISadr
     public IRepository<ACTProcessLevelStatus> ACTProcessLevelStatus => Repository<ACTProcessLevelStatus>();
     public IRepository<ACTProcessLevelAction> ACTProcessLevelAction => Repository<ACTProcessLevelAction>();
     public IRepository<ACTRoleInActivity> ACTRoleInActivity => Repository<ACTRoleInActivity>();
+    public IRepository<ACTProcess> ACTProcess => Repository<ACTProcess>();
+    public IRepository<ACTActStatusHistory> ACTActStatusHistory => Repository<ACTActStatusHistory>();
     public IRepository<SalGoodsMatter> SalGoodsMatter => Repository<SalGoodsMatter>();
     public IRepository<SalGroupGood1> SalGroupGood1 => Repository<SalGroupGood1>();
     public IRepository<SalGroupGood2> SalGroupGood2 => Repository<SalGroupGood2>();

@@ -25,6 +25,33 @@ public class GetLastStateOfActivityQueryHandler : BaseRequestHandler<GetLastStat
         _unitOfWork = unitOfWork;
     }
 
-    protected override Task<Response<ActivityStatusDetailDto>> HandleRequestAsync(GetLastStateOfActivityQuery input, CancellationToken cancellationToken)
-        => throw new NotSupportedException("Kartables, activities, dashboards and report grids");
+    /// <summary>
+    /// The activity's latest status history row, with its level, status title, the activity's contact (its owner)
+    /// and the executor that the status assigned.
+    /// </summary>
+    protected override async Task<Response<ActivityStatusDetailDto>> HandleRequestAsync(GetLastStateOfActivityQuery input, CancellationToken cancellationToken)
+    {
+        var contacts = _unitOfWork.CRMContact.GetAll;
+        var data = await (
+                from history in _unitOfWork.ACTActStatusHistory.GetAll
+                join activity in _unitOfWork.ACTActivity.GetAll on history.FkfActivity equals activity.PkfActivity
+                join level in _unitOfWork.ACTProcessLevel.GetAll on history.FkfLevel equals level.PkfProcessLevel
+                join process in _unitOfWork.ACTProcess.GetAll on level.FkfProcess equals process.PkfProcess
+                from status in _unitOfWork.ACTProcessLevelStatus.GetAll
+                    .Where(s => s.FkfProcessLevel == history.FkfLevel && s.FkfStatus == history.FkfStatus).DefaultIfEmpty()
+                from contact in contacts.Where(c => c.PkfContact == activity.FkfOwner).DefaultIfEmpty()
+                from executor in contacts.Where(c => c.PkfContact == history.FkfEmployee).DefaultIfEmpty()
+                where history.FkfActivity == input.pkfActivity
+                orderby history.PkfActStatusHistory descending
+                select new ActivityStatusDetailDto(history.PkfActStatusHistory, activity.PkfActivity, level.PkfProcessLevel,
+                    level.FkfProcess, history.FkfStatus, status.StatusTitle, process.ProcessTitle + " - " + level.LevelTitle,
+                    level.LevelCode, history.FldDateTime, (contact.Name + " " + contact.Family).Trim(), activity.FkfOwner,
+                    history.FkfEmployee, (executor.Name + " " + executor.Family).Trim(), level.WebForm, level.WebNewPage,
+                    history.Memo))
+            .FirstOrDefaultAsync(cancellationToken);
+
+        return data == null
+            ? new Response<ActivityStatusDetailDto>(string.Format(Resources.Messages.Errors.NotFoundObject, "وضعیت فعالیت"))
+            : new Response<ActivityStatusDetailDto>(data);
+    }
 }

@@ -22,9 +22,22 @@ namespace CrmWebApi.Application.Features.Activity.Queries
             _actReport = actReport;
         }
 
+        /// <summary>
+        /// Saves the report; the answer's Token is the saved report's id.
+        /// </summary>
         public async Task<Response<ActivityReportResponseDto>> Handle(ActivityReportQuery request, CancellationToken cancellationToken)
         {
-            return default!;
+            var report = request.ActReport;
+            var saved = _actReport.Save(new ActivityReportFullDTO
+            {
+                fkfActivity = report.fkfActivity, fkfActivityStatus = report.fkfActivityStatus, fkfType = report.fkfType,
+                fkfEmployee = report.fkfEmployee, DateFrom = report.DateFrom, DateTo = report.DateTo, FromTime = report.FromTime,
+                ToTime = report.ToTime, Memo = report.Memo, WithCost = report.WithCost, BeAgreed = report.BeAgreed,
+                Cost = report.Cost, pkfActReport = report.pkfActReport, Code = report.Code
+            });
+            return saved.Succeeded
+                ? new Response<ActivityReportResponseDto>(new ActivityReportResponseDto(saved.Data.ToString(), DateTime.Now, string.Empty))
+                : new Response<ActivityReportResponseDto>(saved.Messages);
         }
     }
 }

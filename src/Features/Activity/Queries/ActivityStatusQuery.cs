@@ -8,7 +8,11 @@ namespace CrmWebApi.Application.Features.Activity.Queries
     /// <summary>
     /// Wraps the status criteria DTO. The reply wraps a status response DTO, not a bare value.
     /// </summary>
-    public record ActivityStatusQuery(ActivityStatusDTO ActStatus) : IRequest<Response<ActivityStatusResponseDto>>;
+    public record ActivityStatusQuery(ActivityStatusDTO ActStatus) : IRequest<Response<ActivityStatusResponseDto>>
+    {
+        public int UserId { get; private set; }
+        public void SetUserId(int userId) => UserId = userId;
+    }
 
     public class ActivityStatusQueryHandler : IRequestHandler<ActivityStatusQuery, Response<ActivityStatusResponseDto>>
     {
@@ -22,9 +26,15 @@ namespace CrmWebApi.Application.Features.Activity.Queries
         {
             _activityStatuService = activityStatusService;
         }
+        /// <summary>
+        /// Saves the status for the signed-in user; the answer's Token is the status history row's id.
+        /// </summary>
         public async Task<Response<ActivityStatusResponseDto>> Handle(ActivityStatusQuery request, CancellationToken cancellationToken)
         {
-            return default!;
+            var saved = _activityStatuService.Save(request.ActStatus, request.UserId);
+            return saved.Succeeded
+                ? new Response<ActivityStatusResponseDto>(new ActivityStatusResponseDto(saved.Data.ToString(), DateTime.Now, string.Empty))
+                : new Response<ActivityStatusResponseDto>(saved.Messages);
         }
     }
 }
