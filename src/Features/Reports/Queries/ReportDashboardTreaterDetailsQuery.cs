@@ -66,6 +66,7 @@ public class ReportDashboardTreaterDetailsQueryHandler : BaseRequestHandler<Repo
             // below.
             List<string> lst = new List<string> { "Rate", "Title", "Amount" };
             Dictionary<string, object> dicParameters = new();
+            dicParameters.Add("@Month", input.Month);
 
 
 
