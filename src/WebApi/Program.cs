@@ -73,6 +73,7 @@ services.AddAuthentication(JwtBearerDefaults.AuthenticationScheme).AddJwtBearer(
     };
 });
 services.AddAuthorization();
+// The code's request types were written without nullable annotations: a string member left out is not an error by itself.
 services.AddControllers(options => options.SuppressImplicitRequiredAttributeForNonNullableReferenceTypes = true);
 
 var app = builder.Build();

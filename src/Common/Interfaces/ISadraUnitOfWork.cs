@@ -8,7 +8,7 @@ namespace CrmWebApi.Application.Common.Interfaces;
 /// </summary>
 public interface ISadraUnitOfWork : ISylerioUnitOfWork
 {
-    IRepository<ContactTreeDataInfo> ContactTreeDataInfo { get; }
     IRepository<ACTProcess> ACTProcess { get; }
     IRepository<ACTActStatusHistory> ACTActStatusHistory { get; }
+    IRepository<ContactTreeDataInfo> ContactTreeDataInfo { get; }
 }
