@@ -8,6 +8,8 @@ namespace CrmWebApi.Application.Common.Interfaces;
 /// </summary>
 public interface ISadraUnitOfWork : ISylerioUnitOfWork
 {
+    IRepository<ACTProcess> ACTProcess { get; }
+    IRepository<ACTActStatusHistory> ACTActStatusHistory { get; }
     IRepository<ContactTreeDataInfo> ContactTreeDataInfo { get; }
     IRepository<global::General.Entity.Treater> Treaters { get; }
 }
