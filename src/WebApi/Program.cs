@@ -34,6 +34,7 @@ foreach (var type in assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract &
         services.AddScoped(face, provider => provider.GetRequiredService(type));
 }
 services.AddSingleton<UserDirectory.UserDirectory>();
+services.AddHttpContextAccessor();
 
 services.AddMediatR(options =>
 {
