@@ -18,7 +18,6 @@ using Sadra.DynamicGrid;
 AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
 
 var builder = WebApplication.CreateBuilder(args);
-builder.Host.UseDefaultServiceProvider(options => options.ValidateOnBuild = false);
 var services = builder.Services;
 var configuration = builder.Configuration;
 var assembly = typeof(Program).Assembly;
