@@ -49,6 +49,13 @@ public class ApiFactory : WebApplicationFactory<Program>
         context.AddRange(rows);
         await context.SaveChangesAsync();
     }
+
+    /// <summary>What the jobs stored, read back directly.</summary>
+    public async Task<T> Read<T>(Func<CrmDbContext, Task<T>> read)
+    {
+        using var scope = Services.CreateScope();
+        return await read(scope.ServiceProvider.GetRequiredService<CrmDbContext>());
+    }
 }
 
 [CollectionDefinition("api")]

@@ -220,12 +220,13 @@ public class CrmContactsTests(ApiFactory api)
         var id = await CreateRelation(client, parent.PkfContact, null, "1403/12/29");
 
         var answer = await Put(client, "api/CRMContactRelations/CRMContactRelationUpdate",
-            new { pkfCRMContactRelation = id, fkfContactParent = parent.PkfContact, fkfCRMContactRelationType = 1, activeFromDateShamsi = "1403/02/01", activeToDateShamsi = "1404/06/31" });
+            new { pkfCRMContactRelation = id, fkfContactParent = parent.PkfContact, fkfCRMContactRelationType = 1, activeFromDateShamsi = "1403/02/01", activeToDateShamsi = "1404/06/31", memo = "همکار" });
         Assert.Equal(id, answer.GetProperty("data").GetInt32());
 
         var data = (await client.GetFromJsonAsync<JsonElement>($"api/CRMContactRelations/GetById?pkfCRMContactRelation={id}")).GetProperty("data");
         Assert.Equal("1403/02/01", data.GetProperty("activeFromDateShamsi").GetString());
         Assert.Equal("1404/06/31", data.GetProperty("activeToDateShamsi").GetString());
+        Assert.Equal("همکار", data.GetProperty("memo").GetString());
         Assert.Equal("admin", data.GetProperty("editorName").GetString());
 
         var missing = await Put(client, "api/CRMContactRelations/CRMContactRelationUpdate", new { pkfCRMContactRelation = 999_999, activeToDateShamsi = "1404/06/31" });

@@ -65,14 +65,8 @@ public class InquiriesTests(ApiFactory api)
     private Task<JsonElement> CreateProforma(HttpClient client, int id)
         => Send(client, HttpMethod.Post, "api/CrmRequestInquiries/CreateProformaFromRequestInquiry", new { pkfRequestInquiry = id });
 
-    private async Task<T> Read<T>(Func<CrmDbContext, Task<T>> read)
-    {
-        using var scope = api.Services.CreateScope();
-        return await read(scope.ServiceProvider.GetRequiredService<CrmDbContext>());
-    }
-
     private Task<CrmRequestInquiry> Stored(int id)
-        => Read(db => db.Set<CrmRequestInquiry>().Include(r => r.Details).FirstAsync(r => r.PkfCrmRequestInquiry == id));
+        => api.Read(db => db.Set<CrmRequestInquiry>().Include(r => r.Details).FirstAsync(r => r.PkfCrmRequestInquiry == id));
 
     private static string FirstError(JsonElement body) => body.GetProperty("errorList")[0].GetString()!;
 
@@ -84,7 +78,7 @@ public class InquiriesTests(ApiFactory api)
         var inquiry = await Stored(id);
         Assert.Equal((1403, 1, 1, 2), (inquiry.AccYear, inquiry.FkfStatus, inquiry.FkfCreateUser, inquiry.Details.Count));
         Assert.NotNull(inquiry.CreateDateM);
-        var instance = await Read(db => db.Set<WorkflowInstance>().Include(w => w.ActivityInstances).Include(w => w.Variables)
+        var instance = await api.Read(db => db.Set<WorkflowInstance>().Include(w => w.ActivityInstances).Include(w => w.Variables)
             .FirstAsync(w => w.Id == inquiry.FkfWorkflowInstance));
         Assert.Equal((InquiryWorkflow, parties.Contact.ToString()), (instance.WorkflowDefinitionId, instance.CorrelationId));
         Assert.Equal($"درخواست استعلام سارا احمدی سریال {inquiry.Serial}", instance.Title);
@@ -141,14 +135,16 @@ public class InquiriesTests(ApiFactory api)
         var (client, parties, id) = await CreateInquiry();
 
         var proformaId = (await CreateProforma(client, id)).GetProperty("data").GetInt32();
-        var proforma = await Read(db => db.Set<SalProforma>().Include(p => p.SalProformaDetails).FirstAsync(p => p.pkfProforma == proformaId));
+        var proforma = await api.Read(db => db.Set<SalProforma>().Include(p => p.SalProformaDetails).FirstAsync(p => p.pkfProforma == proformaId));
         Assert.Equal((parties.Contact, parties.Store, 1403, 30), (proforma.FkfContact, proforma.FkfStore, proforma.AccYear, proforma.Usance));
         Assert.Equal((await Stored(id)).FkfWorkflowInstance, proforma.FkfWorkflowInstance);
         Assert.Equal([(10m, 110d), (4m, 210d)], proforma.SalProformaDetails.OrderBy(d => d.PkfProformaDetail).Select(d => (d.Amount1, d.Fee)));
         Assert.Equal(proformaId, (await Stored(id)).FkfProforma);
 
         var found = await client.GetFromJsonAsync<JsonElement>($"api/CrmRequestInquiries/GetCrmRequestInquiryByProformaId?ProformaId={proformaId}");
-        Assert.Equal(id, found.GetProperty("data").GetProperty("pkfCrmRequestInquiry").GetInt32());
+        var inquiry = found.GetProperty("data");
+        Assert.Equal((id, "سارا احمدی", "تامین کننده"), (inquiry.GetProperty("pkfCrmRequestInquiry").GetInt32(),
+            inquiry.GetProperty("contactName").GetString(), inquiry.GetProperty("supplierName").GetString()));
     }
 
     [Fact]
@@ -183,9 +179,9 @@ public class InquiriesTests(ApiFactory api)
         Assert.Equal(("ویرایش", 45, 1), (inquiry.Memo, inquiry.Usance, inquiry.FkfEditUser));
         Assert.Equal((parties.Goods[1], 7m), (Assert.Single(inquiry.Details).FkfGoods, inquiry.Details.Single().Amount1));
         Assert.NotEqual(oldProforma, inquiry.FkfProforma);
-        Assert.False(await Read(db => db.Set<SalProforma>().AnyAsync(p => p.pkfProforma == oldProforma)));
-        Assert.Equal(190d, await Read(db => db.Set<SalProformaDetail>().Where(d => d.FkfProforma == inquiry.FkfProforma).Select(d => d.Fee).SingleAsync()));
-        Assert.Equal(inquiry.FkfProforma.ToString(), await Read(db => db.Set<WorkflowVariable>()
+        Assert.False(await api.Read(db => db.Set<SalProforma>().AnyAsync(p => p.pkfProforma == oldProforma)));
+        Assert.Equal(190d, await api.Read(db => db.Set<SalProformaDetail>().Where(d => d.FkfProforma == inquiry.FkfProforma).Select(d => d.Fee).SingleAsync()));
+        Assert.Equal(inquiry.FkfProforma.ToString(), await api.Read(db => db.Set<WorkflowVariable>()
             .Where(v => v.WorkflowInstanceId == inquiry.FkfWorkflowInstance && v.Name == "pkfProforma").Select(v => v.Value).SingleAsync()));
 
         var negative = await Send(client, HttpMethod.Put, "api/CrmRequestInquiries/UpdateCrmRequestInquiry",

@@ -2,6 +2,7 @@ using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
 using CrmWebApi.Domain.Entities;
+using Microsoft.EntityFrameworkCore;
 
 namespace CrmWebApi.Tests;
 
@@ -179,8 +180,12 @@ public class KartableTests(ApiFactory api)
         var saved = await Post("api/Activity/ActivityReport", new { actReport = new { fkfActivity = p.Open.PkfActivity, memo = "called the customer", dateFrom = "1403/05/01" } });
         var unknown = await Post("api/Activity/ActivityReport", new { actReport = new { fkfActivity = int.MaxValue, memo = "x" } });
 
-        Assert.True(int.Parse(saved.GetProperty("data").GetProperty("token").GetString()!) > 0);
+        var id = int.Parse(saved.GetProperty("data").GetProperty("token").GetString()!);
         Assert.Equal("فعالیت یافت نشد", unknown.GetProperty("messages").GetString());
+
+        var again = await Post("api/Activity/ActivityReport", new { actReport = new { pkfActReport = id, fkfActivity = p.Open.PkfActivity, memo = "called again" } });
+        Assert.Equal(id.ToString(), again.GetProperty("data").GetProperty("token").GetString());
+        Assert.Equal(["called again"], await api.Read(db => db.Set<ACTActReport>().Where(r => r.FkfActivity == p.Open.PkfActivity).Select(r => r.Memo).ToListAsync()));
     }
 
     [Fact]

@@ -208,7 +208,7 @@ public class PayRequestsTests(ApiFactory api)
         Assert.Equal(" سریال چک  باید تعریف شود", noSerial.GetProperty("errorList")[0].GetString());
 
         await UpdateCheck(client, await CreateLine(client, request, 3, bankTreater: bankTreater), "777");
-        var used = await UpdateCheck(client, cheque, "777");
+        var used = await UpdateCheck(client, cheque, "۷۷۷");
         Assert.Equal(" چک  ثبت نشده است", used.GetProperty("errorList")[0].GetString());
 
         var receipt = new CasGetPay { AccYear = 1403 };

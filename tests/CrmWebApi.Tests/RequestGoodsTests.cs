@@ -57,14 +57,8 @@ public class RequestGoodsTests(ApiFactory api)
         return await answer.Content.ReadFromJsonAsync<JsonElement>();
     }
 
-    private async Task<T> Read<T>(Func<CrmDbContext, Task<T>> read)
-    {
-        using var scope = api.Services.CreateScope();
-        return await read(scope.ServiceProvider.GetRequiredService<CrmDbContext>());
-    }
-
     private Task<CrmRequestGood> Stored(int id)
-        => Read(db => db.Set<CrmRequestGood>().Include(r => r.CrmRequestGoodDetails).FirstAsync(r => r.PkfCrmRequestGood == id));
+        => api.Read(db => db.Set<CrmRequestGood>().Include(r => r.CrmRequestGoodDetails).FirstAsync(r => r.PkfCrmRequestGood == id));
 
     private static string[] Errors(JsonElement body) => body.GetProperty("errorList").EnumerateArray().Select(e => e.GetString()!).ToArray();
 
@@ -76,7 +70,7 @@ public class RequestGoodsTests(ApiFactory api)
         var request = await Stored(id);
         Assert.Equal((1403, 1, parties.Treater, 3), (request.AccYear, request.FkfStatus, request.FkfTreater, request.CrmRequestGoodDetails.Count));
         Assert.Equal(new DateOnly(2024, 7, 31), request.RequestedDateM);
-        var instance = await Read(db => db.Set<WorkflowInstance>().Include(w => w.ActivityInstances).Include(w => w.Variables)
+        var instance = await api.Read(db => db.Set<WorkflowInstance>().Include(w => w.ActivityInstances).Include(w => w.Variables)
             .FirstAsync(w => w.Id == request.FkfWorkFlowInstance));
         Assert.Equal((GoodsRequestWorkflow, parties.TreaterContact.ToString(), "1"), (instance.WorkflowDefinitionId, instance.CorrelationId, instance.StartedById));
         var activities = instance.ActivityInstances.OrderBy(a => a.SequenceNumber).ToList();
@@ -135,7 +129,7 @@ public class RequestGoodsTests(ApiFactory api)
         Assert.Equal((8m, 1m), (request.CrmRequestGoodDetails.First(d => d.PkfCrmRequestGoodDetail == lines[0].PkfCrmRequestGoodDetail).amountFinal1,
             request.CrmRequestGoodDetails.First(d => d.PkfCrmRequestGoodDetail == lines[0].PkfCrmRequestGoodDetail).amountFinal2));
         Assert.Equal((1, 1), (request.FkfContactEditor, request.FkfStatus));
-        Assert.Equal("true", await Read(db => db.Set<WorkflowVariable>()
+        Assert.Equal("true", await api.Read(db => db.Set<WorkflowVariable>()
             .Where(v => v.WorkflowInstanceId == request.FkfWorkFlowInstance && v.Name == "IsFinalAmountSet").Select(v => v.Value).SingleAsync()));
 
         // A line of another request is not found, and nothing is stored.
@@ -165,7 +159,7 @@ public class RequestGoodsTests(ApiFactory api)
         Assert.True(body.GetProperty("data").GetBoolean());
         var request = await Stored(id);
         Assert.Equal((3m, 2), (request.CrmRequestGoodDetails.First(d => d.PkfCrmRequestGoodDetail == line).amountFinal1, request.FkfStatus));
-        Assert.True(await Read(db => db.Set<WorkflowVariable>().AnyAsync(v => v.WorkflowInstanceId == request.FkfWorkFlowInstance && v.Name == "IsFinalAmountSet")));
+        Assert.True(await api.Read(db => db.Set<WorkflowVariable>().AnyAsync(v => v.WorkflowInstanceId == request.FkfWorkFlowInstance && v.Name == "IsFinalAmountSet")));
 
         var missing = await Send(client, HttpMethod.Put, "api/CrmRequestGoodDetails/SetAmountFinalOneRow", new { pkfCrmRequestGoodDetail = 0, amountFinal1 = 3 });
         Assert.False(missing.GetProperty("succeeded").GetBoolean());
@@ -228,7 +222,7 @@ public class RequestGoodsTests(ApiFactory api)
     public async Task CRMContactGetActivePersonelsForNextActivityQuery_lists_active_staff_only_for_an_action_that_allows_it()
     {
         var (client, _, id) = await CreateRequest();
-        if (!await Read(db => db.Set<CRMContactGroupType>().AnyAsync(t => t.PKFContactGroupType == 1)))
+        if (!await api.Read(db => db.Set<CRMContactGroupType>().AnyAsync(t => t.PKFContactGroupType == 1)))
             await api.Seed(new CRMContactGroupType { PKFContactGroupType = 1 });
         var staff = new CRMContact { Name = "مریم", Family = "کاظمی", IsActive = true };
         var former = new CRMContact { Name = "رضا", Family = "قدیمی", IsActive = false };
@@ -236,7 +230,7 @@ public class RequestGoodsTests(ApiFactory api)
         await api.Seed(new CRMContactGroups { FkfContact = staff.PkfContact, FkfContactGroupType = 1 },
             new CRMContactGroups { FkfContact = former.PkfContact, FkfContactGroupType = 1 });
         var instance = (await Stored(id)).FkfWorkFlowInstance;
-        var current = await Read(db => db.Set<ActivityInstance>().Where(a => a.WorkflowInstanceId == instance).MaxAsync(a => a.Id));
+        var current = await api.Read(db => db.Set<ActivityInstance>().Where(a => a.WorkflowInstanceId == instance).MaxAsync(a => a.Id));
 
         var refer = await client.GetFromJsonAsync<JsonElement>($"api/CRMContact/CRMContactGetActivePersonelsForNextActivity?fkfAcivityInstanceId={current}&actionName=Refer");
         var listed = refer.GetProperty("data").EnumerateArray().Select(c => c.GetProperty("pkfContact").GetInt32()).ToList();

@@ -41,7 +41,7 @@ public class WorkflowKartableTests(ApiFactory api)
             description = "کارتابل", details = new[] { new { fkfGoods = p.Goods, amountOrder1 = 10 } }
         });
         var id = body.GetProperty("data").GetInt32();
-        return await Read(db => db.Set<CrmRequestGood>().Where(r => r.PkfCrmRequestGood == id).Select(r => r.FkfWorkFlowInstance!.Value).FirstAsync());
+        return await api.Read(db => db.Set<CrmRequestGood>().Where(r => r.PkfCrmRequestGood == id).Select(r => r.FkfWorkFlowInstance!.Value).FirstAsync());
     }
 
     /// <summary>An inquiry for the owner contact through its job; gives its workflow instance.</summary>
@@ -55,7 +55,7 @@ public class WorkflowKartableTests(ApiFactory api)
             details = new[] { new { fkfGoods = p.Goods, amount1 = 10, amount2 = 0, requestedFee = 100, buyFee = 90, finalFee = 110, calcBase = 1, calcBaseSupplier = 1 } }
         });
         var id = body.GetProperty("data").GetInt32();
-        return await Read(db => db.Set<CrmRequestInquiry>().Where(r => r.PkfCrmRequestInquiry == id).Select(r => r.FkfWorkflowInstance!.Value).FirstAsync());
+        return await api.Read(db => db.Set<CrmRequestInquiry>().Where(r => r.PkfCrmRequestInquiry == id).Select(r => r.FkfWorkflowInstance!.Value).FirstAsync());
     }
 
     private static async Task<JsonElement> Post(HttpClient client, string url, object body)
@@ -65,14 +65,8 @@ public class WorkflowKartableTests(ApiFactory api)
         return answer;
     }
 
-    private async Task<T> Read<T>(Func<CrmDbContext, Task<T>> read)
-    {
-        using var scope = api.Services.CreateScope();
-        return await read(scope.ServiceProvider.GetRequiredService<CrmDbContext>());
-    }
-
     private Task<int> LastActivity(int instance)
-        => Read(db => db.Set<ActivityInstance>().Where(a => a.WorkflowInstanceId == instance).MaxAsync(a => a.Id));
+        => api.Read(db => db.Set<ActivityInstance>().Where(a => a.WorkflowInstanceId == instance).MaxAsync(a => a.Id));
 
     /// <summary>What the workflow engine does when a contact takes (start) or finishes (execute) the instance's last activity.</summary>
     private async Task Engine(int instance, string contact, bool execute = false)

@@ -83,6 +83,7 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
             contactRelation.ActiveToDate = dateTimeProvider.ToMiladiDate(contactRelation.ActiveToDateShamsi);
             contactRelation.FkfContactParent = model.FkfContactParent;
             contactRelation.FkfContactChild = model.FkfContactChild;
+            contactRelation.Memo = model.Memo;
             // The edit time is in server local time, and the editor id comes from the caller-set
             // value.
             contactRelation.EditedDate = DateTime.Now;

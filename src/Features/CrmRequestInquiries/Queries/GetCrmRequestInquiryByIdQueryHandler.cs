@@ -25,6 +25,6 @@ public class GetCrmRequestInquiryByIdQueryHandler : IRequestHandler<GetCrmReques
         if (entity == null)
             throw new ApplicationException(string.Format(Messages.Errors.NotFoundObject, "درخواست استعلام " + request.PkfCrmRequestInquiry));
 
-        return new Response<CrmRequestInquiryDto>(_mapper.Map<CrmRequestInquiryDto>(entity));
+        return new Response<CrmRequestInquiryDto>(await _mapper.Map<CrmRequestInquiryDto>(entity).WithNames(_context, cancellationToken));
     }
 }

@@ -43,6 +43,7 @@ namespace CrmWebApi.Application.Features.CrmRequestInquiries.Queries
                 throw new ApplicationException(string.Format(Messages.Errors.NotFoundObject, "پیش فاکتور " + request.ProformaId));
 
             var dto = _mapper.Map<CrmRequestInquiryDto>(entity);
+            await dto.WithNames(_context, cancellationToken);
 
             return new Response<CrmRequestInquiryDto>(dto);
         }

@@ -9,29 +9,33 @@ namespace CrmWebApi.Infrastructure.Services.Activity;
 /// <summary>The work reports written on activities.</summary>
 public class ActivityReportService(CrmDbContext context) : IActivityReportService
 {
-    /// <summary>Stores the report on its activity's status and answers the report's id.</summary>
+    /// <summary>
+    /// Stores the report on its activity's status and answers the report's id: a new report when
+    /// pkfActReport is 0, else the report that it names is changed.
+    /// </summary>
     public Response<long> Save(ActivityReportFullDTO dto)
     {
         if (context.Set<ACTActivity>().Find((int)dto.fkfActivity) == null)
             return new Response<long>(string.Format(Messages.Errors.NotFoundObject, "فعالیت"));
 
-        var report = new ACTActReport
-        {
-            FkfActivity = (int)dto.fkfActivity,
-            FkfActStatusHistory = (int)dto.fkfActivityStatus,
-            FkfType = dto.fkfType,
-            FkfEmployee = dto.fkfEmployee,
-            DateFrom = dto.DateFrom,
-            DateTo = dto.DateTo,
-            FromTime = dto.FromTime,
-            ToTime = dto.ToTime,
-            Memo = dto.Memo,
-            WithCost = dto.WithCost,
-            BeAgreed = dto.BeAgreed,
-            Cost = dto.Cost,
-            Code = dto.Code
-        };
-        context.Add(report);
+        var report = dto.pkfActReport == 0 ? new ACTActReport() : context.Set<ACTActReport>().Find((int)dto.pkfActReport);
+        if (report == null)
+            return new Response<long>(string.Format(Messages.Errors.NotFoundObject, "گزارش"));
+        report.FkfActivity = (int)dto.fkfActivity;
+        report.FkfActStatusHistory = (int)dto.fkfActivityStatus;
+        report.FkfType = dto.fkfType;
+        report.FkfEmployee = dto.fkfEmployee;
+        report.DateFrom = dto.DateFrom;
+        report.DateTo = dto.DateTo;
+        report.FromTime = dto.FromTime;
+        report.ToTime = dto.ToTime;
+        report.Memo = dto.Memo;
+        report.WithCost = dto.WithCost;
+        report.BeAgreed = dto.BeAgreed;
+        report.Cost = dto.Cost;
+        report.Code = dto.Code;
+        if (report.PkfActReport == 0)
+            context.Add(report);
         context.SaveChanges();
         return new Response<long>(report.PkfActReport);
     }
