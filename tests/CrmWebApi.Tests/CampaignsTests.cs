@@ -3,6 +3,7 @@ using System.Net.Http.Json;
 using System.Text;
 using System.Text.Json;
 using CrmWebApi.Domain.Entities;
+using Microsoft.EntityFrameworkCore;
 using MiniExcelLibs;
 
 namespace CrmWebApi.Tests;
@@ -78,19 +79,6 @@ public class CampaignsTests(ApiFactory api)
     }
 
     [Fact]
-    public async Task CRMCampaignSessionGetByCampaignIdQuery_lists_the_campaigns_sessions_as_export_rows()
-    {
-        var (client, campaign) = await Start();
-        var first = await CreateSession(client, campaign, Phone());
-        var second = await CreateSession(client, campaign, Phone());
-
-        var rows = (await client.GetFromJsonAsync<JsonElement>($"{Url}CRMCampaignSessionGetByCampaignId?pkfCRMCampaign={campaign}")).GetProperty("data");
-        Assert.Equal(new[] { first, second }, rows.EnumerateArray().Select(r => r.GetProperty("pkfCampaignSession").GetInt32()));
-        Assert.Equal("alfa.ir", rows[0].GetProperty("webSite").GetString());
-        Assert.Equal("1403/01/20", rows[0].GetProperty("createdDateTimeFa").GetString());
-    }
-
-    [Fact]
     public async Task CreateExcelFileFromCRMDailyPriceDetailCommand_exports_the_sessions_as_an_xlsx_file()
     {
         var (client, campaign) = await Start();
@@ -161,8 +149,7 @@ public class CampaignsTests(ApiFactory api)
 
         var deleted = await CrmContactsTests.Send(client, HttpMethod.Delete, Url + "CRMCampaignSessionDelete", new { pkfCRMCampaignSession = session });
         Assert.True(deleted.GetProperty("data").GetBoolean());
-        var rows = (await client.GetFromJsonAsync<JsonElement>($"{Url}CRMCampaignSessionGetByCampaignId?pkfCRMCampaign={campaign}")).GetProperty("data");
-        Assert.Equal(0, rows.GetArrayLength());
+        Assert.False(await api.Read(db => db.Set<CRMCampaignSession>().AnyAsync(s => s.PkfCRMCampaignSession == session)));
 
         var again = await CrmContactsTests.Send(client, HttpMethod.Delete, Url + "CRMCampaignSessionDelete", new { pkfCRMCampaignSession = session });
         Assert.Contains("یافت نشد", again.GetProperty("errorList")[0].GetString());

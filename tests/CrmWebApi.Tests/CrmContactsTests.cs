@@ -11,21 +11,6 @@ namespace CrmWebApi.Tests;
 public class CrmContactsTests(ApiFactory api)
 {
     [Fact]
-    public async Task CRMContactGetByIdQuery_gives_the_contact_with_its_phone_and_mobile()
-    {
-        var client = await Client();
-        var contact = await Contact("Sara", (1, "021" + Tag()), (2, "0912" + Tag()));
-
-        var data = (await client.GetFromJsonAsync<JsonElement>($"api/CRMContact/CRMContactGetById?pkfContact={contact.PkfContact}")).GetProperty("data");
-        Assert.Equal("Sara", data.GetProperty("name").GetString());
-        Assert.Equal(contact.CRMContactPropertyValues.First().UserValue, data.GetProperty("tell").GetString());
-        Assert.Equal(contact.CRMContactPropertyValues.Last().UserValue, data.GetProperty("mobile").GetString());
-
-        var missing = await client.GetFromJsonAsync<JsonElement>("api/CRMContact/CRMContactGetById?pkfContact=0");
-        Assert.False(missing.GetProperty("succeeded").GetBoolean());
-    }
-
-    [Fact]
     public async Task CRMContactGetByPkfTreaterQuery_finds_the_treaters_active_contact_and_its_numbers()
     {
         var client = await Client();

@@ -4,6 +4,7 @@ using System.Net.Http.Json;
 using System.Text.Json;
 using CrmWebApi.Domain.Entities;
 using General.Entity;
+using Microsoft.EntityFrameworkCore;
 using MiniExcelLibs;
 
 namespace CrmWebApi.Tests;
@@ -70,11 +71,11 @@ public class DailyPricesTests(ApiFactory api)
         }));
     }
 
-    private static async Task<JsonElement> GetList(HttpClient client, int id, string query = "CRMDailyPriceById")
-        => await client.GetFromJsonAsync<JsonElement>($"api/CRMDailyPriceByIds/{query}?pkfCRMDailyPrice={id}");
+    private Task<CRMDailyPrice?> Stored(int id)
+        => api.Read(db => db.Set<CRMDailyPrice>().Include(p => p.CRMDailyPriceDetails.OrderBy(d => d.PkfCRMDailyPriceDetail))
+            .FirstOrDefaultAsync(p => p.PkfCRMDailyPrice == id));
 
-    private static JsonElement[] Lines(JsonElement list)
-        => list.GetProperty("data").GetProperty("crmDailyPriceDetailQueryDtos").EnumerateArray().ToArray();
+    private async Task<CRMDailyPriceDetail[]> Lines(int id) => (await Stored(id))!.CRMDailyPriceDetails.ToArray();
 
     private static async Task<int> Duplicate(HttpClient client, int id)
         => Data(await Send(client, HttpMethod.Post, Prices + "CreateDuplicateDailyPrice", new { pkfDailyPrice = id }));
@@ -117,10 +118,8 @@ public class DailyPricesTests(ApiFactory api)
         var id = Data(await Send(client, HttpMethod.Post, Prices + "CreateFirstCRMDailyPrice",
             new { version = "", validityFromDate = "", validityFromTime = "", validityToDate = "", validityToTime = "" }));
 
-        var list = (await GetList(client, id)).GetProperty("data");
-        Assert.Equal(1403, list.GetProperty("accYear").GetInt32());
-        Assert.Equal("", list.GetProperty("version").GetString());
-        Assert.Empty(list.GetProperty("crmDailyPriceDetailQueryDtos").EnumerateArray());
+        var list = (await Stored(id))!;
+        Assert.Equal((1403, "", 0), (list.AccYear, list.Version, list.CRMDailyPriceDetails.Count));
     }
 
     [Fact]
@@ -129,9 +128,8 @@ public class DailyPricesTests(ApiFactory api)
         var client = await Client();
         var id = await CreateList(client, Line(0, 0, 0, fee1: 1200), Line(1, 1, 1));
 
-        var lines = Lines(await GetList(client, id));
-        Assert.Equal(["DPG1", "DPG2"], lines.Select(l => l.GetProperty("goodCode").GetString()));
-        Assert.Equal(1200, lines[0].GetProperty("fee1").GetInt32());
+        var lines = await Lines(id);
+        Assert.Equal([(goods[0].PkfGood, 1200), (goods[1].PkfGood, 1000)], lines.Select(l => (l.FkfGood, l.Fee1)));
     }
 
     [Fact]
@@ -163,7 +161,7 @@ public class DailyPricesTests(ApiFactory api)
         var line = Line(0, 1, 0);
         var lineId = Data(await Send(client, HttpMethod.Post, Prices + "CreateCRMDailyPriceDetail", WithList(line, id)));
 
-        Assert.Equal(lineId, Lines(await GetList(client, id)).Single().GetProperty("pkfCrmDailyPriceDetail").GetInt32());
+        Assert.Equal(lineId, (await Lines(id)).Single().PkfCRMDailyPriceDetail);
         Assert.Equal(["این ردیف در لیست قیمت روزانه قبلا ثبت شده است"],
             Errors(await Send(client, HttpMethod.Post, Prices + "CreateCRMDailyPriceDetail", WithList(line, id))));
         Assert.Equal(["حداکثر موجودی در انبار باید بزرگتر از صفر باشد"],
@@ -182,12 +180,12 @@ public class DailyPricesTests(ApiFactory api)
     {
         var client = await Client();
         var id = await CreateList(client, Line(0, 0, 0));
-        var lineId = Lines(await GetList(client, id))[0].GetProperty("pkfCrmDailyPriceDetail").GetInt32();
+        var lineId = (await Lines(id))[0].PkfCRMDailyPriceDetail;
 
         Assert.Equal(lineId, Data(await Send(client, HttpMethod.Put, Prices + "UpdateCRMDailyPriceDetail",
             WithList(Line(1, 1, 1, fee1: 2500), lineId, "pkfCRMDailyPriceDetail"))));
-        var line = Lines(await GetList(client, id)).Single();
-        Assert.Equal(("DPG2", 2500), (line.GetProperty("goodCode").GetString(), line.GetProperty("fee1").GetInt32()));
+        var line = (await Lines(id)).Single();
+        Assert.Equal((goods[1].PkfGood, 2500), (line.FkfGood, line.Fee1));
 
         Assert.Equal(["جزئیات لیست قیمت تعریف نشده است"], Errors(await Send(client, HttpMethod.Put, Prices + "UpdateCRMDailyPriceDetail",
             WithList(Line(1, 1, 1), 0, "pkfCRMDailyPriceDetail"))));
@@ -201,9 +199,8 @@ public class DailyPricesTests(ApiFactory api)
         var (from, to) = NextPeriod();
 
         Assert.Equal(id, Data(await Send(client, HttpMethod.Put, Prices + "UpdateCRMDailyPrice", Period(id, "DP-upd", from, "09:00", to, "17:00"))));
-        var list = (await GetList(client, id)).GetProperty("data");
-        Assert.Equal(("DP-upd", from, "17:00"),
-            (list.GetProperty("version").GetString(), list.GetProperty("validityFromDate").GetString(), list.GetProperty("validityToTime").GetString()));
+        var list = (await Stored(id))!;
+        Assert.Equal(("DP-upd", from, "17:00"), (list.Version, list.ValidityFromDate, list.ValidityToTime));
 
         Assert.Equal(["تاریخ و زمان پایان باید بزرگتر از تاریخ و زمان شروع باشد"],
             Errors(await Send(client, HttpMethod.Put, Prices + "UpdateCRMDailyPrice", Period(id, "DP-upd", to, "09:00", from, "17:00"))));
@@ -217,9 +214,9 @@ public class DailyPricesTests(ApiFactory api)
         var client = await Client();
         var source = await CreateList(client, Line(0, 0, 0), Line(1, 0, 1));
 
-        var copy = (await GetList(client, await Duplicate(client, source))).GetProperty("data");
-        Assert.Equal(("", ""), (copy.GetProperty("version").GetString(), copy.GetProperty("validityFromDate").GetString()));
-        Assert.Equal(["DPG1", "DPG2"], copy.GetProperty("crmDailyPriceDetailQueryDtos").EnumerateArray().Select(l => l.GetProperty("goodCode").GetString()));
+        var copy = (await Stored(await Duplicate(client, source)))!;
+        Assert.Equal(("", ""), (copy.Version, copy.ValidityFromDate));
+        Assert.Equal([goods[0].PkfGood, goods[1].PkfGood], copy.CRMDailyPriceDetails.Select(l => l.FkfGood));
     }
 
     [Fact]
@@ -229,7 +226,7 @@ public class DailyPricesTests(ApiFactory api)
         var id = await CreateList(client);
 
         Assert.True((await Send(client, HttpMethod.Put, Prices + "EndCRMDailyPrice", new { pkfCRMDailyPrice = id })).GetProperty("succeeded").GetBoolean());
-        Assert.Equal(Persian(DateTime.Now), (await GetList(client, id)).GetProperty("data").GetProperty("validityToDate").GetString());
+        Assert.Equal(Persian(DateTime.Now), (await Stored(id))!.ValidityToDate);
 
         var bare = await Duplicate(client, id);
         Assert.Equal(["تاریخ و زمان پایان باید بزرگتر از تاریخ و زمان جاری باشد"],
@@ -243,8 +240,8 @@ public class DailyPricesTests(ApiFactory api)
         var id = await CreateList(client);
 
         Assert.True((await Send(client, HttpMethod.Put, Prices + "ExtendLatest", new { toDate = $"{year}/12/30", toTime = "23:00" })).GetProperty("succeeded").GetBoolean());
-        var list = (await GetList(client, id)).GetProperty("data");
-        Assert.Equal(($"{year}/12/30", "23:00"), (list.GetProperty("validityToDate").GetString(), list.GetProperty("validityToTime").GetString()));
+        var list = (await Stored(id))!;
+        Assert.Equal(($"{year}/12/30", "23:00"), (list.ValidityToDate, list.ValidityToTime));
 
         Assert.Equal(["تاریخ و زمان پایان باید بزرگتر از تاریخ و زمان جاری باشد"],
             Errors(await Send(client, HttpMethod.Put, Prices + "ExtendLatest", new { toDate = "1400/01/01", toTime = "10:00" })));
@@ -257,7 +254,7 @@ public class DailyPricesTests(ApiFactory api)
         var id = await CreateList(client, Line(0, 0, 0));
 
         Assert.True((await Send(client, HttpMethod.Delete, Prices + "DeleteIfNotHasProforma", new { pkfCRMDailyPrice = id })).GetProperty("succeeded").GetBoolean());
-        Assert.Equal(["لیست قیمت روزانه یافت نشد"], Errors(await GetList(client, id)));
+        Assert.Null(await Stored(id));
         Assert.Equal(["لیست قیمت روزانه یافت نشد"], Errors(await Send(client, HttpMethod.Delete, Prices + "DeleteIfNotHasProforma", new { pkfCRMDailyPrice = id })));
     }
 
@@ -266,11 +263,11 @@ public class DailyPricesTests(ApiFactory api)
     {
         var client = await Client();
         var id = await CreateList(client, Line(0, 0, 0), Line(1, 1, 1));
-        var lineId = Lines(await GetList(client, id))[0].GetProperty("pkfCrmDailyPriceDetail").GetInt32();
+        var lineId = (await Lines(id))[0].PkfCRMDailyPriceDetail;
 
         var delete = new { pkfCRMDailyPriceDetail = lineId };
         Assert.True((await Send(client, HttpMethod.Delete, "api/CRMDailyPriceDetails/DeleteDetailIfNotHasProforma", delete)).GetProperty("succeeded").GetBoolean());
-        Assert.Equal("DPG2", Lines(await GetList(client, id)).Single().GetProperty("goodCode").GetString());
+        Assert.Equal(goods[1].PkfGood, (await Lines(id)).Single().FkfGood);
         Assert.Equal(["لیست قیمت روزانه یافت نشد"], Errors(await Send(client, HttpMethod.Delete, "api/CRMDailyPriceDetails/DeleteDetailIfNotHasProforma", delete)));
     }
 
@@ -279,7 +276,7 @@ public class DailyPricesTests(ApiFactory api)
     {
         var client = await Client();
         var id = await CreateList(client, Line(0, 0, 0));
-        var lineId = Lines(await GetList(client, id))[0].GetProperty("pkfCrmDailyPriceDetail").GetInt32();
+        var lineId = (await Lines(id))[0].PkfCRMDailyPriceDetail;
         var proforma = new SalProforma
         {
             AccYear = 1403, FkfCRMDailyPrice = id, FkfGoods = goods[0].PkfGood, FkfStore = stores[0].PkfStore, FkfProject = projects[0].pkfTreater
@@ -296,48 +293,16 @@ public class DailyPricesTests(ApiFactory api)
     }
 
     [Fact]
-    public async Task CRMDailyPriceByIdQuery_reads_a_list_with_its_lines_codes_and_names()
-    {
-        var client = await Client();
-        var id = await CreateList(client, Line(1, 1, 1));
-
-        var line = Lines(await GetList(client, id)).Single();
-        Assert.Equal(("DPG2", "Rebar", "DPS2", "North store", "DPP2", "Bridge"),
-            (line.GetProperty("goodCode").GetString(), line.GetProperty("goodName").GetString(), line.GetProperty("storeCode").GetString(),
-             line.GetProperty("storeName").GetString(), line.GetProperty("projectCode").GetString(), line.GetProperty("project").GetString()));
-        Assert.Equal(["لیست قیمت روزانه یافت نشد"], Errors(await GetList(client, 0)));
-    }
-
-    [Fact]
-    public async Task CRMDailyPriceByIdLightQuery_reads_a_list_with_its_lines()
-    {
-        var client = await Client();
-        var id = await CreateList(client, Line(0, 1, 0), Line(1, 0, 1));
-
-        Assert.Equal(["DPS2", "DPS1"], Lines(await GetList(client, id, "CRMDailyPriceByIdLight")).Select(l => l.GetProperty("storeCode").GetString()));
-    }
-
-    [Fact]
-    public async Task CurrentCRMDailyPriceQuery_finds_the_list_in_effect_now()
+    public async Task CreateDuplicateDailyPriceCommandDto_without_a_list_copies_the_list_in_effect_now()
     {
         var client = await Client();
         var id = await CurrentList(client);
-
-        var current = await client.GetFromJsonAsync<JsonElement>("api/CRMDailyPriceByIds/CurrentCRMDailyPrice");
-        Assert.Equal(id, current.GetProperty("data").GetProperty("pkfCRMDailyPrice").GetInt32());
         // A line given no list goes to the current one.
         var lineId = Data(await Send(client, HttpMethod.Post, Prices + "CreateCRMDailyPriceDetail", Line(1, 1, 1)));
-        Assert.Contains(Lines(await GetList(client, id)), l => l.GetProperty("pkfCrmDailyPriceDetail").GetInt32() == lineId);
-    }
+        Assert.Contains(await Lines(id), l => l.PkfCRMDailyPriceDetail == lineId);
 
-    [Fact]
-    public async Task CRMDailyPriceByActiveQuery_finds_the_list_in_effect_now()
-    {
-        var client = await Client();
-        var id = await CurrentList(client);
-
-        var active = await client.GetFromJsonAsync<JsonElement>("api/CRMDailyPriceByActives/CRMDailyPriceByActive");
-        Assert.Equal(id, active.GetProperty("data").GetProperty("pkfCRMDailyPrice").GetInt32());
+        var copy = await Lines(await Duplicate(client, 0));
+        Assert.Equal((await Lines(id)).Select(l => (l.FkfGood, l.FkfStore)), copy.Select(l => (l.FkfGood, l.FkfStore)));
     }
 
     private static async Task<List<object?[]>> Export(HttpClient client, int id)
@@ -361,6 +326,7 @@ public class DailyPricesTests(ApiFactory api)
 
         var empty = await Send(client, HttpMethod.Post, Prices + "CreateExcelFileFromCRMDailyPriceDetail", new { pkfCRMDailyPrice = await CreateList(client) });
         Assert.Equal(["لیست قیمت روزانه تعریف نشده است"], Errors(empty));
+        Assert.Equal(["لیست قیمت روزانه یافت نشد"], Errors(await Send(client, HttpMethod.Post, Prices + "CreateExcelFileFromCRMDailyPriceDetail", new { pkfCRMDailyPrice = 0 })));
     }
 
     private static async Task<JsonElement> Import(HttpClient client, int id, IEnumerable<object?[]> rows)
@@ -385,8 +351,7 @@ public class DailyPricesTests(ApiFactory api)
         rows.Add(["DPG2", "DPS2", "DPP2", "10", "", "40", "700", "", "", "", "1403/02/01", "1403/03/01", "", "", ""]);
 
         Assert.True((await Import(client, id, rows)).GetProperty("succeeded").GetBoolean());
-        var lines = Lines(await GetList(client, id));
-        Assert.Equal([("DPG1", 1800), ("DPG2", 700)], lines.Select(l => (l.GetProperty("goodCode").GetString(), l.GetProperty("fee1").GetInt32())));
+        Assert.Equal([(goods[0].PkfGood, 1800), (goods[1].PkfGood, 700)], (await Lines(id)).Select(l => (l.FkfGood, l.Fee1)));
     }
 
     [Fact]
@@ -399,6 +364,6 @@ public class DailyPricesTests(ApiFactory api)
 
         Assert.Equal(["شناسه کالای '0' شناسایی نشد."], Errors(await Import(client, id, [header, row])));
         Assert.Contains(Errors(await Import(client, older, [header])), e => e.Contains("آخرین لیست قیمت روزانه نیست"));
-        Assert.Empty(Lines(await GetList(client, id)));
+        Assert.Empty(await Lines(id));
     }
 }

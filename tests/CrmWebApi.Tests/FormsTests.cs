@@ -15,7 +15,6 @@ using CrmWebApi.Application.Features.NtfyMessages.Commands.Create;
 using CrmWebApi.Application.Features.NtfyProviders.Commands.Create;
 using CrmWebApi.Application.Features.TaskForms.Commands.Create;
 using CrmWebApi.Domain.Entities;
-using CrmWebApi.Infrastructure.Persistence;
 using FluentValidation;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -32,12 +31,6 @@ public class FormsTests(ApiFactory api)
 
     private static async Task<JsonElement> Send(HttpClient client, HttpMethod method, string url, object body)
         => await Body(await client.SendAsync(new HttpRequestMessage(method, url) { Content = JsonContent.Create(body) }));
-
-    private async Task<T> InDatabase<T>(Func<CrmDbContext, Task<T>> read)
-    {
-        using var scope = api.Services.CreateScope();
-        return await read(scope.ServiceProvider.GetRequiredService<CrmDbContext>());
-    }
 
     [Fact]
     public async Task GenTypeFormGetAllQuery_pages_the_form_types()
@@ -80,7 +73,7 @@ public class FormsTests(ApiFactory api)
     public async Task GenWebFormConfigUpdateCommand_rewrites_the_field_and_stamps_the_user()
     {
         var config = await SeedWebForm("UpdateForm81");
-        var field = await InDatabase(db => db.Set<GenWebFormFieldConfig>().SingleAsync(f => f.FkfWebFormConfig == config.PkfWebFormConfig && f.FieldName == "Mobile"));
+        var field = await api.Read(db => db.Set<GenWebFormFieldConfig>().SingleAsync(f => f.FkfWebFormConfig == config.PkfWebFormConfig && f.FieldName == "Mobile"));
         var client = await api.SignedInClient();
 
         var answer = await Send(client, HttpMethod.Put, "api/GenWebFormConfig/GenWebFormConfigUpdate", new
@@ -89,7 +82,7 @@ public class FormsTests(ApiFactory api)
         });
 
         Assert.Equal(config.PkfWebFormConfig, answer.GetProperty("data").GetInt32());
-        var stored = await InDatabase(db => db.Set<GenWebFormFieldConfig>().AsNoTracking().SingleAsync(f => f.PkfWebFormFieldConfig == field.PkfWebFormFieldConfig));
+        var stored = await api.Read(db => db.Set<GenWebFormFieldConfig>().AsNoTracking().SingleAsync(f => f.PkfWebFormFieldConfig == field.PkfWebFormFieldConfig));
         Assert.Equal(("تلفن همراه", true, false, 5, 1), (stored.Caption, stored.IsMandatory, stored.IsVisible, stored.OrderBy, stored.EditedUser));
         Assert.NotNull(stored.EditedDateTime);
     }
@@ -152,7 +145,7 @@ public class FormsTests(ApiFactory api)
         return (form, grid);
     }
 
-    private Task<List<GenFormGridField>> Columns(int gridId) => InDatabase(db => db.Set<GenFormGridField>().AsNoTracking()
+    private Task<List<GenFormGridField>> Columns(int gridId) => api.Read(db => db.Set<GenFormGridField>().AsNoTracking()
         .Where(f => f.GenFormGridId == gridId).OrderBy(f => f.PkfFormGridField).ToListAsync());
 
     [Fact]
@@ -209,7 +202,7 @@ public class FormsTests(ApiFactory api)
             new { menuFavouriteCreateDto = new { menuId = menu.Id, userId = 7 } }));
 
         var id = answer.GetProperty("data").GetProperty("id").GetInt32();
-        var stored = await InDatabase(db => db.Set<MenuFavourite>().SingleAsync(f => f.Id == id));
+        var stored = await api.Read(db => db.Set<MenuFavourite>().SingleAsync(f => f.Id == id));
         Assert.Equal((menu.Id, 7, true), (stored.MenuId, stored.UserId, stored.IsFavourite));
     }
 

@@ -1,10 +1,8 @@
 using System.Net.Http.Json;
 using System.Text.Json;
 using CrmWebApi.Domain.Entities;
-using CrmWebApi.Infrastructure.Persistence;
 using General.Entity;
 using Microsoft.EntityFrameworkCore;
-using Microsoft.Extensions.DependencyInjection;
 using RavandEngine.Domain.Entities;
 using RavandEngine.Domain.Enums;
 
@@ -114,19 +112,6 @@ public class InquiriesTests(ApiFactory api)
         var otherYear = await api.SignedInClient(accYear: 1402);
         var none = await otherYear.GetFromJsonAsync<JsonElement>($"api/CrmRequestInquiries/GetCrmRequestInquiryList?Serial={serial}");
         Assert.Empty(none.GetProperty("data").EnumerateArray());
-    }
-
-    [Fact]
-    public async Task GetCrmRequestInquiryByIdQuery_returns_the_inquiry_with_its_goods_names()
-    {
-        var (client, _, id) = await CreateInquiry();
-
-        var data = (await client.GetFromJsonAsync<JsonElement>($"api/CrmRequestInquiries/GetCrmRequestInquiryById?PkfCrmRequestInquiry={id}")).GetProperty("data");
-        Assert.Equal(("تهران", 30), (data.GetProperty("address").GetString(), data.GetProperty("usance").GetInt32()));
-        Assert.Equal(["میلگرد", "ورق"], data.GetProperty("details").EnumerateArray().Select(d => d.GetProperty("goodsName").GetString()));
-
-        var missing = await (await client.GetAsync("api/CrmRequestInquiries/GetCrmRequestInquiryById?PkfCrmRequestInquiry=0")).Content.ReadFromJsonAsync<JsonElement>();
-        Assert.False(missing.GetProperty("succeeded").GetBoolean());
     }
 
     [Fact]

@@ -2,6 +2,7 @@ using System.Net.Http.Json;
 using System.Text.Json;
 using CrmWebApi.Domain.Entities;
 using CrmWebApi.Infrastructure.Persistence;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace CrmWebApi.Tests;
@@ -107,10 +108,9 @@ public class PayRequestsTests(ApiFactory api)
         var client = await api.SignedInClient();
         var request = await SeedPayRequest();
         var key = await CreateLine(client, request.PkfCrmPayRequest, 3, ("scan.pdf", "%PDF-1.4"));
-        var line = (await LineById(client, key)).GetProperty("data");
-        Assert.Equal(1200000, line.GetProperty("price").GetInt64());
-        Assert.Equal("1403/05/10", line.GetProperty("payDate").GetString());
-        var documents = await client.GetFromJsonAsync<JsonElement>($"api/GenDocuments/GenDocumentGetByUId?uId={line.GetProperty("uid").GetGuid()}");
+        var line = await Line(key);
+        Assert.Equal((1200000L, "1403/05/10"), (line.Price!.Value, line.PayDate));
+        var documents = await client.GetFromJsonAsync<JsonElement>($"api/GenDocuments/GenDocumentGetByUId?uId={line.UID}");
         var document = Assert.Single(documents.GetProperty("data").EnumerateArray());
         Assert.Equal("CrmPayRequestDetail", document.GetProperty("documentReferenceTableName").GetString());
         Assert.Equal(key, document.GetProperty("fkfDocumentReference").GetInt32());
@@ -131,20 +131,6 @@ public class PayRequestsTests(ApiFactory api)
     }
 
     [Fact]
-    public async Task GetCrmPayRequestDetailByIdQuery_returns_the_line_with_its_request_or_not_found()
-    {
-        var client = await api.SignedInClient();
-        var request = await SeedPayRequest();
-        var line = (await LineById(client, await CreateLine(client, request.PkfCrmPayRequest, 1))).GetProperty("data");
-        Assert.Equal(request.Serial, line.GetProperty("currentCrmPayRequest").GetProperty("serial").GetInt32());
-        Assert.Equal(1403, line.GetProperty("currentCrmPayRequest").GetProperty("accYear").GetInt32());
-
-        var unknown = await LineById(client, 987654);
-        Assert.False(unknown.GetProperty("succeeded").GetBoolean());
-        Assert.Equal(" اطلاعات با شناسه 987654 یافت نشد", unknown.GetProperty("messages").GetString());
-    }
-
-    [Fact]
     public async Task UpdateCRMPayRequestDetailCommand_changes_the_line_and_requires_its_key()
     {
         var client = await api.SignedInClient();
@@ -152,9 +138,8 @@ public class PayRequestsTests(ApiFactory api)
         var body = await Send(client, HttpMethod.Put, "api/CrmPayRequestDetails/UpdateCRMPayRequestDetail",
             new { pkfCrmPayRequestDetail = key, fkfCrmPayType = 1, price = 900, description = "edited", payDate = "1403/06/01" });
         Assert.Equal(key, body.GetProperty("data").GetInt32());
-        var line = (await LineById(client, key)).GetProperty("data");
-        Assert.Equal(900, line.GetProperty("price").GetInt64());
-        Assert.Equal("edited", line.GetProperty("description").GetString());
+        var line = await Line(key);
+        Assert.Equal((900L, "edited"), (line.Price!.Value, line.Description));
 
         var noKey = await Send(client, HttpMethod.Put, "api/CrmPayRequestDetails/UpdateCRMPayRequestDetail", new { pkfCrmPayRequestDetail = 0 });
         Assert.Equal(" PkfCrmPayRequestDetail  الزامی است", noKey.GetProperty("errorList")[0].GetString());
@@ -179,13 +164,12 @@ public class PayRequestsTests(ApiFactory api)
         var key = await CreateLine(client, (await SeedPayRequest()).PkfCrmPayRequest, 3, bankTreater: bankTreater);
         var first = await UpdateCheck(client, key, "۱۲۳۴۵");
         Assert.Equal(key, first.GetProperty("data").GetInt32());
-        var line = (await LineById(client, key)).GetProperty("data");
-        Assert.Equal("12345", line.GetProperty("serialNo").GetString());
-        Assert.Equal("بانک ملت", line.GetProperty("receiverName").GetString());
-        var firstReceipt = line.GetProperty("fkfGetPay").GetInt32();
+        var line = await Line(key);
+        Assert.Equal(("12345", "بانک ملت"), (line.SerialNo, line.ReceiverName));
+        var firstReceipt = line.FkfGetPay!.Value;
 
         await UpdateCheck(client, key, "12346");
-        var secondReceipt = (await LineById(client, key)).GetProperty("data").GetProperty("fkfGetPay").GetInt32();
+        var secondReceipt = (await Line(key)).FkfGetPay!.Value;
         using var scope = api.Services.CreateScope();
         var context = scope.ServiceProvider.GetRequiredService<CrmDbContext>();
         Assert.False(context.Set<CasGetPay>().Any(g => g.PkfGetPay == firstReceipt));
@@ -224,7 +208,7 @@ public class PayRequestsTests(ApiFactory api)
         var client = await api.SignedInClient();
         var key = await CreateLine(client, (await SeedPayRequest()).PkfCrmPayRequest, 1);
         var answer = await ReadAsync(await client.PostAsync("api/CrmPayRequestDetails/AddFile", Form([("pkfCrmPayRequestDetail", key.ToString())], ("file", "receipt.png", "png"))));
-        var uid = (await LineById(client, key)).GetProperty("data").GetProperty("uid").GetGuid();
+        var uid = (await Line(key)).UID;
         var document = Assert.Single((await Documents(client, uid)).EnumerateArray());
         Assert.Equal(answer.GetProperty("data").GetInt32(), document.GetProperty("pkfDocument").GetInt32());
         Assert.Equal(("receipt.png", "png"), (document.GetProperty("filename").GetString(), document.GetProperty("fileExt").GetString()));
@@ -242,17 +226,6 @@ public class PayRequestsTests(ApiFactory api)
         var document = Assert.Single((await Documents(client, request.UID)).EnumerateArray());
         Assert.Equal("CrmPayRequest", document.GetProperty("documentReferenceTableName").GetString());
         Assert.Equal($"فایل مستند مرتبط با دستور پرداخت سریال {request.Serial}", document.GetProperty("memo").GetString());
-    }
-
-    [Fact]
-    public async Task GetCrmPayRequestByIdQuery_returns_the_request_or_not_found()
-    {
-        var client = await api.SignedInClient();
-        var request = await SeedPayRequest();
-        var data = (await client.GetFromJsonAsync<JsonElement>($"api/CrmPayRequests/GetCrmPayRequestById?pkfCrmPayRequest={request.PkfCrmPayRequest}")).GetProperty("data");
-        Assert.Equal((request.Serial, request.UID), (data.GetProperty("serial").GetInt32(), data.GetProperty("uid").GetGuid()));
-        var unknown = await client.GetFromJsonAsync<JsonElement>("api/CrmPayRequests/GetCrmPayRequestById?pkfCrmPayRequest=987654");
-        Assert.Equal(" دستور پرداخت با شناسه 987654 یافت نشد", unknown.GetProperty("messages").GetString());
     }
 
     [Fact]
@@ -342,8 +315,8 @@ public class PayRequestsTests(ApiFactory api)
         => Send(client, HttpMethod.Put, "api/CrmPayRequestDetails/UpdateCheckDetail",
             new { pkfCrmPayRequestDetail = line, serialNo, receiverName = "بانک ملت", nationalCode_EconomicCode = "0012345678" });
 
-    private static Task<JsonElement> LineById(HttpClient client, int line)
-        => client.GetFromJsonAsync<JsonElement>($"api/CrmPayRequestDetails/GetCrmPayRequestDetailById?pkfCrmPayRequestDetail={line}");
+    private Task<CrmPayRequestDetail> Line(int key)
+        => api.Read(db => db.Set<CrmPayRequestDetail>().FirstAsync(d => d.PkfCrmPayRequestDetail == key));
 
     private static async Task<JsonElement> Documents(HttpClient client, Guid uid)
         => (await client.GetFromJsonAsync<JsonElement>($"api/GenDocuments/GenDocumentWithoutFileScanGetByUId?uId={uid}")).GetProperty("data");

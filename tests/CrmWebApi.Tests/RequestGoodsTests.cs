@@ -1,10 +1,8 @@
 using System.Net.Http.Json;
 using System.Text.Json;
 using CrmWebApi.Domain.Entities;
-using CrmWebApi.Infrastructure.Persistence;
 using General.Entity;
 using Microsoft.EntityFrameworkCore;
-using Microsoft.Extensions.DependencyInjection;
 using RavandEngine.Domain.Entities;
 using RavandEngine.Domain.Enums;
 

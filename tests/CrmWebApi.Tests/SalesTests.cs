@@ -3,10 +3,8 @@ using System.Net.Http.Json;
 using System.Text;
 using System.Text.Json;
 using CrmWebApi.Domain.Entities;
-using CrmWebApi.Infrastructure.Persistence;
 using General.Entity;
 using Microsoft.EntityFrameworkCore;
-using Microsoft.Extensions.DependencyInjection;
 
 namespace CrmWebApi.Tests;
 
@@ -76,16 +74,10 @@ internal static class SalesSeed
     public static async Task<int> Payment(ApiFactory api, Sale sale, long price, string dueDate, int? contract = null, long allocated = 0)
     {
         var payment = new CasPortion { AccYear = 1403, FkfTreater = sale.Customer, FkfType = 2, Serial = "CHQ", ActionDate = "1403/09/28", PayoffDate = dueDate, TotalPrice = price };
-        if (contract != null)
-            payment.CasPortionDetails.Add(new CasPortionDetail { FkfContract = contract.Value, Price = allocated });
         await api.Seed(payment);
+        if (contract != null)
+            await api.Seed(new CasPortionDetail { FkfPortion = payment.PkfPortion, FkfContract = contract.Value, Price = allocated });
         return payment.PkfPortion;
-    }
-
-    public static async Task<T> Read<T>(ApiFactory api, Func<CrmDbContext, Task<T>> query)
-    {
-        using var scope = api.Services.CreateScope();
-        return await query(scope.ServiceProvider.GetRequiredService<CrmDbContext>());
     }
 
     public static async Task<JsonElement> Body(this Task<HttpResponseMessage> answer)
@@ -104,7 +96,7 @@ public class SalesTests(ApiFactory api)
         var order = (await client.PostAsJsonAsync("api/Orders/ProformaToOrder", new { proformaId = sale.Proforma }).Body()).GetProperty("data").GetInt32();
         var again = await client.PostAsJsonAsync("api/Orders/ProformaToOrder", new { proformaId = sale.Proforma }).Body();
 
-        var saved = await SalesSeed.Read(api, db => db.Set<SalSaleOrder>().Include(o => o.SalSaleOrderDetails).SingleAsync(o => o.PkfSaleOrder == order));
+        var saved = await api.Read(db => db.Set<SalSaleOrder>().Include(o => o.SalSaleOrderDetails).SingleAsync(o => o.PkfSaleOrder == order));
         Assert.Equal((sale.Proforma, sale.Customer, "1403/10/01"), (saved.FkfProforma!.Value, saved.FkfTreater!.Value, saved.PayoffDate));
         Assert.Equal((sale.Good, 23000.0, 1000.0), (saved.SalSaleOrderDetails.Single().FkfGood, saved.SalSaleOrderDetails.Single().Amount1, saved.SalSaleOrderDetails.Single().Fee));
         Assert.False(again.GetProperty("succeeded").GetBoolean());
@@ -131,7 +123,7 @@ public class SalesTests(ApiFactory api)
         var request = (await client.PostAsJsonAsync("api/Orders/OrderToRequestGood", new { orderId = order }).Body()).GetProperty("data").GetInt32();
         var again = await client.PostAsJsonAsync("api/Orders/OrderToRequestGood", new { orderId = order }).Body();
 
-        var saved = await SalesSeed.Read(api, db => db.Set<CrmRequestGood>().Include(r => r.CrmRequestGoodDetails).SingleAsync(r => r.PkfCrmRequestGood == request));
+        var saved = await api.Read(db => db.Set<CrmRequestGood>().Include(r => r.CrmRequestGoodDetails).SingleAsync(r => r.PkfCrmRequestGood == request));
         Assert.Equal((sale.Store, sale.Project, sale.Customer, 1), (saved.FkfStore, saved.FkfProject, saved.FkfTreater, saved.FkfStatus));
         Assert.Equal((sale.Good, 23000m), (saved.CrmRequestGoodDetails.Single().FkfGoods!.Value, saved.CrmRequestGoodDetails.Single().amountOrder1!.Value));
         Assert.Equal("درخواست کالای این سفارش قبلا ثبت شده است", again.GetProperty("messages").GetString());
@@ -156,7 +148,7 @@ public class SalesTests(ApiFactory api)
         var contract = (await client.PostAsJsonAsync("api/SalStoreHouse/StoreHouseToContract", new { storeHouseId = issue }).Body()).GetProperty("data").GetInt32();
         var again = await client.PostAsJsonAsync("api/SalStoreHouse/StoreHouseToContract", new { storeHouseId = issue }).Body();
 
-        var saved = await SalesSeed.Read(api, db => db.Set<SalContract>().Include(c => c.SalContractDetails).SingleAsync(c => c.PkfContract == contract));
+        var saved = await api.Read(db => db.Set<SalContract>().Include(c => c.SalContractDetails).SingleAsync(c => c.PkfContract == contract));
         var line = saved.SalContractDetails.Single();
         Assert.Equal((sale.Customer, "1403/10/01", "Hassan K", 2300000L), (saved.FkfTreater!.Value, saved.PayoffDate, saved.DriverName, saved.Vat!.Value));
         Assert.Equal((23000m, 1000.0, 23000000L, 2300000.0), (line.Amount1, line.Fee, line.TotalPrice, line.TotalPriceVatTax));
@@ -247,8 +239,8 @@ public class SalesTests(ApiFactory api)
 
         var document = (await client.PostAsJsonAsync($"api/GenDocuments/{job}", new { pkfContract = contract }).Body()).GetProperty("data").GetInt32();
 
-        var saved = await SalesSeed.Read(api, db => db.Set<GenDocument>().SingleAsync(d => d.PkfDocument == document));
-        var uid = await SalesSeed.Read(api, db => db.Set<SalContract>().Where(c => c.PkfContract == contract).Select(c => c.UidContract).SingleAsync());
+        var saved = await api.Read(db => db.Set<GenDocument>().SingleAsync(d => d.PkfDocument == document));
+        var uid = await api.Read(db => db.Set<SalContract>().Where(c => c.PkfContract == contract).Select(c => c.UidContract).SingleAsync());
         Assert.Equal((uid, documentType, "salContract", saved.FileScan!.Length), (saved.UId, saved.DocumentType, saved.DocumentReferenceTableName, saved.FileSize!.Value));
         var text = PdfText(saved.FileScan);
         Assert.StartsWith("%PDF", Encoding.ASCII.GetString(saved.FileScan, 0, 4));
@@ -273,7 +265,7 @@ public class SalesTests(ApiFactory api)
 
         var document = (await client.PostAsJsonAsync("api/GenDocuments/GenDocumentCreateProformaDoc", new { pkfProforma = sale.Proforma }).Body()).GetProperty("data").GetInt32();
 
-        var saved = await SalesSeed.Read(api, db => db.Set<GenDocument>().SingleAsync(d => d.PkfDocument == document));
+        var saved = await api.Read(db => db.Set<GenDocument>().SingleAsync(d => d.PkfDocument == document));
         Assert.Equal(("پیش فاکتور", "salProforma", sale.Proforma), (saved.DocumentType, saved.DocumentReferenceTableName, saved.FkfDocumentReference));
         var text = PdfText(saved.FileScan!);
         Assert.Contains($"({sale.GoodCode})", text);

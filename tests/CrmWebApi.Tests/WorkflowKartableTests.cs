@@ -2,7 +2,6 @@ using System.Net.Http.Json;
 using System.Text.Json;
 using CrmWebApi.Domain.Entities;
 using CrmWebApi.Domain.Extensions;
-using CrmWebApi.Infrastructure.Persistence;
 using General.Entity;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;

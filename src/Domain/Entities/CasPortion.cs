@@ -1,12 +1,11 @@
 using System.ComponentModel.DataAnnotations;
-using System.ComponentModel.DataAnnotations.Schema;
 
 namespace CrmWebApi.Domain.Entities;
 
 /// <summary>
 /// A payment a customer made (an "import" of the allocation, table casportion): FkfType is its kind (1 cash,
 /// 2 cheque ...), ActionDate the day it was received, PayoffDate the day it is due (a cheque's date).
-/// Its allocations to contracts are the CasPortionDetails.
+/// Its allocations to contracts are the CasPortionDetail rows that name it.
 /// </summary>
 public class CasPortion
 {
@@ -20,7 +19,4 @@ public class CasPortion
     public string? PayoffDate { get; set; }
     public long TotalPrice { get; set; }
     public string? Memo { get; set; }
-
-    [ForeignKey(nameof(CasPortionDetail.FkfPortion))]
-    public virtual ICollection<CasPortionDetail> CasPortionDetails { get; set; } = new List<CasPortionDetail>();
 }

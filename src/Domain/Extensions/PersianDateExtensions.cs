@@ -94,17 +94,12 @@ public static class PersianDateExtensions
     /// </summary>
     public static DateTime RemoveTimeFromIsoDate(this DateTime value) => value.Date;
 
-    private static string NormalizeDigits(string text)
-    {
-        var chars = text.Trim().ToCharArray();
-        for (var i = 0; i < chars.Length; i++)
+    /// <summary>Persian and Arabic digits become ASCII digits; everything else stays.</summary>
+    public static string NormalizeDigits(this string text)
+        => string.Concat(text.Select(c => c switch
         {
-            var c = chars[i];
-            if (c is >= '\u06F0' and <= '\u06F9')
-                chars[i] = (char)('0' + (c - '\u06F0'));
-            else if (c is >= '\u0660' and <= '\u0669')
-                chars[i] = (char)('0' + (c - '\u0660'));
-        }
-        return new string(chars);
-    }
+            >= '\u06F0' and <= '\u06F9' => (char)('0' + c - '\u06F0'),
+            >= '\u0660' and <= '\u0669' => (char)('0' + c - '\u0660'),
+            _ => c
+        }));
 }

@@ -41,10 +41,6 @@ public class CRMCamaignTreaterController : ApiControllerBase
     public async Task<Response<CampaignSessionGetByIdItemDto>> CRMCampaignSessionGetById([FromQuery] CRMCampaignSessionGetByIdQuery query)
         => await Mediator.Send(query);
 
-    [HttpGet]
-    public async Task<Response<List<CampaignSessionGetByIdItemExcelDto>>> CRMCampaignSessionGetByCampaignId([FromQuery] CRMCampaignSessionGetByCampaignIdQuery query)
-        => await Mediator.Send(query);
-
     [HttpDelete]
     public async Task<Response<bool>> CRMCampaignSessionDelete(CRMCampaignSessionDeleteCommand command)
         => await Mediator.Send(command);

@@ -14,10 +14,6 @@ public partial class CRMContactController : ApiControllerBase
     public async Task<Response<CRMContactGetDto>> CRMContactGetByPkfTreater([FromQuery] CRMContactGetByPkfTreaterQuery query)
         => await Mediator.Send(query);
 
-    [HttpGet]
-    public async Task<Response<CRMContactGetDto>> CRMContactGetById([FromQuery] CRMContactGetByIdQuery query)
-        => await Mediator.Send(query);
-
     [HttpPost]
     public async Task<Response<List<CRMContactWithPropertyValueGetDto>>> CRMContactGetSMSNumberProperty(CRMContactGetSMSNumberPropertyQuery query)
         => await Mediator.Send(query);

@@ -43,8 +43,4 @@ public class CrmPayRequestDetailsController : ApiControllerBase
     [HttpPost]
     public async Task<Response<int>> AddFile([FromForm] int pkfCrmPayRequestDetail, IFormFile file)
         => await Mediator.Send(new AddFileCommand { PkfCrmPayRequestDetail = pkfCrmPayRequestDetail, FileBaseInfo = await file.ToFileBaseInfo() });
-
-    [HttpGet]
-    public async Task<Response<CrmPayRequestDetailDto>> GetCrmPayRequestDetailById([FromQuery] GetCrmPayRequestDetailByIdQuery query)
-        => await Mediator.Send(query);
 }

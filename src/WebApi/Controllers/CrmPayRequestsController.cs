@@ -20,8 +20,4 @@ public class CrmPayRequestsController : ApiControllerBase
         query.SetAccYear(AccYear);
         return await Mediator.Send(query);
     }
-
-    [HttpGet]
-    public async Task<Response<CrmPayRequestDto>> GetCrmPayRequestById([FromQuery] GetCrmPayRequestByIdQuery query)
-        => await Mediator.Send(query);
 }

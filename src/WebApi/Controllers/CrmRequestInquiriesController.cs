@@ -36,10 +36,6 @@ public class CrmRequestInquiriesController : ApiControllerBase
     }
 
     [HttpGet]
-    public async Task<Response<CrmRequestInquiryDto>> GetCrmRequestInquiryById([FromQuery] GetCrmRequestInquiryByIdQuery query)
-        => await Mediator.Send(query);
-
-    [HttpGet]
     public async Task<Response<CrmRequestInquiryDto>> GetCrmRequestInquiryByProformaId([FromQuery] GetCrmRequestInquiryByProformaIdQuery query)
         => await Mediator.Send(query);
 

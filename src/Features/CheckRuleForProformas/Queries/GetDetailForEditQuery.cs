@@ -18,7 +18,7 @@ using Resources;
 namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
 {
     /// <summary>
-    /// Loads one daily price-list line, chosen by store, project and good, for editing. It adds
+    /// Loads one daily price-list line, chosen in the price list by store, project and good, for editing. It adds
     /// display names, codes, VAT and stock figures.
     /// </summary>
     public class GetDetailForEditQuery : IRequest<Response<GetCRMDailyPriceDetailByIdQueryDto>>

@@ -28,13 +28,7 @@ public class DateTimeProvider : IDateTimeProvider
     }
 
     /// <summary>Persian and Arabic digits become ASCII digits; everything else stays.</summary>
-    public string ToEngNumber(string serialDate)
-        => string.Concat(serialDate.Select(c => c switch
-        {
-            >= '\u06F0' and <= '\u06F9' => (char)('0' + c - '\u06F0'),
-            >= '\u0660' and <= '\u0669' => (char)('0' + c - '\u0660'),
-            _ => c
-        }));
+    public string ToEngNumber(string serialDate) => serialDate.NormalizeDigits();
 
     public string TodayYearMonthShamsi() => throw new NotSupportedException();
     public string ThirtyDaysAgoYearMonthShamsi() => throw new NotSupportedException();
