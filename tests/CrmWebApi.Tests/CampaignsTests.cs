@@ -26,8 +26,9 @@ public class CampaignsTests(ApiFactory api)
         Assert.Equal(phone, data.GetProperty("phoneNumber").GetString());
         Assert.Equal("info@alfa.ir", data.GetProperty("email").GetString());
         Assert.Equal(new[] { (16, "09121111111"), (17, "09122222222") }, Social(data));
-        Assert.Equal(new[] { "رضایی", "احمدی" }, data.GetProperty("relatedPerson").EnumerateArray().Select(p => p.GetProperty("family").GetString()));
-        Assert.Equal("09124444444", data.GetProperty("relatedPerson")[1].GetProperty("mobile").GetString());
+        var persons = data.GetProperty("relatedPerson").EnumerateArray().ToDictionary(p => p.GetProperty("family").GetString()!, p => p.GetProperty("mobile").GetString());
+        Assert.Equal(["احمدی", "رضایی"], persons.Keys.Order());
+        Assert.Equal("09124444444", persons["احمدی"]);
     }
 
     [Fact]
@@ -65,7 +66,8 @@ public class CampaignsTests(ApiFactory api)
         Assert.Equal("شرکت آلفا نو", data.GetProperty("companyName").GetString());
         Assert.Equal("sales@alfa.ir", data.GetProperty("email").GetString());
         Assert.Equal(5, data.GetProperty("importanceDegree").GetInt32());
-        Assert.Equal(new[] { (16, "09121111111"), (17, "09122222222"), (17, "09125555555") }, Social(data));
+        // Numbers of one type come in no set order.
+        Assert.Equal(new[] { (16, "09121111111"), (17, "09122222222"), (17, "09125555555") }, Social(data).Order());
         Assert.Equal(3, data.GetProperty("relatedPerson").GetArrayLength());
     }
 

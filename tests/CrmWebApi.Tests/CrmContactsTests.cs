@@ -69,7 +69,8 @@ public class CrmContactsTests(ApiFactory api)
 
         var row = Assert.Single((await client.GetFromJsonAsync<JsonElement>($"api/CRMContact/CRMContactGetShortList?searchStr={name}")).GetProperty("data").EnumerateArray());
         Assert.Equal(contact.PkfContact, row.GetProperty("pkfContact").GetInt32());
-        Assert.Equal("0211,0212", row.GetProperty("userValue").GetString());
+        // The job sets no order for the joined numbers.
+        Assert.Equal(["0211", "0212"], row.GetProperty("userValue").GetString()!.Split(',').Order());
 
         var all = await client.GetFromJsonAsync<JsonElement>("api/CRMContact/CRMContactGetShortList");
         Assert.Contains(all.GetProperty("data").EnumerateArray(), r => r.GetProperty("pkfContact").GetInt32() == contact.PkfContact);

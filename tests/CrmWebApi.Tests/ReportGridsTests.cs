@@ -82,7 +82,7 @@ public class ReportGridsTests(ApiFactory api)
         var groups = data.GetProperty("data");
         Assert.Equal(["cheque", "cash"], groups.EnumerateArray().Select(g => g.GetProperty("value").GetString()));
         Assert.Equal(205m, groups[0].GetProperty("aggregates").GetProperty("amount").GetProperty("sum").GetDecimal());
-        Assert.Equal([2, 4], Ids(groups[0].GetProperty("items")));
+        Assert.Equal([2, 4], Ids(groups[0].GetProperty("items")).Order());
         Assert.Equal(605.5m, data.GetProperty("aggregates").GetProperty("amount").GetProperty("sum").GetDecimal());
     }
 
@@ -117,8 +117,8 @@ public class ReportGridsTests(ApiFactory api)
 
         var data = await Data($"Search/{RowType}", new { formGridId = grid.PkfFormGrid, objParams = new { minamount = 150 }, tabId = "main" });
 
-        Assert.Equal([2, 3], Ids(data));
-        Assert.Equal(200m, data[0].GetProperty("amount").GetDecimal());
+        Assert.Equal([2, 3], Ids(data).Order());
+        Assert.Equal([200m, 300m], data.EnumerateArray().Select(r => r.GetProperty("amount").GetDecimal()).Order());
     }
 
     [Fact]
