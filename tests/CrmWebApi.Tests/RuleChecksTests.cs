@@ -1,6 +1,8 @@
 using System.Net.Http.Json;
 using System.Text.Json;
 using CrmWebApi.Domain.Entities;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Query;
 
 namespace CrmWebApi.Tests;
 
@@ -8,6 +10,15 @@ namespace CrmWebApi.Tests;
 public class RuleChecksTests(ApiFactory api)
 {
     private static string[] Messages(JsonElement body) => body.GetProperty("data").GetProperty("invalidText").EnumerateArray().Select(m => m.GetString()!).ToArray();
+
+    private async Task<string[]> Rules(Sale sale, string job = "CheckRuleForProforma")
+        => Messages(await (await api.SignedInClient()).GetAsync($"api/CheckRuleForProformas/{job}?pkfProforma={sale.Proforma}").Body());
+
+    private Task<int> Lines(Sale sale, Action<UpdateSettersBuilder<SalProformaDetail>> set)
+        => api.Read(db => db.Set<SalProformaDetail>().Where(d => d.FkfProforma == sale.Proforma).ExecuteUpdateAsync(set));
+
+    private Task<int> ListLine(Sale sale, Action<UpdateSettersBuilder<CRMDailyPriceDetail>> set)
+        => api.Read(db => db.Set<CRMDailyPriceDetail>().Where(l => l.FkfCrmDailyPrice == sale.PriceList).ExecuteUpdateAsync(set));
 
     [Fact]
     public async Task CheckRuleForProformaQuery_passes_a_proforma_within_its_list_and_inventory()
@@ -36,13 +47,56 @@ public class RuleChecksTests(ApiFactory api)
     }
 
     [Fact]
-    public async Task CheckRuleForProformaQuery_requires_a_proforma_that_exists()
+    public async Task CheckRuleForProformaQuery_requires_a_proforma_that_exists_and_its_list()
     {
         var client = await api.SignedInClient();
         var none = await client.GetAsync("api/CheckRuleForProformas/CheckRuleForProforma?pkfProforma=0").Body();
         var unknown = await client.GetAsync("api/CheckRuleForProformas/CheckRuleForProforma?pkfProforma=987654").Body();
+        var noList = await client.GetAsync($"api/CheckRuleForProformas/CheckRuleForProforma?pkfProforma={(await SalesSeed.Proforma(api, listed: false)).Proforma}").Body();
         Assert.Equal("شناسه پیش فاکتور الزامی است", none.GetProperty("errorList")[0].GetString());
         Assert.Equal("پیش فاکتور با این شناسه تعریف نشده است", unknown.GetProperty("errorList")[0].GetString());
+        Assert.Equal("لیست قیمت روزانه یافت نشد", noList.GetProperty("errorList")[0].GetString());
+    }
+
+    [Fact]
+    public async Task CheckRuleForProformaQuery_and_CheckExistancyRuleQuery_match_a_line_in_its_own_store()
+    {
+        var sale = await SalesSeed.Proforma(api);
+        var other = new SalStore { StoreCode = "S-2", StoreName = "South store", AccYear = 1403 };
+        await api.Seed(other);
+        await Lines(sale, s => s.SetProperty(d => d.FkfStore, other.PkfStore));
+        await ListLine(sale, s => s.SetProperty(l => l.FkfStore, other.PkfStore));
+
+        Assert.Empty(await Rules(sale));
+        Assert.Empty(await Rules(sale, "CheckExistancyRule"));
+    }
+
+    [Fact]
+    public async Task CheckRuleForProformaQuery_caps_the_usance_of_a_proforma_without_weight()
+    {
+        var sale = await SalesSeed.Proforma(api);
+        await api.Read(db => db.Set<SalProforma>().Where(p => p.pkfProforma == sale.Proforma).ExecuteUpdateAsync(s => s.SetProperty(p => p.Usance, 40)));
+
+        Assert.Equal(["خطا در مدت سر رسید از فاکتور."], await Rules(sale));
+    }
+
+    [Fact]
+    public async Task CheckRuleForProformaQuery_holds_the_second_unit_fee_not_its_quantity_to_the_least_second_fee()
+    {
+        var sale = await SalesSeed.Proforma(api);
+        await Lines(sale, s => s.SetProperty(d => d.CalcBase, 2).SetProperty(d => d.Amount2, 100));
+        await ListLine(sale, s => s.SetProperty(l => l.Fee2, 900).SetProperty(l => l.Discount2, 0));
+
+        Assert.Empty(await Rules(sale));
+    }
+
+    [Fact]
+    public async Task CheckRuleForProformaQuery_counts_the_stock_of_a_list_line_once_for_two_rows()
+    {
+        var sale = await SalesSeed.Proforma(api, salable: 23500);
+        await api.Seed(new SalProformaDetail { FkfProforma = sale.Proforma, FkfStore = sale.Store, FkfGoods = sale.Good, Amount2 = 1000, Fee = 1000, FeeAgreement = 1000, CalcBase = 2 });
+
+        Assert.Equal(["بیشتر از سقف موجودی فعلی است.", "بیشتر از سقف موجودی فعلی است."], await Rules(sale));
     }
 
     [Fact]
@@ -90,11 +144,13 @@ public class RuleChecksTests(ApiFactory api)
     }
 
     [Fact]
-    public async Task GetDetailForEditQuery_requires_the_goods()
+    public async Task GetDetailForEditQuery_requires_the_goods_and_a_line_that_exists()
     {
         var client = await api.SignedInClient();
         var body = await client.GetAsync("api/CheckRuleForProformas/GetDetailForEdit?pkfDailyPrice=1&fkfProject=1&fkfStore=1&fkfGood=0").Body();
+        var unknown = await client.GetAsync("api/CheckRuleForProformas/GetDetailForEdit?pkfDailyPrice=987654&fkfProject=1&fkfStore=1&fkfGood=1").Body();
         Assert.Equal("شناسه کالا الزامی است", body.GetProperty("errorList")[0].GetString());
+        Assert.Equal("جزئیات لیست قیمت تعریف نشده است", unknown.GetProperty("errorList")[0].GetString());
     }
 
     [Fact]

@@ -24,7 +24,7 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
 {
     /// <summary>
     /// Checks that every good on a pro-forma has a line in the daily price list it points to, for
-    /// the pro-forma's store and project.
+    /// its line's store and the pro-forma's project.
     /// </summary>
     public class CheckExistancyRuleQuery : IRequest<Response<CheckExistancyRuleQueryDto>>
     {
@@ -80,8 +80,8 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
 
             bool isValid = true;
             List<string> InvalidText = new List<string>();
-            // Every row is checked against the one price list taken from the first row. Store and
-            // project come from each row, the good from each of its detail lines.
+            // Every row is checked against the one price list taken from the first row. Project
+            // comes from each row, the good and store from each of its detail lines.
             foreach (var item in proforma)
             {
                 var fkfStore = item.FkfStore;
@@ -95,7 +95,7 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
                     // detail adds its own message, so a good repeated on the pro-forma is reported
                     // once per occurrence.
                     var dailyDetail = dailyDto.createCrmDailyPriceDetailCommandDtos.FirstOrDefault(r => r.FkfGood == itemDetail.FkfGoods
-                                        && r.FkfProject == fkfProject && r.FkfStore == fkfStore);
+                                        && r.FkfProject == fkfProject && r.FkfStore == itemDetail.FkfStore);
                     if (dailyDetail == null)
                         InvalidText.Add($"در لیست قیمت روزانه کالای={itemDetail.goodName} در انبار={itemDetail.storeName} در پروژه={itemDetail.project} تعریف نشده است");
                 }

@@ -56,6 +56,9 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
            CRMDailyPriceByIdDto dailyDto = await daily.Include(r => r.CRMDailyPriceDetails)
                    .ProjectTo<CRMDailyPriceByIdDto>(_mapper.ConfigurationProvider)
                    .FirstOrDefaultAsync(cancellationToken);
+            if (dailyDto == null)
+                return new Response<CheckRuleForProformaQueryDto>(null, [
+                   String.Format(Messages.Errors.NotFoundObject, "لیست قیمت روزانه")]);
             // This value is overwritten at the end from the message count. The assignments inside
             // the loop do not decide the outcome.
             bool isValid = true;
@@ -72,9 +75,9 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
                     var weight = item.weight;
                     foreach (var itemDetail in item.ProformaDetail)
                     {
-                        // The match uses the line's goods with the proforma header's project and store.
+                        // The match uses the line's goods and store with the proforma header's project.
                         var dailyDetail = dailyDto.createCrmDailyPriceDetailCommandDtos
-                              .FirstOrDefault(r => r.FkfGood == itemDetail.FkfGoods && r.FkfProject == fkfProject && r.FkfStore == fkfStore);
+                              .FirstOrDefault(r => r.FkfGood == itemDetail.FkfGoods && r.FkfProject == fkfProject && r.FkfStore == itemDetail.FkfStore);
                         if (dailyDetail == null)
                         {
                             InvalidText.Add("در لیست قیمت روزانه کالای انتخابی، تعریف نشده است");
@@ -82,9 +85,9 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
                         else
                         {
 
-                            // Usance limits apply only when the weight flag is set and usance is
-                            // positive. A zero usance skips both caps.
-                            if (proforma[0].weight && proforma[0].usance > 0)
+                            // Usance limits apply only when usance is positive: the weight cap
+                            // with the weight flag, the usance cap without it. A zero usance skips both caps.
+                            if (proforma[0].usance > 0)
                             {
                                 if (weight && dailyDetail.UsanceWeight<(int)usance)
                                 {                             
@@ -129,7 +132,7 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
                                 if ((dailyDetail.Fee2 - (dailyDetail.Discount2 ?? 0)) * itemDetail.amount2 > dtoVat.totalPrice)
                                     InvalidText.Add("مبلغ تخفیف بیش از حد مجاز است");
                             }
-                            if ((dailyDetail.Fee2 - dailyDetail.Discount2) > itemDetail.amount2)
+                            if (getCalcBase(itemDetail) != 1 && (dailyDetail.Fee2 - dailyDetail.Discount2) > itemDetail.fee)
                                 InvalidText.Add($"فی فرعی حداقل باید {((int)dailyDetail.Fee2 - dailyDetail.Discount2 ?? 0).ToString("N0")} باشد");
                             // Ordinal string comparison, inclusive at both ends. A sale on the
                             // start or end date itself is allowed.
@@ -196,8 +199,9 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
 
             // An aggregate without GROUP BY always returns exactly one row, and the isnull
             // wrappers keep it non-null. with(nolock) lets the count include uncommitted proformas
-            // without waiting on locks.
-            var data = _sqlRunService.GetSqlRun($@"select cast(isnull(sum(dpd.SalableInventory),0)-isnull(sum(case when pd.amount1>0 then pd.amount1 else pd.amount2 end),0)as bigint) remain from salproforma p with(nolock) "
+            // without waiting on locks. Every joined row carries the same price-list line, so its
+            // salable inventory is taken once.
+            var data = _sqlRunService.GetSqlRun($@"select cast(isnull(max(dpd.SalableInventory),0)-isnull(sum(case when pd.amount1>0 then pd.amount1 else pd.amount2 end),0)as bigint) remain from salproforma p with(nolock) "
          + " left join salProformaDetail pd on p.pkfProforma=pd.FkfProforma "
          + " left join CrmDailyPriceDetail dpd on dpd.FkfCrmDailyPrice=p.FkfCRMDailyPrice "
          + " and p.FkfProject=dpd.FkfProject and pd.FkfStore=dpd.FkfStore and pd.FkfGoods=dpd.FkfGood "

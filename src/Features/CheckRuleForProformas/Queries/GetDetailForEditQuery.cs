@@ -80,6 +80,8 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
                                                         r.FkfProject== input.fkfProject &&
                                                         r.FkfGood== input.fkfGood
                             );
+            if (dtl == null)
+                return new Response<GetCRMDailyPriceDetailByIdQueryDto>(null, new List<string>() { string.Format(Messages.Errors.IsNotDefined, "جزئیات لیست قیمت") });
             var mdl = dtl;
             var item = _mapper.Map<GetCRMDailyPriceDetailByIdQueryDto>(mdl);
 
