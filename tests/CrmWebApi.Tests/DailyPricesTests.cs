@@ -206,6 +206,11 @@ public class DailyPricesTests(ApiFactory api)
             Errors(await Send(client, HttpMethod.Put, Prices + "UpdateCRMDailyPrice", Period(id, "DP-upd", to, "09:00", from, "17:00"))));
         Assert.Equal(["نسخه قبلا ثبت شده است"],
             Errors(await Send(client, HttpMethod.Put, Prices + "UpdateCRMDailyPrice", Period(id, "DP-" + (year - 1), from, "09:00", to, "17:00"))));
+        // A period holding the whole of another list's period.
+        Assert.Equal([$"تاریخ پایان با لیست قیمت نسخه DP-{year - 1} تداخل دارد"], Errors(await Send(client, HttpMethod.Put, Prices + "UpdateCRMDailyPrice",
+            Period(id, "DP-upd", $"{year - 1}/01/01", "07:00", $"{year - 1}/12/29", "19:00"))));
+        Assert.Equal(["لیست قیمت روزانه یافت نشد"],
+            Errors(await Send(client, HttpMethod.Put, Prices + "UpdateCRMDailyPrice", Period(987654, "DP-none", "1599/01/01", "08:00", "1599/02/01", "08:00"))));
     }
 
     [Fact]
@@ -288,6 +293,8 @@ public class DailyPricesTests(ApiFactory api)
         Assert.Equal([used], Errors(await Send(client, HttpMethod.Put, Prices + "UpdateCRMDailyPrice", Period(id, "DP-used", "1700/01/01", "08:00", "1700/02/01", "08:00"))));
         Assert.Equal(["ردیف " + used], Errors(await Send(client, HttpMethod.Put, Prices + "UpdateCRMDailyPriceDetail",
             WithList(Line(0, 0, 0, fee1: 5), lineId, "pkfCRMDailyPriceDetail"))));
+        Assert.Equal(["ردیف " + used], Errors(await Send(client, HttpMethod.Put, Prices + "UpdateCRMDailyPriceDetail",
+            WithList(Line(1, 1, 1), lineId, "pkfCRMDailyPriceDetail"))));
         Assert.Equal(["ردیف لیست قیمت روزانه در ردیف های پیش فاکتور استفاده شده است"],
             Errors(await Send(client, HttpMethod.Delete, "api/CRMDailyPriceDetails/DeleteDetailIfNotHasProforma", new { pkfCRMDailyPriceDetail = lineId })));
     }
@@ -355,7 +362,7 @@ public class DailyPricesTests(ApiFactory api)
     }
 
     [Fact]
-    public async Task CreateCRMDailyPriceDetailFromExcelCommandDto_reports_an_unknown_goods_code_and_a_list_that_is_not_the_newest()
+    public async Task CreateCRMDailyPriceDetailFromExcelCommandDto_reports_an_unknown_goods_code_a_row_it_cannot_save_and_a_list_that_is_not_the_newest()
     {
         var client = await Client();
         var older = await CreateList(client);
@@ -363,6 +370,7 @@ public class DailyPricesTests(ApiFactory api)
         object?[] header = [.. Enumerable.Repeat("title", 12)], row = ["DP-NONE", "DPS1", "DPP1", "", "", "10", "100", "", "", "", "1403/01/01", "1403/02/01"];
 
         Assert.Equal(["شناسه کالای '0' شناسایی نشد."], Errors(await Import(client, id, [header, row])));
+        Assert.Equal(["مبلغ واحد اصلی باید بزرگتر از صفر باشد"], Errors(await Import(client, id, [header, ["DPG1", "DPS1", "DPP1", "", "", "10", "0", "", "", "", "1403/01/01", "1403/02/01"]])));
         Assert.Contains(Errors(await Import(client, older, [header])), e => e.Contains("آخرین لیست قیمت روزانه نیست"));
         Assert.Empty(await Lines(id));
     }

@@ -124,7 +124,8 @@ public class CRMDailyPriceCreateCommandHandler : BaseRequestHandler<CreateCRMDai
             entity.CreateTime = currentTime;
             _unitOfWork.CRMDailyPrices.Insert(entity);
             // Committed before the rows so the store assigns PkfCRMDailyPrice, which each row
-            // needs as its foreign key.
+            // needs as its foreign key; both commits stand only once the transaction is committed.
+            await _unitOfWork.BeginTransaction(cancellationToken);
             await _unitOfWork.Commit(cancellationToken, false, false);
             foreach (var item in input.createCrmDailyPriceDetailCommandDtos)
             {
@@ -140,6 +141,7 @@ public class CRMDailyPriceCreateCommandHandler : BaseRequestHandler<CreateCRMDai
 
             result.Data = entity.PkfCRMDailyPrice;
             await _unitOfWork.Commit(cancellationToken, false, false);
+            await _unitOfWork.CommitTransaction(cancellationToken);
         }
         catch (Exception ex)
         {

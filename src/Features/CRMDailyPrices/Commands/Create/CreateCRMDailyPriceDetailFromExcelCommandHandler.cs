@@ -119,11 +119,14 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
                         UpdateCRMDailyPriceDetailCommandDto UpdateCommand = ConvertToUpdate(item,  cancellationToken);
 
                         var resultupdate= await _mediator.Send(UpdateCommand);
-
+                        if (!resultupdate.Succeeded)
+                            allErrors.AddRange(resultupdate.ErrorList);
 
                     }
                     
               }
+                if (allErrors.Count > 0)
+                    return new Response<int>(0, allErrors);
             }
             Response<int> result = res.Succeeded ? new Response<int>() : new Response<int>(0, res.ErrorList!);
             return result;

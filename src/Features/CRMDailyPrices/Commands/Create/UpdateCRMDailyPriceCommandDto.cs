@@ -57,8 +57,9 @@ public class UpdateCRMDailyPriceCommandDto : IRequest<Response<int>>, IMapFrom<C
 
 /// <summary>
 /// Rejects, in this order: a list used by any proforma, a version held by another list, an end
-/// before the start, an end before now, a start before now, and a start or end that falls inside
-/// another list's period. On success, Data holds the updated list's key.
+/// before the start, an end before now, a start before now, a start that falls inside or a period
+/// that overlaps another list's period, and a list that does not exist. On success, Data holds the
+/// updated list's key.
 /// </summary>
 public class UpdateCRMDailyPriceCommandHandler : BaseRequestHandler<
 UpdateCRMDailyPriceCommandDto, Response<int>>
@@ -122,10 +123,10 @@ UpdateCRMDailyPriceCommandDto, Response<int>>
         if (mdlExist != null)
             return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.DateConflictError, "شروع", mdlExist.Version) });
 
-        // The same inclusive test applies to the new end: it must not lie between another list's
-        // start and end.
+        // The same inclusive test applies to the new end: another list must not start by the new
+        // end and end at or after the new start, so one lying wholly inside the new period conflicts too.
         mdlExist = await _unitOfWork.CRMDailyPrices.GetAll.Where(x => x.PkfCRMDailyPrice != input.PkfCRMDailyPrice && (x.ValidityFromDate + " " + x.ValidityFromTime).CompareTo(input.ValidityToDate + " " + input.ValidityToTime) <= 0 &&
-                  (input.ValidityToDate + " " + input.ValidityToTime).CompareTo(x.ValidityToDate + " " + x.ValidityToTime) <= 0)
+                  (input.ValidityFromDate + " " + input.ValidityFromTime).CompareTo(x.ValidityToDate + " " + x.ValidityToTime) <= 0)
                 .FirstOrDefaultAsync();
         if (mdlExist != null)
             return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.DateConflictError, "پایان", mdlExist.Version) });
@@ -134,6 +135,8 @@ UpdateCRMDailyPriceCommandDto, Response<int>>
         // edit stamp are changed.
         var entity = await _unitOfWork.
             CRMDailyPrices.GetAll.AsNoTracking().FirstOrDefaultAsync(r => r.PkfCRMDailyPrice == input.PkfCRMDailyPrice);
+        if (entity == null)
+            return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.NotFoundObject, "لیست قیمت روزانه") });
         entity.Version = input.Version;
         entity.ValidityFromDate = input.ValidityFromDate;
         entity.ValidityToDate = input.ValidityToDate;

@@ -43,7 +43,7 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
                 return new Response<int>(0, new List<string> { string.Format(Messages.Errors.IsNotDefined, "جزئیات لیست قیمت") });
  
 
-            var getAllProformaByFkfDailyPrice =proformaService.SelectAll($" FkfCRMDailyPrice={entity.FkfCrmDailyPrice} and  fkfGoods={input.FkfGood} and fkfstore={input.FkfStore} and FkfProject={input.FkfProject}");
+            var getAllProformaByFkfDailyPrice =proformaService.SelectAll($" FkfCRMDailyPrice={entity.FkfCrmDailyPrice} and  fkfGoods={entity.FkfGood} and fkfstore={entity.FkfStore} and FkfProject={entity.FkfProject}");
 
             if(getAllProformaByFkfDailyPrice  is not null && getAllProformaByFkfDailyPrice.Count > 0)
                 return new Response<int>(0, new List<string> { string.Format(Messages.Errors.DailyPriceDetailExistsInProforma, getAllProformaByFkfDailyPrice[0].pkfProforma) });
