@@ -179,16 +179,16 @@ namespace CrmWebApi.Application.Common.Dtos.CRMDailyPrices
         public string EditorFullName { get; set; }
 
         /// <summary>
-        /// نام سازنده جزئیات
+        /// نام ویرایشگر جزئیات
         /// </summary>
-        [Display(Name = "نام سازنده جزئیات")]
+        [Display(Name = "نام ویرایشگر جزئیات")]
         [Visible(true)]
         public string DetailEditorFullName { get; set; }
 
         /// <summary>
-        /// نام ویرایشگر جزئیات
+        /// نام سازنده جزئیات
         /// </summary>
-        [Display(Name = "نام ویرایشگر جزئیات")]
+        [Display(Name = "نام سازنده جزئیات")]
         [Visible(true)]
         public string DetailCreatorFullName { get; set; }
     }

@@ -61,6 +61,8 @@ public class CreateCRMDailyPriceDetailCommandHandler(ISylerioUnitOfWork unitOfWo
                 data = await _unitOfWork.CRMDailyPrices.GetAll.AsNoTracking().OrderByDescending(r => r.PkfCRMDailyPrice)
                      .ProjectTo<CurrentCRMDailyPriceQueryDto>(_mapper.ConfigurationProvider).FirstOrDefaultAsync();
             
+            if (data == null)
+                return new Response<int>(0, [String.Format(Messages.Errors.NotFoundObject, "لیست قیمت روزانه")]);
             FkfCRMDailyPrice = data.PkfCRMDailyPrice;
 
         }

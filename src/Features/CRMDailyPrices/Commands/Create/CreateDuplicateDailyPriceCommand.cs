@@ -86,7 +86,9 @@ public class CreateDuplicateDailyPriceCommandHandler : BaseRequestHandler<Create
             entity.CreateDate = currentDate;
             entity.CreateTime = currentTime;
             _unitOfWork.CRMDailyPrices.Insert(entity);
-            // Committed first so the new key exists before the copied rows point to it.
+            // Committed first so the new key exists before the copied rows point to it; both
+            // commits stand only once the transaction is committed.
+            await _unitOfWork.BeginTransaction(cancellationToken);
             await _unitOfWork.Commit(cancellationToken, false, false);
 
             foreach (var item in DailyPriceForDuplicate.Data.CrmDailyPriceDetailQueryDtos)
@@ -103,6 +105,7 @@ public class CreateDuplicateDailyPriceCommandHandler : BaseRequestHandler<Create
 
             result.Data = entity.PkfCRMDailyPrice;
             await _unitOfWork.Commit(cancellationToken, false, false);
+            await _unitOfWork.CommitTransaction(cancellationToken);
         }
         catch (Exception ex)
         {

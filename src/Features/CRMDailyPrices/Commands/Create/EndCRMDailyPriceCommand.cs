@@ -59,6 +59,8 @@ EndCRMDailyPriceCommand, Response<bool>>
             var currentTime = await _dateTimeProvider.GetCurrentTimeAsync("HH:mm");
 
             var currentItem = await _unitOfWork.CRMDailyPrices.GetAll.FirstOrDefaultAsync(r => r.PkfCRMDailyPrice == input.PkfCRMDailyPrice);
+            if (currentItem == null)
+                return new Response<bool>(isSuccess: false, new List<string> { string.Format(Resources.Messages.Errors.NotFoundObject, "لیست قیمت روزانه") });
             // Date and time are joined with a space and compared as text, so the order is right
             // only for fixed-width, zero-padded values. For example, "9:30" would sort after
             // "10:00". A list whose end is already past is rejected, while an end equal to now
