@@ -127,8 +127,8 @@ public class UpdateCrmRequestInquiryCommandHandler : IRequestHandler<UpdateCrmRe
         if (request.Details.Count == 0)
             return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.AtLeastMustHaveOneDetail, " درخواست استعلام واسطه ای ") });
 
-        // Only Amount1 is checked here. BuyFee and FinalFee are checked only when a proforma is
-        // regenerated, and that check throws after the new lines are already committed.
+        // Only Amount1 is checked here. BuyFee and FinalFee matter only when a proforma is
+        // regenerated, and are checked below once the inquiry shows a linked proforma.
         if (request.Details.Count(r => r.Amount1 <= 0) > 0)
             return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.GreaterThanZero, " مقدار واحد اصلی ") });
 
@@ -136,6 +136,10 @@ public class UpdateCrmRequestInquiryCommandHandler : IRequestHandler<UpdateCrmRe
         var inquiry = await _context.CrmRequestInquiries.GetAll.Include(i => i.Details).FirstOrDefaultAsync(i => i.PkfCrmRequestInquiry == request.PkfCrmRequestInquiry, cancellationToken);
         if (inquiry == null)
             return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.NotFoundObject, request.PkfCrmRequestInquiry) });
+        if (inquiry.FkfProforma > 0 && request.Details.Any(r => r.BuyFee <= 0.001))
+            return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.GreaterThanZero, " مبلغ خرید ") });
+        if (inquiry.FkfProforma > 0 && request.Details.Any(r => r.FinalFee <= 0.001))
+            return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.GreaterThanZero, " مبلغ نهایی ") });
 
         var dto = request; 
         inquiry.FkfContact = dto.FkfContact;
