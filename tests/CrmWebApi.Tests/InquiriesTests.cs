@@ -169,6 +169,14 @@ public class InquiriesTests(ApiFactory api)
         Assert.Equal(inquiry.FkfProforma.ToString(), await api.Read(db => db.Set<WorkflowVariable>()
             .Where(v => v.WorkflowInstanceId == inquiry.FkfWorkflowInstance && v.Name == "pkfProforma").Select(v => v.Value).SingleAsync()));
 
+        // A line without a buy fee is refused before anything is written, as the proforma could not be rebuilt.
+        var zeroFee = await Send(client, HttpMethod.Put, "api/CrmRequestInquiries/UpdateCrmRequestInquiry",
+            Update(id, parties, 50, Line(parties.Goods[0], 2, 0, 190)));
+        Assert.Contains("مبلغ خرید", FirstError(zeroFee));
+        var kept = await Stored(id);
+        Assert.Equal((45, inquiry.FkfProforma, 150d), (kept.Usance, kept.FkfProforma, kept.Details.Single().BuyFee));
+        Assert.True(await api.Read(db => db.Set<SalProforma>().AnyAsync(p => p.pkfProforma == kept.FkfProforma)));
+
         var negative = await Send(client, HttpMethod.Put, "api/CrmRequestInquiries/UpdateCrmRequestInquiry",
             Update(id, parties, -1, Line(parties.Goods[0], 1, 1, 1)));
         Assert.Contains("مدت سررسید", FirstError(negative));
