@@ -190,5 +190,8 @@ public class InquiriesTests(ApiFactory api)
         var answer = await client.PutAsJsonAsync("api/CrmRequestInquiries/CancelCrmRequestInquiry", new { pkfCrmRequestInquiry = id });
         Assert.Equal(0, await answer.Content.ReadFromJsonAsync<int>());
         Assert.Equal(3, (await Stored(id)).FkfStatus);
+
+        var missing = await Send(client, HttpMethod.Put, "api/CrmRequestInquiries/CancelCrmRequestInquiry", new { pkfCrmRequestInquiry = 0 });
+        Assert.Contains("درخواست استعلام 0", FirstError(missing));
     }
 }

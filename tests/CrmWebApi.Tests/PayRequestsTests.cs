@@ -254,6 +254,9 @@ public class PayRequestsTests(ApiFactory api)
         Assert.True(answer.GetProperty("succeeded").GetBoolean());
         var row = Assert.Single(await List(client, $"serial={request.Serial}"));
         Assert.Equal("باطل شده", row.GetProperty("statusName").GetString());
+
+        var missing = await Send(client, HttpMethod.Put, "api/CrmPayRequests/CancelCrmPayRequest", new { pkfCrmPayRequest = 0 });
+        Assert.Equal(" دستور پرداخت با شناسه 0 یافت نشد", missing.GetProperty("errorList")[0].GetString());
     }
 
     // ---------- helpers ----------

@@ -198,6 +198,9 @@ public class RequestGoodsTests(ApiFactory api)
         var answer = await client.PutAsJsonAsync("api/CrmRequestGoods/CancelCrmRequestGood", new { pkfCrmRequestGood = id });
         Assert.Equal(0, await answer.Content.ReadFromJsonAsync<int>());
         Assert.Equal(3, (await Stored(id)).FkfStatus);
+
+        var missing = await Send(client, HttpMethod.Put, "api/CrmRequestGoods/CancelCrmRequestGood", new { pkfCrmRequestGood = 0 });
+        Assert.Contains(Errors(missing), e => e.Contains("درخواست کالا با شناسه 0"));
     }
 
     [Fact]

@@ -47,7 +47,9 @@ public class CancelCrmPayRequestCommandHandler : IRequestHandler<CancelCrmPayReq
     {
         var CrmPayRequest = await _unitOfWork.CrmPayRequests.GetAll
             .FirstOrDefaultAsync(r => r.PkfCrmPayRequest == request.PkfCrmPayRequest);
-        CrmPayRequest!.FkfStatus = 3;
+        if (CrmPayRequest == null)
+            return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.NotFoundObject, " دستور پرداخت با شناسه " + request.PkfCrmPayRequest) });
+        CrmPayRequest.FkfStatus = 3;
 
         await _unitOfWork.Commit(cancellationToken, false, false);
         return new Response<int>(0);

@@ -41,7 +41,8 @@ namespace CrmWebApi.Application.Features.CrmRequestGoods.Commands
      
         // The entity is loaded tracked, so the status change below is written by Commit. Only the
         // id selects the row.
-        CrmRequestGood? crmRequestGood = await _unitOfWork.CrmRequestGoods.GetAll.FirstOrDefaultAsync(r => r.PkfCrmRequestGood == request.PkfCrmRequestGood);
+        CrmRequestGood? crmRequestGood = await _unitOfWork.CrmRequestGoods.GetAll.FirstOrDefaultAsync(r => r.PkfCrmRequestGood == request.PkfCrmRequestGood)
+            ?? throw new ApplicationException(string.Format(Resources.Messages.Errors.NotFoundObject, " درخواست کالا با شناسه " + request.PkfCrmRequestGood));
 
         // The previous status is overwritten whatever it was, since no status is checked here.
         crmRequestGood.FkfStatus = (int)Sale_Entity.Enums.CrmRequestGoodStatus.Cancelled;

@@ -43,7 +43,8 @@ namespace CrmWebApi.Application.Features.CrmRequestInquiries.Commands
             // Commit.
             var crmRequestInquiry = await _unitOfWork.CrmRequestInquiries
                                           .GetAll
-                                         .FirstOrDefaultAsync(r => r.PkfCrmRequestInquiry == request.PkfCrmRequestInquiry);
+                                         .FirstOrDefaultAsync(r => r.PkfCrmRequestInquiry == request.PkfCrmRequestInquiry)
+                ?? throw new ApplicationException(string.Format(Messages.Errors.NotFoundObject, "درخواست استعلام " + request.PkfCrmRequestInquiry));
 
             crmRequestInquiry.FkfStatus = 3; // 3 => Deactive
 
