@@ -168,13 +168,13 @@ public class PayRequestsTests(ApiFactory api)
         Assert.Equal(("12345", "بانک ملت"), (line.SerialNo, line.ReceiverName));
         var firstReceipt = line.FkfGetPay!.Value;
 
-        await UpdateCheck(client, key, "12346");
+        await UpdateCheck(client, key, "12346", "۱۴۰۳/۰۶/۲۰");
         var secondReceipt = (await Line(key)).FkfGetPay!.Value;
         using var scope = api.Services.CreateScope();
         var context = scope.ServiceProvider.GetRequiredService<CrmDbContext>();
         Assert.False(context.Set<CasGetPay>().Any(g => g.PkfGetPay == firstReceipt));
         var cheque = context.Set<CasGetPayDetail>().Single(d => d.FkfGetPay == secondReceipt);
-        Assert.Equal(("12346", bankTreater, 1200000L, "1403/05/10"), (cheque.SerialNo, cheque.FkfBankTreater!.Value, cheque.Price!.Value, cheque.SerialDate));
+        Assert.Equal(("12346", bankTreater, 1200000L, "1403/06/20"), (cheque.SerialNo, cheque.FkfBankTreater!.Value, cheque.Price!.Value, cheque.SerialDate));
     }
 
     [Fact]
@@ -314,9 +314,9 @@ public class PayRequestsTests(ApiFactory api)
         return body.GetProperty("data").GetInt32();
     }
 
-    private static Task<JsonElement> UpdateCheck(HttpClient client, int line, string serialNo)
+    private static Task<JsonElement> UpdateCheck(HttpClient client, int line, string serialNo, string? serialDate = null)
         => Send(client, HttpMethod.Put, "api/CrmPayRequestDetails/UpdateCheckDetail",
-            new { pkfCrmPayRequestDetail = line, serialNo, receiverName = "بانک ملت", nationalCode_EconomicCode = "0012345678" });
+            new { pkfCrmPayRequestDetail = line, serialNo, serialDate, receiverName = "بانک ملت", nationalCode_EconomicCode = "0012345678" });
 
     private Task<CrmPayRequestDetail> Line(int key)
         => api.Read(db => db.Set<CrmPayRequestDetail>().FirstAsync(d => d.PkfCrmPayRequestDetail == key));

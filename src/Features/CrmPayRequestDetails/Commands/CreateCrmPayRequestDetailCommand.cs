@@ -87,7 +87,9 @@ namespace CrmWebApi.Application.Features.CrmPayRequestDetails.Commands
                             FileScan = item.GetFileScan(),
                             DocumentReferenceTableName = "CrmPayRequestDetail"
                         });
-                        await mediator.Send(gendoc);
+                        var gendocRes = await mediator.Send(gendoc);
+                        if (!gendocRes.Succeeded)
+                            return new Response<int>(isSuccess: false, gendocRes.ErrorList ?? new List<string> { gendocRes.Messages });
                     }
                 }
             }

@@ -60,7 +60,7 @@ namespace CrmWebApi.Application.Features.CrmPayRequestDetails.Commands
 
             if (getById.FkfCrmPayType != 3 && getById.FkfCrmPayType != 20)
                 return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.InvalidType, " چک ") });
-            request.SerialDate = dateTimeProvider.ToEngNumber(getById.SerialDate==null? getById.PayDate : getById.SerialDate);
+            request.SerialDate = dateTimeProvider.ToEngNumber(request.SerialDate ?? (getById.SerialDate==null? getById.PayDate : getById.SerialDate));
             getById.SerialNo = string.IsNullOrEmpty(request.SerialNo) ? request.SerialNo : dateTimeProvider.ToEngNumber(request.SerialNo);
             if (!SerialNoIsDefined(getById))
                 return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.MustBeDefined, " سریال چک ") });
