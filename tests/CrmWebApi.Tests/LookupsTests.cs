@@ -135,21 +135,23 @@ public class LookupsTests(ApiFactory api)
     }
 
     [Fact]
-    public async Task SalGoodsGetChildsGoodsQuery_gives_the_parent_goods_of_each_package_line()
+    public async Task SalGoodsGetChildsGoodsQuery_gives_the_child_goods_of_each_parent_goods()
     {
         var sheet = new SalGoods { GoodCode = "P81-1", GoodName = "بسته ورق", AccYear = 1483 };
         var pipe = new SalGoods { GoodCode = "P81-2", GoodName = "بسته لوله", AccYear = 1483 };
-        await api.Seed(sheet, pipe);
-        var sheetLine = new SalGoodsPackageDetail { FkfParentGoods = sheet.PkfGood };
-        var pipeLine = new SalGoodsPackageDetail { FkfParentGoods = pipe.PkfGood };
-        await api.Seed(sheetLine, pipeLine);
+        var parts = new[] { "ورق 2", "ورق 3", "لوله 1" }.Select(n => new SalGoods { GoodCode = "C" + n, GoodName = n, AccYear = 1483 }).ToArray();
+        await api.Seed([sheet, pipe, .. parts]);
+        await api.Seed(new SalGoodsPackageDetail { FkfParentGoods = sheet.PkfGood, FkfGoods = parts[0].PkfGood },
+            new SalGoodsPackageDetail { FkfParentGoods = sheet.PkfGood, FkfGoods = parts[1].PkfGood },
+            new SalGoodsPackageDetail { FkfParentGoods = pipe.PkfGood, FkfGoods = parts[2].PkfGood });
 
         var answer = await (await api.SignedInClient()).PostAsJsonAsync("api/SalGoods/SalGoodsGetChildsGoods",
-            new { pkfParentGoods = new[] { pipeLine.PkfGoodsPackageDetail, 999999, sheetLine.PkfGoodsPackageDetail } });
+            new { pkfParentGoods = new[] { pipe.PkfGood, 999999, sheet.PkfGood } });
         var goods = (await answer.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("data");
 
-        Assert.Equal(["بسته لوله", "بسته ورق"], Strings(goods, "goodsName"));
-        Assert.Equal(pipe.PkfGood, goods[0].GetProperty("pkfSalGoods").GetInt32());
+        Assert.Equal("لوله 1", goods[0].GetProperty("goodsName").GetString());
+        var keys = goods.EnumerateArray().Select(g => g.GetProperty("pkfSalGoods").GetInt32()).ToList();
+        Assert.Equal([parts[2].PkfGood, parts[0].PkfGood, parts[1].PkfGood], keys.Take(1).Concat(keys.Skip(1).Order()));
     }
 
     [Fact]

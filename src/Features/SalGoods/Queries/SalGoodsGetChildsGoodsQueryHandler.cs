@@ -14,9 +14,9 @@ using System.Threading.Tasks;
 namespace CrmWebApi.Application.Features.SalGoods.Queries
 {
     /// <summary>
-    /// For each package detail id, returns its parent goods as id and name. Ids with no matching
-    /// detail are skipped, so the result can be shorter than the input. Order follows the input,
-    /// and a repeated id gives a repeated entry.
+    /// For each parent goods id, returns the child goods of its package lines as id and name. Ids
+    /// with no package line are skipped. Order follows the input, and a repeated id gives repeated
+    /// entries.
     /// </summary>
     public class SalGoodsGetChildsGoodsQueryHandler : BaseRequestHandler<SalGoodsGetChildsGoodsQuery, Response<List<SalGoodsDto>>>
     {
@@ -38,18 +38,19 @@ namespace CrmWebApi.Application.Features.SalGoods.Queries
                 {
                     SalGoodsDto salGoodsGetPackageDetailDto = new SalGoodsDto();
 
-                    // One query per input id. ParentGoods is loaded because the mapping below
+                    // One query per input id. Goods, the child, is loaded because the mapping below
                     // reads its key and name.
                     var salGoodsPackageDetails = await _unitOfWork.SalGoodsPackageDetails
                                                                .GetAll
-                                                               .Include(sd => sd.ParentGoods)
-                                                               .FirstOrDefaultAsync(f => f.PkfGoodsPackageDetail == parentGoods);
+                                                               .Include(sd => sd.Goods)
+                                                               .Where(f => f.FkfParentGoods == parentGoods).ToListAsync();
 
-                    if (salGoodsPackageDetails == null) continue;
+                    foreach (var salGoodsPackageDetail in salGoodsPackageDetails)
+                    {
+                        salGoodsGetPackageDetailDto = new SalGoodsDto { PkfSalGoods = salGoodsPackageDetail.Goods.PkfGood, GoodsName = salGoodsPackageDetail.Goods.GoodName };
 
-                    salGoodsGetPackageDetailDto = new SalGoodsDto { PkfSalGoods = salGoodsPackageDetails.ParentGoods.PkfGood, GoodsName = salGoodsPackageDetails.ParentGoods.GoodName };
-
-                    salGoodsGetPackageDetailDtos.Add(salGoodsGetPackageDetailDto);
+                        salGoodsGetPackageDetailDtos.Add(salGoodsGetPackageDetailDto);
+                    }
                 }
 
                 result.Data = salGoodsGetPackageDetailDtos;
