@@ -9,9 +9,9 @@ namespace CrmWebApi.Application.Common.Dtos.Sales.Proformas
         public double goodVat { get; set; }
         public void Mapping(Profile profile)
         {
-            // Registers the map between ProformaDetailGetDto and ProformaDetail, in both
+            // Registers the map between ProformaDetailGetViewDto and ProformaDetail, in both
             // directions.
-            profile.CreateMap<ProformaDetailGetDto, ProformaDetail>().ReverseMap();
+            profile.CreateMap<ProformaDetailGetViewDto, ProformaDetail>().ReverseMap();
         }
         public string unitName1 { get; set; } = string.Empty;
         public string unitName2 { get; set; } = string.Empty;
