@@ -44,6 +44,10 @@ public class SetAmountFinalCommandHandler : IRequestHandler<SetAmountFinalComman
             return new Response<bool>(false, new List<string>
                 {string.Format(Messages.Errors.GreaterThanZero, " شناسه درخواست کالا ")});
 
+        if (request.Details == null)
+            return new Response<bool>(false, new List<string>
+                {string.Format(Messages.Errors.IsRequired, " جزئیات درخواست کالا ")});
+
         if (request.Details.Where(r => r.PkfCrmRequestGoodDetail <= 0).Count() > 0)
             return new Response<bool>(false, new List<string>
                 {string.Format(Messages.Errors.GreaterThanZero, " شناسه جزئیات درخواست کالا ")});
@@ -82,6 +86,9 @@ public class SetAmountFinalCommandHandler : IRequestHandler<SetAmountFinalComman
 
         var updateHeaderEntity = await _context.CrmRequestGoods.GetAll
             .FirstOrDefaultAsync(r => r.PkfCrmRequestGood == request.PkfCrmRequestGood);
+        if (updateHeaderEntity == null)
+            return new Response<bool>(false, new List<string>
+                {string.Format(Messages.Errors.NotFoundObject, " درخواست کالا با شناسه " + request.PkfCrmRequestGood)});
         updateHeaderEntity.FkfContactEditor = request.GetFkfContactEditor();
         updateHeaderEntity.EditDate = await dateTimeProvider.GetCurrentDatePersianAsync();
         updateHeaderEntity.EditDateM = await dateTimeProvider.GetCurrentDateAsync();

@@ -65,8 +65,8 @@ namespace CrmWebApi.Application.Features.CrmRequestGoods.Commands
             // invalid token.
             if (input.GetFkfContactEditor() == 0) errorList.Add(Errors.InvalidToken);
 
-            // amountOrder1 must be nonzero. amountOrder2 may be zero or null but not negative.
-            if (input.Details.Any(r => r.amountOrder1 == 0)) errorList.Add(string.Format(Errors.IsRequired, "مقدار درخواستی واحد اصلی"));
+            // amountOrder1 must be positive. amountOrder2 may be zero or null but not negative.
+            if (input.Details.Any(r => r.amountOrder1 <= 0)) errorList.Add(string.Format(Errors.IsRequired, "مقدار درخواستی واحد اصلی"));
             if (input.Details.Any(r => r.amountOrder2 < 0)) errorList.Add(string.Format(Errors.IsRequired, "مقدار درخواستی واحد فرعی"));
             if (input.FkfProject == 0) errorList.Add(string.Format(Errors.IsRequired, "پروژه"));
             if (input.FkfStore == 0) errorList.Add(string.Format(Errors.IsRequired, "انبار"));
@@ -90,7 +90,7 @@ namespace CrmWebApi.Application.Features.CrmRequestGoods.Commands
             dbItem.Description = input.Description;
             dbItem.FkfStore = input.FkfStore;
             dbItem.FkfTreater = input.FkfTreater;
-            dbItem.RequestedDate = input.RequestedDate;
+            dbItem.RequestedDate = String.IsNullOrEmpty(input.RequestedDate) ? input.RequestedDate : dateTimeProvider.ToEngNumber(input.RequestedDate);
 
 
             // The Gregorian date is recomputed only when RequestedDate is non-empty. An empty one
