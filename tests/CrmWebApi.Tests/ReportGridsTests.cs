@@ -134,6 +134,17 @@ public class ReportGridsTests(ApiFactory api)
 
         Assert.Equal(3, data.GetProperty("total").GetInt32());
         Assert.Equal([2], Ids(data.GetProperty("data"), "pkfsalproformapaydetail"));
+        var other = await Data("ReportGet", new { formGridId = grid.PkfFormGrid, objParams = new { minamount = 150 }, requestModel = new { } });
+        Assert.Equal(2, other.GetProperty("total").GetInt32());
+    }
+
+    [Fact]
+    public async Task ReportGetQuery_of_an_unknown_grid_fails_with_not_found()
+    {
+        var answer = await (await Post("ReportGet", new { formGridId = int.MaxValue, requestModel = new { } })).Content.ReadFromJsonAsync<JsonElement>();
+
+        Assert.False(answer.GetProperty("succeeded").GetBoolean());
+        Assert.Equal("گزارش یافت نشد", answer.GetProperty("messages").GetString());
     }
 
     [Fact]
@@ -162,5 +173,7 @@ public class ReportGridsTests(ApiFactory api)
 
         Assert.Equal([5], Ids(data, "pkfsalproformapaydetail"));
         Assert.Equal("own", data[0].GetProperty("paytypevalue").GetString());
+        var other = await Data("GetStimulsoftReport", new { formId = form.PkfForm, objParams = new { minamount = 250 } });
+        Assert.Equal([3, 5], Ids(other, "pkfsalproformapaydetail").Order());
     }
 }

@@ -1,4 +1,5 @@
 using System.Data;
+using System.Text.Json;
 using AutoMapper;
 using CleanArchitecture.Application.Common.Interfaces;
 using CleanArchitecture.Application.Common.Models;
@@ -27,14 +28,16 @@ public class ReportGetQueryHandler(
     #region Implementation
     protected override async Task<Response<DataSourceResult>> HandleRequestAsync(ReportGetQuery input, CancellationToken cancellationToken)
     {
-        // Cached rows are keyed by the form grid id alone, so the stored procedure runs only on a
-        // miss and later calls reuse those rows whatever objParams they carry.
-        var results = await _cacheService(CacheTech.Memory).TryGet<List<object>>($"{input.formGridId}");
+        // Cached rows are keyed by the form grid id and objParams, so the stored procedure runs only on a
+        // miss and later calls with the same parameters reuse those rows.
+        var results = await _cacheService(CacheTech.Memory).TryGet<List<object>>($"{input.formGridId}-{JsonSerializer.Serialize(input.objParams)}");
         if (results is null)
         {
             //دریافت نام شی گزارس
             var genformGrid = await _unitOfWork.GenFormGrid.GetAll
                 .FirstOrDefaultAsync(s => s.PkfFormGrid == input.formGridId, cancellationToken);
+            if (genformGrid == null)
+                return new Response<DataSourceResult>(string.Format(Resources.Messages.Errors.NotFoundObject, "گزارش"));
 
             var objParm = new DynamicParameters();
             if (input.objParams != null)
@@ -53,7 +56,7 @@ public class ReportGetQueryHandler(
                 CommandType.StoredProcedure
             );
 
-            await _cacheService(CacheTech.Memory).Set($"{input.formGridId}", results);
+            await _cacheService(CacheTech.Memory).Set($"{input.formGridId}-{JsonSerializer.Serialize(input.objParams)}", results);
         }
         // Paging, sorting and filtering from requestModel run in memory over the full row list.
         var response = results.AsQueryable().ToDataSourceResult(input.requestModel);

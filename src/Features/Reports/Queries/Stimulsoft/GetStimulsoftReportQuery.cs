@@ -1,5 +1,6 @@
 using System.Data;
 using System.Dynamic;
+using System.Text.Json;
 using AutoMapper;
 using CleanArchitecture.Application.Common.Interfaces;
 using CleanArchitecture.Application.Common.Models;
@@ -37,9 +38,9 @@ public class PublicGetStimulsoftReportQueryHandler(
     public async Task<List<T>> GetGridData<T>(GetStimulsoftReportQuery input,
         CancellationToken cancellationToken) where T : class
     {
-        // The key holds user and form, e.g. user 7 and form 12 give stimulsoft-7-12; objParams are
-        // not part of it.
-        var results = await _cacheService(CacheTech.Memory).TryGet<List<T>>($"stimulsoft-{input.userId}-{input.formId}");
+        // The key holds user, form and objParams, e.g. user 7, form 12 and {"a":1} give
+        // stimulsoft-7-12-{"a":1}.
+        var results = await _cacheService(CacheTech.Memory).TryGet<List<T>>($"stimulsoft-{input.userId}-{input.formId}-{JsonSerializer.Serialize(input.objParams)}");
         if (results is null)
         {
 
@@ -79,7 +80,7 @@ public class PublicGetStimulsoftReportQueryHandler(
                 CommandType.StoredProcedure
             );
 
-            await _cacheService(CacheTech.Hybrid).Set($"stimulsoft-{input.userId}-{input.formId}", results);
+            await _cacheService(CacheTech.Hybrid).Set($"stimulsoft-{input.userId}-{input.formId}-{JsonSerializer.Serialize(input.objParams)}", results);
         }
         return results;
 
