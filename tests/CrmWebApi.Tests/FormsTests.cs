@@ -158,11 +158,11 @@ public class FormsTests(ApiFactory api)
             new { genFormGridFieldCreateList = new[] { Column(0, grid.PkfFormGrid, "Code", "کد", 1), Column(0, grid.PkfFormGrid, "Name", "نام", 2) }, userId = 1 });
         var saved = await Columns(grid.PkfFormGrid);
         var answer = await Body(await client.PostAsJsonAsync("api/GenFormGridFields/GenFormGridFieldCreate",
-            new { genFormGridFieldCreateList = new[] { Column(saved[0].PkfFormGridField, grid.PkfFormGrid, "Code", "کد کالا", 2) }, userId = 1 }));
+            new { genFormGridFieldCreateList = new[] { Column(saved[0].PkfFormGridField, grid.PkfFormGrid, "Code", "کد کالا", 2), Column(0, grid.PkfFormGrid, "Price", "قیمت", 3) }, userId = 1 }));
 
         Assert.True(answer.GetProperty("data").GetBoolean());
         var columns = await Columns(grid.PkfFormGrid);
-        Assert.Equal([("کد کالا", (short)2, 1), ("نام", (short)2, 1)], columns.Select(c => (c.Caption, c.RowNumber, c.UserId ?? 0)));
+        Assert.Equal([("کد کالا", (short)2, 1), ("نام", (short)2, 1), ("قیمت", (short)3, 1)], columns.Select(c => (c.Caption, c.RowNumber, c.UserId ?? 0)));
     }
 
     [Fact]
@@ -177,6 +177,21 @@ public class FormsTests(ApiFactory api)
 
         Assert.True(answer.GetProperty("data").GetBoolean());
         Assert.Equal(2, Assert.Single(await Columns(grid.PkfFormGrid)).UserId);
+    }
+
+    [Fact]
+    public async Task GenFormGridFieldDeleteV2Command_fails_on_a_form_or_grid_that_does_not_exist()
+    {
+        var (form, _) = await SeedGrid("DeleteGrid82");
+        var client = await api.SignedInClient();
+
+        var noForm = await Send(client, HttpMethod.Delete, "api/GenFormGridFields/GenFormGridFieldDeleteV2",
+            new { formName = "NoSuchForm82", fkfSystem = 81, fkfTypeForm = form.FkftypeForm, gridName = "Main", userId = 1 });
+        var noGrid = await Send(client, HttpMethod.Delete, "api/GenFormGridFields/GenFormGridFieldDeleteV2",
+            new { formName = "DeleteGrid82", fkfSystem = 81, fkfTypeForm = form.FkftypeForm, gridName = "NoSuchGrid", userId = 1 });
+
+        Assert.Equal((false, "فرم یافت نشد"), (noForm.GetProperty("succeeded").GetBoolean(), noForm.GetProperty("messages").GetString()));
+        Assert.Equal((false, "جدول فرم یافت نشد"), (noGrid.GetProperty("succeeded").GetBoolean(), noGrid.GetProperty("messages").GetString()));
     }
 
     [Fact]

@@ -38,10 +38,10 @@ public class GenFormGridFieldCreateCommandHandler(
             // Earlier inserts in this loop are not saved yet, so a later item for the same grid
             // and user still finds no row and is inserted as well.
             var genFormGridField = await _unitOfWork.GenFormGridField.GetAll.
-                FirstOrDefaultAsync(x => x.GenFormGridId == item.GenFormGridId && x.UserId == input.UserId);
+                FirstOrDefaultAsync(x => x.GenFormGridId == item.GenFormGridId && x.UserId == input.UserId && x.PkfFormGridField == item.PkfFormGridField);
 
-            // An item is inserted only when the user has no row for its grid. Once any row exists,
-            // the item is matched by PkfFormGridField instead.
+            // An item is inserted when the user has no row of its grid with its PkfFormGridField (a new
+            // field, or the user's first layout of the grid); otherwise that row is updated.
             if (genFormGridField == null)
             {
                 genFormGridField = GenFormGridField.Create(

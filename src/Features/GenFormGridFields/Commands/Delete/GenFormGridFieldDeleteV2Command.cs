@@ -23,9 +23,13 @@ public class GenFormGridFieldDeleteV2CommandHandler(
         // together.
         var formdata = await _unitOfWork.GenForm.GetAll.Where(s => s.FormName == input.formName && s.FkfSystem == input.fkfSystem && s.FkftypeForm == input.fkfTypeForm)
             .AsNoTracking().SingleOrDefaultAsync(cancellationToken);
+        if (formdata == null)
+            return new Response<bool>(string.Format(Resources.Messages.Errors.NotFoundObject, "فرم"));
 
         var genFormdata = await _unitOfWork.GenFormGrid.GetAll.Where(s => s.FkfForm == formdata.PkfForm && s.GridName == input.gridName)
             .AsNoTracking().FirstOrDefaultAsync(cancellationToken);
+        if (genFormdata == null)
+            return new Response<bool>(string.Format(Resources.Messages.Errors.NotFoundObject, "جدول فرم"));
 
         // These rows are tracked, unlike the two lookups above, so Delete can remove them. Only
         // this user's rows for this grid are removed, and other users' layouts stay as they are.
