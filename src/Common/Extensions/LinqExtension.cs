@@ -61,9 +61,12 @@ namespace CrmWebApi.Application.Common.Extensions
                         var type2 = property.PropertyType;
                         property = SearchProperty(type2, orderByparts[i]);
                         if (property == null)
-                            continue;
+                            break;
                         propertyAccess = Expression.MakeMemberAccess(propertyAccess, property);
                     }
+                    // An unknown later segment skips the whole item too.
+                    if (property == null)
+                        continue;
                 }
                 else
                 {

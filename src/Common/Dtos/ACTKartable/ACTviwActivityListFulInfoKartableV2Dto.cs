@@ -19,7 +19,7 @@ public class ACTviwActivityListFulInfoKartableV2Dto
     /// <summary>
     /// String properties without an initializer are null until a value is assigned.
     /// </summary>
-    [Display(Name = "تاریخ درخواست")]
+    [Display(Name = "تاریخ دریافت")]
     [Visible(true)]
     public string  ReciveDateTime { get; set; }
     [Display(Name = "فرآیند")]
@@ -84,7 +84,7 @@ public class ACTviwActivityListFulInfoKartableV2Dto
     /// <summary>
     /// This column's caption differs from ReciveDateTime's, so the two are separate columns.
     /// </summary>
-    [Display(Name = "تاریخ دریافت")]
+    [Display(Name = "تاریخ درخواست")]
     [Visible(true)]
     public string RequestDateTime { get; set; }
 }

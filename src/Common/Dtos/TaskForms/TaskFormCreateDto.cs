@@ -47,11 +47,10 @@ public class TaskFormCreateDto : IMapFrom<CRMTaskForm>
     public string? ContactApproveUser { get; set; }
 
     /// <summary>
-    /// Registers the CRMTaskForm to TaskFormDto map in both directions, the same map TaskFormDto
-    /// registers.
+    /// Registers the CRMTaskForm to TaskFormCreateDto map in both directions.
     /// </summary>
     public void Mapping(Profile profile)
     {
-        profile.CreateMap<CRMTaskForm, TaskFormDto>().ReverseMap();
+        profile.CreateMap<CRMTaskForm, TaskFormCreateDto>().ReverseMap();
     }
 }

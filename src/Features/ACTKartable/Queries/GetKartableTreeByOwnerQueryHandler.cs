@@ -111,6 +111,11 @@ public class GetKartableTreeByOwnerQueryHandler : BaseRequestHandler<GetKartable
                 };
                 processNode.children.Add(levelNode);
             }
+            else
+            {
+                levelNode.countActivities += activity.CountAcitvities;
+                levelNode.title = $"{activity.LevelTitle}({levelNode.countActivities})";
+            }
         }
 
         return nodes;

@@ -67,9 +67,11 @@ namespace CrmWebApi.Application.Features.RvnKartable.Queries
             }
 
             // Runs only over top-level nodes. Keys become type-id, so Contact 12 gives
-            // "Contact-12".
+            // "Contact-12". Chart nodes got their count and key in CreateTreeRecursive already.
             result.ForEach(x =>
             {
+                if (x.type == "Chart")
+                    return;
                 x.title = $"{x.title}({x.CountWorkflowInstances})";
                 x.key = $"{x.type}-{x.id}";
             });
