@@ -44,6 +44,40 @@ public class CampaignsTests(ApiFactory api)
         var file = Assert.Single(data.GetProperty("attachFile").EnumerateArray());
         Assert.Equal("hello", Encoding.UTF8.GetString(Convert.FromBase64String(file.GetProperty("fileData").GetString()!)));
         Assert.Equal(".txt", file.GetProperty("fileExtension").GetString());
+
+        var missing = await client.GetFromJsonAsync<JsonElement>($"{Url}CRMCampaignSessionGetById?pkfCRMCampaignSession=999999");
+        Assert.Contains("یافت نشد", missing.GetProperty("errorList")[0].GetString());
+    }
+
+    [Fact]
+    public async Task CRMCampaignSessionGetByIdQuery_gives_a_session_without_files_no_other_documents()
+    {
+        var (client, campaign) = await Start();
+        var created = await client.PostAsJsonAsync(Url + "CRMCampaignSessionCreate", new { fkfCampaign = campaign, createdDateTimeFa = "1403/01/20 11:30", companyName = "شرکت بتا" });
+        var session = (await created.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("data").GetInt32();
+        using var form = new MultipartFormDataContent { { new StringContent("قرارداد"), "documentType" }, { new ByteArrayContent("x"u8.ToArray()), "file", "a.txt" } };
+        (await client.PostAsync("api/GenDocuments/GenDocumentCreate", form)).EnsureSuccessStatusCode();
+
+        Assert.Empty((await Session(client, session)).GetProperty("attachFile").EnumerateArray());
+    }
+
+    [Fact]
+    public async Task CRMCampaignSessionGetByIdQuery_gives_a_known_persons_mobile_not_another_number()
+    {
+        var (client, campaign) = await Start();
+        var phone = Phone();
+        var session = await CreateSession(client, campaign, phone);
+        var family = "کریمی" + phone;
+        await api.Seed(new CRMContact { Name = "رضا", Family = family, IsActive = true, CRMContactPropertyValues = { new CRMContactPropertyValue { FkfProperty = 1, UserValue = Phone() } } });
+
+        await CrmContactsTests.Send(client, HttpMethod.Put, Url + "CRMCampaignSessionUpdate", new
+        {
+            pkfCRMCampaignSession = session, editedDateTimeFa = "1403/01/25 09:00", companyName = "شرکت آلفا", phoneNumber = phone,
+            relatedPerson = new[] { new { name = "رضا", family, mobile = "09126666666", position = "" } }
+        });
+
+        var persons = (await Session(client, session)).GetProperty("relatedPerson").EnumerateArray();
+        Assert.Equal("09126666666", persons.Single(p => p.GetProperty("family").GetString() == family).GetProperty("mobile").GetString());
     }
 
     [Fact]

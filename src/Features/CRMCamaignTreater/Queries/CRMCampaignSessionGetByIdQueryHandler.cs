@@ -30,14 +30,16 @@ public class CRMCampaignSessionGetByIdQueryHandler : BaseRequestHandler<CRMCampa
             var response = new Response<CampaignSessionGetByIdItemDto>();
 
         var campaignSession =await _unitOfWork.CRMCampaignSessions.GetAll.Include(x=>x.CRMCampaign).FirstOrDefaultAsync(x=>x.PkfCRMCampaignSession==model.PkfCRMCampaignSession);
+        if (campaignSession == null)
+            return new Response<CampaignSessionGetByIdItemDto>(null, new List<string> { string.Format(Messages.Errors.NotFoundObject, "اطلاعات جلسه کمپین") });
 
         // Property values are loaded eagerly here, so the related-person loop reads each contact's
         // values without another query.
         var campaignSessionContacts = await _unitOfWork.CRMCampaignSessionContacts.GetAll.Include(x => x.CRMContact)
             .ThenInclude(x => x.CRMContactPropertyValues).Where(x => x.FkfCRMCampaignSession == model.PkfCRMCampaignSession).ToListAsync();
 
-        // Documents are matched on the session's UId, not on its key.
-        var campaignSessionDocument = await _unitOfWorkMain.GenDocuments.GetAll.Where(x => x.UId == campaignSession.UId).ToListAsync();
+        // Documents are matched on the session's UId, not on its key; a session without a UId has none.
+        var campaignSessionDocument = await _unitOfWorkMain.GenDocuments.GetAll.Where(x => campaignSession.UId != null && x.UId == campaignSession.UId).ToListAsync();
 
         var contact = await _unitOfWork.CRMContact.GetAll
             .FirstOrDefaultAsync((x) => x.PkfContact == campaignSession.FkfContact);
@@ -46,22 +48,22 @@ public class CRMCampaignSessionGetByIdQueryHandler : BaseRequestHandler<CRMCampa
         // When a contact has several values for property 4, sorting by descending key returns the
         // one with the highest PKFPropertyValue.
         var emailPropertyValue = await _unitOfWork.CRMContactPropertyValues.GetAll.Include(x => x.CRMContactProperty).OrderByDescending(x => x.PKFPropertyValue)
-            .FirstOrDefaultAsync(x => x.FkfCustomer == contact.PkfContact && x.CRMContactProperty.PKFProperty ==4);
+            .FirstOrDefaultAsync(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty ==4);
         // Every value is kept, not just the latest, and each one becomes a separate
         // MobileSocialMedia entry.
         var propertyValuePhoneNumber = await _unitOfWork.CRMContactPropertyValues.GetAll
             .Include(x => x.CRMContactProperty)
-            .Where(x => x.FkfCustomer == contact.PkfContact && x.CRMContactProperty.PKFProperty ==16).ToListAsync<CRMContactPropertyValue>();
+            .Where(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty ==16).ToListAsync<CRMContactPropertyValue>();
         var propertyValueMobile = await _unitOfWork.CRMContactPropertyValues.GetAll
             .Include(x => x.CRMContactProperty)
-            .Where(x => x.FkfCustomer == contact.PkfContact && x.CRMContactProperty.PKFProperty == 17).ToListAsync<CRMContactPropertyValue>();
+            .Where(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty == 17).ToListAsync<CRMContactPropertyValue>();
         var phoneNumberPropertyValue = await _unitOfWork.CRMContactPropertyValues.GetAll.Include(x => x.CRMContactProperty)
             .OrderByDescending(x => x.PKFPropertyValue)
-            .FirstOrDefaultAsync(x => x.FkfCustomer == contact.PkfContact && x.CRMContactProperty.PKFProperty == 1);
+            .FirstOrDefaultAsync(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty == 1);
 
         var propertyValueWebsite = await _unitOfWork.CRMContactPropertyValues.GetAll.Include(x => x.CRMContactProperty)
             .OrderByDescending(x => x.PKFPropertyValue)
-            .FirstOrDefaultAsync((CRMContactPropertyValue x) => x.FkfCustomer == contact.PkfContact && x.CRMContactProperty.PKFProperty == 5);
+            .FirstOrDefaultAsync((CRMContactPropertyValue x) => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty == 5);
         // Missing strings become empty and missing numbers become 0, so absent rows give blanks
         // rather than nulls. Position is always empty.
         response.Data = new CampaignSessionGetByIdItemDto
@@ -128,7 +130,7 @@ public class CRMCampaignSessionGetByIdQueryHandler : BaseRequestHandler<CRMCampa
                 {
                     Name = rc.CRMContact?.Name,
                     Family = rc.CRMContact?.Family,
-                    Mobile = rc.CRMContact?.CRMContactPropertyValues?.FirstOrDefault((CRMContactPropertyValue x) => x.FkfCustomer == rc.FkfContact)?.UserValue,
+                    Mobile = rc.CRMContact?.CRMContactPropertyValues?.FirstOrDefault((CRMContactPropertyValue x) => x.FkfCustomer == rc.FkfContact && x.FkfProperty == 2)?.UserValue,
                     Position = string.Empty
                 };
                 response.Data.RelatedPerson?.Add(dto);
