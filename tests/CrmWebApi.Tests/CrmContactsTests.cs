@@ -261,12 +261,17 @@ public class CrmContactsTests(ApiFactory api)
         var person = await Contact("Person");
         var job = (await Post(client, "api/CRMContactRelations/CRMContactJobCreate", new { title = "مدیر", isActive = true })).GetProperty("data").GetInt32();
         await CreateRelation(client, company.PkfContact, person.PkfContact, "1403/12/29", job);
+        // A relation without a child, and a second relation to the same person, whose titles are joined.
+        await CreateRelation(client, company.PkfContact, null, "1403/12/29");
+        var adviser = (await Post(client, "api/CRMContactRelations/CRMContactJobCreate", new { title = "مشاور", isActive = true })).GetProperty("data").GetInt32();
+        await CreateRelation(client, company.PkfContact, person.PkfContact, "1403/12/29", adviser);
 
         var rows = (await client.GetFromJsonAsync<JsonElement>($"api/CRMContactRelations/GetByContactIdForSms?pkfCRMContact={company.PkfContact}")).GetProperty("data").EnumerateArray().ToList();
         Assert.Equal(2, rows.Count);
         Assert.Equal("", rows.Single(r => r.GetProperty("fkfContact").GetInt32() == company.PkfContact).GetProperty("contactJobTitle").GetString());
         var other = rows.Single(r => r.GetProperty("fkfContact").GetInt32() == person.PkfContact);
-        Assert.Equal("مدیر", other.GetProperty("contactJobTitle").GetString());
+        Assert.Equal("مدیر , مشاور", other.GetProperty("contactJobTitle").GetString());
+        Assert.Equal("کارمند , کارمند", other.GetProperty("relationTypeTitle").GetString());
         Assert.Equal("Person F", other.GetProperty("contactName").GetString());
 
         var none = await client.GetFromJsonAsync<JsonElement>("api/CRMContactRelations/GetByContactIdForSms?pkfCRMContact=0");

@@ -29,10 +29,10 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Queries
                     new List<string>() { String.Format(Resources.Messages.Errors.IsRequired, "شناسه مخاطب") });
 
             var itemData = await _CRMContactRelationDapperRepository.GetCRMContactRelationByPkfContactAsync(input.PkfCRMContact);
-            // Collects every contact id found on either side of the returned rows, with a null
-            // child read as 0. Example: rows (parent 5, child 7) and (parent 5, child 9) give [7,
+            // Collects every contact id found on either side of the returned rows, leaving out a
+            // null child. Example: rows (parent 5, child 7) and (parent 5, child 9) give [7,
             // 9, 5].
-            var items = itemData.Select(r => r.FkfContactChild.GetValueOrDefault()).ToList().Union(itemData.Select(r => r.FkfContactParent).ToList()).ToList().Distinct().ToList();
+            var items = itemData.Where(r => r.FkfContactChild != null).Select(r => r.FkfContactChild.GetValueOrDefault()).ToList().Union(itemData.Select(r => r.FkfContactParent).ToList()).ToList().Distinct().ToList();
             var datas = new List<GetCRMContactRelationByIdForSmsQueryDto>();
             foreach (var item in items)
             {
@@ -67,16 +67,17 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Queries
                     var thisFkfContact = parent == null ? child.FkfContactChild.GetValueOrDefault() : parent.FkfContactParent;
                     var currentData = datas.Where(r => r.FkfContact == thisFkfContact).FirstOrDefault();
                     // The first time a contact is seen, its row takes the job and relation titles
-                    // from the matched relation.
+                    // of all its relations, joined with " , " as below.
+                    var relations = itemData.Where(r => r.FkfContactParent == item || r.FkfContactChild == item).ToList();
                     if (currentData == null)
                         datas.Add(
                                    new GetCRMContactRelationByIdForSmsQueryDto
                                    {
 
-                                       ContactJobTitle = (parent ?? child).ContactJobTitle,
+                                       ContactJobTitle = relations.Select(r => r.ContactJobTitle).Aggregate((a, b) => a + " , " + b),
                                        ContactName = parent == null ? child.ChildName : parent.ParentName,
                                        FkfContact = item,
-                                       RelationTypeTitle = (parent ?? child).RelationTypeTitle
+                                       RelationTypeTitle = relations.Select(r => r.RelationTypeTitle).Aggregate((a, b) => a + " , " + b)
 
                                    }
                                 );
