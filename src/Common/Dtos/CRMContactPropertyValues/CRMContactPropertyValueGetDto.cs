@@ -14,7 +14,7 @@ namespace CrmWebApi.Application.Common.Dtos.CRMContactPropertyValues
     {
         public int PKFPropertyValue { get; set; }
         public string Title { get; set; }
-        public DateTime? FldAddDate { get; }
+        public DateTime? FldAddDate { get; set; }
         public string? FldAdder { get; set; }
     }
 }

@@ -52,8 +52,8 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
             if (!string.IsNullOrEmpty(model.ActiveFromDateShamsi) && !dateTimeProvider.getCorrectPersianDate(model.ActiveFromDateShamsi).Item1)
                 return new Response<int>(String.Format(Resources.Messages.Errors.InvalidValue, "ActiveFromDateShamsi(از تاریخ)"));
 
-            // The end date is checked even when empty, and before the required check that follows.
-            if (!dateTimeProvider.getCorrectPersianDate(model.ActiveToDateShamsi).Item1)
+            // The end date is checked only when given; an empty one fails the required check below.
+            if (!string.IsNullOrEmpty(model.ActiveToDateShamsi) && !dateTimeProvider.getCorrectPersianDate(model.ActiveToDateShamsi).Item1)
                 return new Response<int>(String.Format(Resources.Messages.Errors.InvalidValue, "ActiveToDateShamsi(تا تاریخ)"));
 
             // The default start date of today is applied after validation, so the generated value

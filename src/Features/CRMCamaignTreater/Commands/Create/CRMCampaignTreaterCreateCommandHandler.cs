@@ -28,6 +28,7 @@ public class CRMCampaignTreaterCreateCommandHandler : BaseRequestHandler<CRMCamp
     protected override async Task<Response<int>> HandleRequestAsync(CRMCampaignSessionCreateCommand model, CancellationToken cancellationToken)
     {
         var result = new Response<int>();
+        await _unitOfWork.BeginTransaction(cancellationToken);
         //----------------------------------------------add to contact --------------------------------------------------
 
         CRMContact crmContact = new CRMContact
@@ -201,7 +202,7 @@ public class CRMCampaignTreaterCreateCommandHandler : BaseRequestHandler<CRMCamp
                     DocumentType = item.FileName,
                     UId = newId,
                     FileScan = Convert.FromBase64String(item.FileData),
-                    FileSize = item.FileData.Length,
+                    FileSize = Convert.FromBase64String(item.FileData).Length,
                     FkfDocumentReference = campaignSession.PkfCRMCampaignSession,
                     Memo = $"اطلاعات جلسه کمپین با شناسه {campaignSession.PkfCRMCampaignSession} ثبت گردید",
                     FileExt = item.FileExtension,
@@ -214,6 +215,7 @@ public class CRMCampaignTreaterCreateCommandHandler : BaseRequestHandler<CRMCamp
             campaignSession.UId = newId;
             await _unitOfWork.Commit(cancellationToken);
         }
+        await _unitOfWork.CommitTransaction(cancellationToken);
         result.Data= campaignSession.PkfCRMCampaignSession;
 
         return result;

@@ -436,7 +436,7 @@ namespace CrmWebApi.Application.Features.CRMCamaignTreater.Commands.Create
                             DocumentType = item.FileName,
                             UId = newId,
                             FileScan = Convert.FromBase64String(item.FileData),
-                            FileSize = item.FileData.Length,
+                            FileSize = Convert.FromBase64String(item.FileData).Length,
                             FkfDocumentReference = campaignSession.PkfCRMCampaignSession,
                             Memo = $"اطلاعات جلسه کمپین با شناسه {campaignSession.PkfCRMCampaignSession} ثبت گردید",
                             FileExt = item.FileExtension,
