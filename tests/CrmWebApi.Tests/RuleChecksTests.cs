@@ -24,7 +24,7 @@ public class RuleChecksTests(ApiFactory api)
     public async Task CheckRuleForProformaQuery_passes_a_proforma_within_its_list_and_inventory()
     {
         var client = await api.SignedInClient();
-        var sale = await SalesSeed.Proforma(api);
+        var sale = await SalesSeed.Proforma(api, salable: 40000);
 
         var body = await client.GetAsync($"api/CheckRuleForProformas/CheckRuleForProforma?pkfProforma={sale.Proforma}").Body();
 
@@ -33,7 +33,7 @@ public class RuleChecksTests(ApiFactory api)
     }
 
     [Theory]
-    [InlineData(1000, 40000, "بیشتر از سقف موجودی فعلی است.")]
+    [InlineData(1000, 20000, "بیشتر از سقف موجودی فعلی است.")]
     [InlineData(900, 50000, "مبلغ تخفیف بیش از حد مجاز است")]
     public async Task CheckRuleForProformaQuery_flags_a_proforma_beyond_inventory_or_discount(double fee, int salable, string message)
     {

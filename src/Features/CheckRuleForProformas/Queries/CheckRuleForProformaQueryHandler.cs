@@ -141,9 +141,9 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
                             // Salable inventory of this price-list line minus quantities already
                             // on proformas for it.
                             long remain = remainOfThisRule(item.FkfCRMDailyPrice, dailyDetail.FkfProject, dailyDetail.FkfStore, dailyDetail.FkfGood);
-                            // Uses amount1 when it is positive, otherwise amount2. This mirrors
-                            // the CASE in the remaining-stock query.
-                            if ((remain < itemDetail.amount1 && itemDetail.amount1 > 0) || remain < itemDetail.amount2 && itemDetail.amount1 <= 0)
+                            // The remainder already counts this proforma's own rows, so it falls
+                            // below zero only when they pass the stock.
+                            if (remain < 0)
                                 InvalidText.Add("بیشتر از سقف موجودی فعلی است.");
                         }
                     }
