@@ -30,25 +30,25 @@ namespace CrmWebApi.Application.Common.Extensions
             // Null or empty text returns the source query unchanged.
             if (string.IsNullOrEmpty(orderByStrValues))
                 return source;
-            var orderByStr = orderByStrValues.Trim().Split(',').Select(x => x.Trim()).ToList();
-            foreach (var orderByItem in orderByStr)
+            var orderByItems = orderByStrValues.Trim().Split(',').Select(x => x.Trim()).ToList();
+            foreach (var orderByItem in orderByItems)
             {
                 // Any item whose text ends in DESC, in any case, sorts descending. Everything
                 // else, including "asc", sorts ascending.
-                var item = orderByItem.ToUpper().EndsWith("DESC") ? orderByDescAsString : orderByAsString;
+                var methodName = orderByItem.ToUpper().EndsWith("DESC") ? orderByDescAsString : orderByAsString;
                 // The field path is the text before the first space. An empty item from a trailing
                 // comma finds no property and is skipped.
-                var orderByValues = orderByItem.Split(' ')[0].Trim(); //fieldName
+                var fieldPath = orderByItem.Split(' ')[0].Trim(); //fieldName
 
                 var type = typeof(TEntity);
                 var parameter = Expression.Parameter(type, "p");
                 PropertyInfo property;
                 MemberExpression propertyAccess;
-                if (orderByValues.Contains('.')) //user.Name
+                if (fieldPath.Contains('.')) //user.Name
                 {
-                    var orderByparts = orderByValues.Split('.');
-                    string orderinkKeyProp = orderByparts[0];
-                    property = SearchProperty(typeof(TEntity), orderinkKeyProp);
+                    var orderByparts = fieldPath.Split('.');
+                    string orderingKeyProp = orderByparts[0];
+                    property = SearchProperty(typeof(TEntity), orderingKeyProp);
                     // An unknown first segment skips the whole item without error.
                     if (property == null)
                         continue;
@@ -58,8 +58,7 @@ namespace CrmWebApi.Application.Common.Extensions
 
                     for (int i = 1; i < orderByparts.Length; i++)
                     {
-                        var type2 = property.PropertyType;
-                        property = SearchProperty(type2, orderByparts[i]);
+                        property = SearchProperty(property.PropertyType, orderByparts[i]);
                         if (property == null)
                             break;
                         propertyAccess = Expression.MakeMemberAccess(propertyAccess, property);
@@ -71,8 +70,7 @@ namespace CrmWebApi.Application.Common.Extensions
                 else
                 {
                     //رکوئست تک گسترده
-                    property = null;
-                    property = SearchProperty(type, orderByValues);
+                    property = SearchProperty(type, fieldPath);
                     if (property == null)
                         continue;
 
@@ -88,7 +86,7 @@ namespace CrmWebApi.Application.Common.Extensions
                 // Core can translate it.
                 resultExpression = Expression.Call(
                     typeof(Queryable),
-                    item,
+                    methodName,
                     new Type[] { type, property.PropertyType },
                     resultExpression,
                     Expression.Quote(orderByLambda));
