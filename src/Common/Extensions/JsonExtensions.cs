@@ -8,7 +8,7 @@ public static class JsonExtensions
     {
         // Nested arrays recurse. Scalar items are left unchanged, since array elements have no
         // keys.
-        foreach (var item in jArr.Cast<JToken>().ToList())
+        foreach (var item in jArr.ToList())
         {
             if (item is JObject)
             {
