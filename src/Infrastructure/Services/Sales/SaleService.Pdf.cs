@@ -9,9 +9,9 @@ public partial class SaleService
     /// bill (driver and car, lines with quantities) or the invoice without goods prices (lines with their order
     /// numbers and quantities).
     /// </summary>
-    public Task<byte[]> ExportPdfDocument(int pkfProforma, int pkfEmployee, string rootPath, ContractPrintType contractPrintType)
+    public Task<byte[]> ExportPdfDocument(int pkfContract, int pkfEmployee, string rootPath, ContractPrintType contractPrintType)
     {
-        var c = GetContractById(pkfProforma) ?? throw new ApplicationException(string.Format(Messages.Errors.IsNotDefined, "فاکتور"));
+        var c = GetContractById(pkfContract) ?? throw new ApplicationException(string.Format(Messages.Errors.IsNotDefined, "فاکتور"));
         var lines = c.contractDetail;
         List<(string, object?)> header = [("Serial", c.serial), ("Year", c.accYear), ("Date", c.contractDate),
             ("Customer", $"{c.treaterCode} {c.treaterName}"), ("Address", c.treaterAddress), ("Store", $"{c.storeCode} {c.storeName}")];

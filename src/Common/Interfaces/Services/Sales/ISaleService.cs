@@ -35,7 +35,7 @@ public interface ISaleService
     /// <summary>
     /// Returns the document as a byte array; rootPath comes from the caller.
     /// </summary>
-    Task<byte[]> ExportPdfDocument(int pkfProforma, int pkfEmployee, string rootPath, ContractPrintType contractPrintType);
+    Task<byte[]> ExportPdfDocument(int pkfContract, int pkfEmployee, string rootPath, ContractPrintType contractPrintType);
     Task<ContractWithTashimDto> getListPortionAllExport(int pkfContract);
     Task<List<PortionDataDto>> getListPortionAllImport(int FkfTreater, bool allImport);
     Task<bool> DeleteContractAsync(int id, int pkfEmployee);
