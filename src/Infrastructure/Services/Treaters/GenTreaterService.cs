@@ -10,8 +10,7 @@ namespace CrmWebApi.Infrastructure.Services.Treaters;
 public class GenTreaterService(CrmDbContext context) : IGenTreaterService
 {
     /// <summary>
-    /// Every party of the accounting year, with its city and province. The interface names the parameter
-    /// type, but its one caller (AllTreatersQuery) passes the accounting year.
+    /// Every party of the accounting year, with its city and province.
     /// </summary>
     public List<CustomerQueryModel> GetAll(int accYear)
         => (from t in context.Set<Party>().AsNoTracking()

@@ -4,8 +4,8 @@ using CrmWebApi.Application.Common.Dtos.GenTreaters;
 namespace CrmWebApi.Application.Common.Interfaces.Services.GenTreaters;
 
 /// <summary>
-/// GetTreterProfile needs treater, accounting year and contact keys together, and both customer
-/// lists filter by the same type.
+/// GetTreterProfile needs treater, accounting year and contact keys together; GetCustomer filters
+/// by type, GetAll by accounting year.
 /// </summary>
 public interface IGenTreaterService
 {
@@ -13,5 +13,5 @@ public interface IGenTreaterService
     Response<List<TafziliDto>> GetTafzili2(int treaterId);
     Response<List<ProjectDto>> GetProject();
     GenTreaterProfileDto GetTreterProfile(int pkfTreater, int accYear, int pkfContact);
-    List<CustomerQueryModel> GetAll(int type);
+    List<CustomerQueryModel> GetAll(int accYear);
 }
