@@ -11,10 +11,10 @@ namespace CrmWebApi.Infrastructure.Services.SqlRuns;
 /// </summary>
 public class SqlRunService(CrmDbContext context) : ISqlRunService
 {
-    public List<Dictionary<string, object>> GetSqlRun(string mdl, CancellationToken cancellationToken)
+    public List<Dictionary<string, object>> GetSqlRun(string sql, CancellationToken cancellationToken)
     {
         var connection = context.Database.GetDbConnection();
-        var command = new CommandDefinition(TSqlDialect.ToPostgres(mdl),
+        var command = new CommandDefinition(TSqlDialect.ToPostgres(sql),
             transaction: context.Database.CurrentTransaction?.GetDbTransaction(), cancellationToken: cancellationToken);
         return connection.Query<dynamic>(command).Select(ToRow).ToList();
     }

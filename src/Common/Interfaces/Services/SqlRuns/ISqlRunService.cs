@@ -5,6 +5,6 @@ namespace CrmWebApi.Application.Common.Interfaces.Services.SqlRuns;
 /// </summary>
 public interface ISqlRunService
 {
-    List<Dictionary<string, object>> GetSqlRun(string mdl, CancellationToken cancellationToken);
+    List<Dictionary<string, object>> GetSqlRun(string sql, CancellationToken cancellationToken);
     Task<List<Dictionary<string, object>>> GetSPRun(Dictionary<string, object> parameters, int? returnRowCount, string spName, List<string> outParams);
 }
