@@ -17,7 +17,7 @@ public interface IDateTimeProvider
     string GetCurrentMonthLastDayDateMiladi();
     string GetOldMonthFirstDayDateMiladi();
     string GetOldMonthLastDayDateMiladi();
-    (bool valid, string PersianDate) getCorrectPersianDate(string outPutNoDate);
+    (bool valid, string PersianDate) getCorrectPersianDate(string persianDate);
     string convertDatePersianToLettral(string persionDate);
-    string ToEngNumber(string serialDate);
+    string ToEngNumber(string text);
 }

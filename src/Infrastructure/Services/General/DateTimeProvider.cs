@@ -21,14 +21,14 @@ public class DateTimeProvider : IDateTimeProvider
         => Shamsi.ToMiladiDateFull() ?? throw new FormatException(string.Format(Messages.Errors.InvalidValue, Shamsi));
 
     /// <summary>A valid Persian date comes back written in full, e.g. "1403/1/5" gives "1403/01/05".</summary>
-    public (bool valid, string PersianDate) getCorrectPersianDate(string outPutNoDate)
+    public (bool valid, string PersianDate) getCorrectPersianDate(string persianDate)
     {
-        var date = outPutNoDate.ToMiladiDateFull();
-        return date is null ? (false, outPutNoDate) : (true, date.Value.ToShansiDate());
+        var date = persianDate.ToMiladiDateFull();
+        return date is null ? (false, persianDate) : (true, date.Value.ToShansiDate());
     }
 
     /// <summary>Persian and Arabic digits become ASCII digits; everything else stays.</summary>
-    public string ToEngNumber(string serialDate) => serialDate.NormalizeDigits();
+    public string ToEngNumber(string text) => text.NormalizeDigits();
 
     public string TodayYearMonthShamsi() => throw new NotSupportedException();
     public string ThirtyDaysAgoYearMonthShamsi() => throw new NotSupportedException();
