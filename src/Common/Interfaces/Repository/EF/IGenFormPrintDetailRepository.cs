@@ -8,5 +8,5 @@ public interface IGenFormPrintDetailRepository : IRepository<GenFormPrintDetail>
     /// <summary>
     /// userId may be null, but the first id is required.
     /// </summary>
-    Task<List<GenFormPrintDetail>> GetByPrintId(int gridId, int? userId, CancellationToken cancellationToken);
+    Task<List<GenFormPrintDetail>> GetByPrintId(int printId, int? userId, CancellationToken cancellationToken);
 }
