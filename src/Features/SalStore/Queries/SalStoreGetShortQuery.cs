@@ -6,20 +6,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using System;
-using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using AutoMapper;
 using CleanArchitecture.Application.Common.Mappings;
-using CleanArchitecture.Application.Common.Models;
-using CrmWebApi.Application.Common.Dtos.SalStores;
 using CrmWebApi.Application.Common.Interfaces;
 using MediatR;
 using CleanArchitecture.Application.Features;
-using CrmWebApi.Application.Common.Dtos.SalStores;
-using CrmWebApi.Application.Common.Interfaces;
-using CrmWebApi.Domain.Entities;
 
 namespace CrmWebApi.Application.Features.SalStore.Queries;
 /// <summary>

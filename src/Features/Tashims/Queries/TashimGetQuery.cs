@@ -8,24 +8,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dapper;
-using System;
-using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using AutoMapper;
-using CleanArchitecture.Application.Common.Models;
-using CleanArchitecture.Domain.Enums;
-using CrmWebApi.Application.Common.Dtos.GenTreaters;
-using CrmWebApi.Application.Common.Dtos.Tashims;
 using CrmWebApi.Application.Common.Interfaces;
-using CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
-using CrmWebApi.Application.Common.Interfaces.Services.Tashims;
 using MediatR;
 using CleanArchitecture.Application.Features;
-using CrmWebApi.Application.Common.Dtos.GenTreaters;
-using CrmWebApi.Application.Common.Dtos.Tashims;
-using CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
-using CrmWebApi.Application.Common.Interfaces.Services.Tashims;
 
 namespace CrmWebApi.Application.Features.Tashims.Queries;
 /// <summary>

@@ -5,17 +5,10 @@ using CleanArchitecture.Application.Common.Models;
 using CrmWebApi.Application.Common.Interfaces;
 using System;
 using System.Threading.Tasks;
-using System;
 using System.Threading;
-using System.Threading.Tasks;
-using AutoMapper;
-using CleanArchitecture.Application.Common.Mappings;
-using CleanArchitecture.Application.Common.Models;
-using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Domain.Entities;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
-using CrmWebApi.Domain.Entities;
 using CrmWebApi.Application.Common.Interfaces.Services.Sales;
 
 namespace CrmWebApi.Application.Features.SalStoreHouse.Commands.Create;
