@@ -21,9 +21,9 @@ public class CreateTreaterAccountNumberCommandHandler : BaseRequestHandler<Creat
 
     protected override async Task<Response<int>> HandleRequestAsync(CreateTreaterAccountNumberCommandDto input, CancellationToken cancellationToken)
     {
-       var res= treaterService.AddTreaterAccountNumber(input);
+       var accountNumberId= treaterService.AddTreaterAccountNumber(input);
         // The service's int result is wrapped as Data without being checked.
-        return new Response<int>(res);
+        return new Response<int>(accountNumberId);
     }
 }
 

@@ -13,17 +13,16 @@ namespace CrmWebApi.Application.Features.TreaterAccountNumbers.Queries;
 /// </summary>
 public record TreaterAccountNumberQuery(int FkfTreater) : IRequest<Response<List<PublicReturnDto>>>;
 /// <summary>
-/// Handles TreaterAccountNumberQuery, whatever the class name says. It lists the account details of
-/// one party.
+/// Lists the account details of one party.
 /// </summary>
-public class GenTitleGetQueryHandler : BaseRequestHandler<TreaterAccountNumberQuery, Response<List<PublicReturnDto>>>
+public class TreaterAccountNumberQueryHandler : BaseRequestHandler<TreaterAccountNumberQuery, Response<List<PublicReturnDto>>>
 {
     private readonly ISylerioUnitOfWork _unitOfWork;
     private ITreaterService treaterService;
 
 
 
-    public GenTitleGetQueryHandler(ITreaterService treaterService
+    public TreaterAccountNumberQueryHandler(ITreaterService treaterService
         , IMapper mapper, ISylerioUnitOfWork unitOfWork) : base(mapper)
     {
         this.treaterService = treaterService;
@@ -33,7 +32,7 @@ public class GenTitleGetQueryHandler : BaseRequestHandler<TreaterAccountNumberQu
     protected override async Task<Response<List<PublicReturnDto>>> HandleRequestAsync(TreaterAccountNumberQuery input, CancellationToken cancellationToken)
     {
         // The party id is not checked. Whatever list the service returns is wrapped as Data.
-        var res =treaterService.TreaterAccountNumberByPkfTreater(input.FkfTreater);
-        return new Response<List<PublicReturnDto>>(res);
+        var accountNumbers =treaterService.TreaterAccountNumberByPkfTreater(input.FkfTreater);
+        return new Response<List<PublicReturnDto>>(accountNumbers);
     }
 }
