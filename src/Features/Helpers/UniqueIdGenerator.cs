@@ -3,14 +3,14 @@ using System.Security.Cryptography;
 
 namespace CrmWebApi.Application.Features.Helpers;
 
-internal class UniuqeeIdGenerator
+internal class UniqueIdGenerator
 {
     public static string GetUniqueKey(int maxLength)
     {
         var chars = new char[62];
-        string a;
-        a = "abcdefghijklmnopqrstuvwxyz1234567890";
-        chars = a.ToCharArray();
+        string alphabet;
+        alphabet = "abcdefghijklmnopqrstuvwxyz1234567890";
+        chars = alphabet.ToCharArray();
         var size = maxLength;
         var data = new byte[1];
 
