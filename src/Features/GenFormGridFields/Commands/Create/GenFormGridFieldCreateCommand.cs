@@ -58,8 +58,8 @@ public class GenFormGridFieldCreateCommandHandler(
 
                 // Map copies the item's values onto the tracked entity and returns that same
                 // instance.
-                var ojbMapper = _mapper.Map(item, genFormGridField);
-                _unitOfWork.GenFormGridField.Update(ojbMapper);
+                var mappedField = _mapper.Map(item, genFormGridField);
+                _unitOfWork.GenFormGridField.Update(mappedField);
             }
 
 

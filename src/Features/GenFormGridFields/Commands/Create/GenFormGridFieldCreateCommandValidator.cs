@@ -10,7 +10,7 @@ namespace CrmWebApi.Application.Features.GenFormGridFields.Commands.Create;
 /// </summary>
 public class GenFormGridFieldCreateCommandValidator : AbstractValidator<GenFormGridFieldCreateCommand>
 {
-    public GenFormGridFieldCreateCommandValidator(IGenFormGridFieldRepository GenFormGridFieldRepository)
+    public GenFormGridFieldCreateCommandValidator(IGenFormGridFieldRepository genFormGridFieldRepository)
     {
     }
 }

@@ -21,23 +21,23 @@ public class GenFormGridFieldDeleteV2CommandHandler(
 
         // SingleOrDefaultAsync throws if more than one form matches the name, system and type
         // together.
-        var formdata = await _unitOfWork.GenForm.GetAll.Where(s => s.FormName == input.formName && s.FkfSystem == input.fkfSystem && s.FkftypeForm == input.fkfTypeForm)
+        var form = await _unitOfWork.GenForm.GetAll.Where(s => s.FormName == input.formName && s.FkfSystem == input.fkfSystem && s.FkftypeForm == input.fkfTypeForm)
             .AsNoTracking().SingleOrDefaultAsync(cancellationToken);
-        if (formdata == null)
+        if (form == null)
             return new Response<bool>(string.Format(Resources.Messages.Errors.NotFoundObject, "فرم"));
 
-        var genFormdata = await _unitOfWork.GenFormGrid.GetAll.Where(s => s.FkfForm == formdata.PkfForm && s.GridName == input.gridName)
+        var formGrid = await _unitOfWork.GenFormGrid.GetAll.Where(s => s.FkfForm == form.PkfForm && s.GridName == input.gridName)
             .AsNoTracking().FirstOrDefaultAsync(cancellationToken);
-        if (genFormdata == null)
+        if (formGrid == null)
             return new Response<bool>(string.Format(Resources.Messages.Errors.NotFoundObject, "جدول فرم"));
 
         // These rows are tracked, unlike the two lookups above, so Delete can remove them. Only
         // this user's rows for this grid are removed, and other users' layouts stay as they are.
-        var GenFormGridField = await _unitOfWork.GenFormGridField.GetAll
-            .Where(s => s.GenFormGridId == genFormdata.PkfFormGrid && s.UserId == input.userId)
+        var gridFields = await _unitOfWork.GenFormGridField.GetAll
+            .Where(s => s.GenFormGridId == formGrid.PkfFormGrid && s.UserId == input.userId)
             .ToListAsync(cancellationToken);
 
-        foreach (var item in GenFormGridField)
+        foreach (var item in gridFields)
         {
             _unitOfWork.GenFormGridField.Delete(item);
         }

@@ -8,7 +8,7 @@ namespace CrmWebApi.Application.Features.GenKeyTypes.Commands.Create
     /// </summary>
     public class GenKeyTypeCreateCommandValidator : AbstractValidator<GenKeyTypeCreateCommand>
     {
-        public GenKeyTypeCreateCommandValidator(IGenKeyTypeRepository GenKeyTypeRepository)
+        public GenKeyTypeCreateCommandValidator(IGenKeyTypeRepository genKeyTypeRepository)
         {
             // "{PropertyName}" is passed through string.Format so FluentValidation later fills in
             // the WithName title, DataDictionary.Title.
