@@ -36,10 +36,10 @@ namespace CrmWebApi.Application.Features.Treaters.Queries
         private readonly ISadraUnitOfWork _unitOfWork;
        
         private readonly IGenTreaterService iTreaterService;
-        public AllTreatersQueryHandler(IMapper mapper,ISadraUnitOfWork unitOfWork, IGenTreaterService accountingservice) : base(mapper)
+        public AllTreatersQueryHandler(IMapper mapper,ISadraUnitOfWork unitOfWork, IGenTreaterService treaterService) : base(mapper)
         {
             _unitOfWork = unitOfWork;
-            iTreaterService = accountingservice;
+            iTreaterService = treaterService;
         }
 
         /// <summary>

@@ -25,9 +25,9 @@ namespace CrmWebApi.Application.Features.Treaters.Queries
     {
        
         private readonly ITreaterService iTreaterService;
-        public TreaterCodeQueryHandler(IMapper mapper,  ITreaterService accountingservice) : base(mapper)
+        public TreaterCodeQueryHandler(IMapper mapper,  ITreaterService treaterService) : base(mapper)
         {
-            iTreaterService = accountingservice;
+            iTreaterService = treaterService;
         }
 
         protected override async Task<Response<string>> HandleRequestAsync(TreaterCodeQuery input, CancellationToken cancellationToken)

@@ -41,10 +41,10 @@ public class TreaterQueryHandler : BaseRequestHandler<TreaterQuery, Response<Lis
 {
     private readonly ISylerioUnitOfWork _unitOfWork;
     private readonly ITreaterService iTreaterService;
-    public TreaterQueryHandler(IMapper mapper, ISylerioUnitOfWork unitOfWork, ITreaterService accountingservice) : base(mapper)
+    public TreaterQueryHandler(IMapper mapper, ISylerioUnitOfWork unitOfWork, ITreaterService treaterService) : base(mapper)
     {
         _unitOfWork = unitOfWork;
-        iTreaterService = accountingservice;
+        iTreaterService = treaterService;
     }
     protected override async Task<Response<List<TreaterDto>>> HandleRequestAsync(TreaterQuery input, CancellationToken cancellationToken)
     {

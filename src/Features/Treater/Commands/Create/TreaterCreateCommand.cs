@@ -16,10 +16,10 @@ public class TreaterCreateCommandHandler : BaseRequestHandler<TreaterCreateComma
 
     private readonly ISylerioUnitOfWork _unitOfWork;
     private readonly ITreaterService iTreaterService;
-    public TreaterCreateCommandHandler(ISylerioUnitOfWork unitOfWork, ITreaterService TreaterService, IMapper mapper) : base(mapper)
+    public TreaterCreateCommandHandler(ISylerioUnitOfWork unitOfWork, ITreaterService treaterService, IMapper mapper) : base(mapper)
     {
         _unitOfWork = unitOfWork;
-        iTreaterService = TreaterService;
+        iTreaterService = treaterService;
     }
     protected override async Task<Response<int>> HandleRequestAsync(TreaterCreateCommand input, CancellationToken cancellationToken)
     {
