@@ -35,19 +35,19 @@ public class TashimGetQueryHandler : BaseRequestHandler<TashimGetQuery, Response
     {
         // Keys may arrive with or without a leading "@". The "@" is added when missing, so
         // "FkfSeller" and "@FkfSeller" both bind as @FkfSeller.
-        var _objParm = new DynamicParameters();
+        var parameters = new DynamicParameters();
         // A null dictionary runs the procedure with no parameters at all.
         if (input.objParams != null)
         {
             foreach (var param in input.objParams)
             {
                 if (param.Key.StartsWith("@"))
-                    _objParm.Add(param.Key ?? "", param.Value);
+                    parameters.Add(param.Key ?? "", param.Value);
                 else
-                    _objParm.Add("@" + param.Key, param.Value);
+                    parameters.Add("@" + param.Key, param.Value);
             }
         }
-        var result = await _tashimDapperRepository.GetListAsync<TashimSellerDto>(_objParm, "casstpPortionAllExport");
+        var result = await _tashimDapperRepository.GetListAsync<TashimSellerDto>(parameters, "casstpPortionAllExport");
         // An empty result is returned as an empty list, and no balance lookup is made.
         if (result.Count>0)
         {
