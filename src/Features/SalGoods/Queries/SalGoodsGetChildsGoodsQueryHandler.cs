@@ -33,10 +33,10 @@ namespace CrmWebApi.Application.Features.SalGoods.Queries
 
             try
             {
-                List<SalGoodsDto> salGoodsGetPackageDetailDtos = new List<SalGoodsDto>();
+                List<SalGoodsDto> childGoods = new List<SalGoodsDto>();
                 foreach (var parentGoods in input.pkfParentGoods)
                 {
-                    SalGoodsDto salGoodsGetPackageDetailDto = new SalGoodsDto();
+                    SalGoodsDto childGood = new SalGoodsDto();
 
                     // One query per input id. Goods, the child, is loaded because the mapping below
                     // reads its key and name.
@@ -47,13 +47,13 @@ namespace CrmWebApi.Application.Features.SalGoods.Queries
 
                     foreach (var salGoodsPackageDetail in salGoodsPackageDetails)
                     {
-                        salGoodsGetPackageDetailDto = new SalGoodsDto { PkfSalGoods = salGoodsPackageDetail.Goods.PkfGood, GoodsName = salGoodsPackageDetail.Goods.GoodName };
+                        childGood = new SalGoodsDto { PkfSalGoods = salGoodsPackageDetail.Goods.PkfGood, GoodsName = salGoodsPackageDetail.Goods.GoodName };
 
-                        salGoodsGetPackageDetailDtos.Add(salGoodsGetPackageDetailDto);
+                        childGoods.Add(childGood);
                     }
                 }
 
-                result.Data = salGoodsGetPackageDetailDtos;
+                result.Data = childGoods;
                 result.Succeeded = true;
                 // The message list is filled on success too, not only on failure.
                 result.ErrorList = new List<string>()
