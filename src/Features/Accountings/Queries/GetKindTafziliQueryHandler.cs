@@ -11,9 +11,9 @@ public class GetKindTafziliQueryHandler : BaseRequestHandler<KindTafziliQuery, R
 {
     private readonly IAccountingService iAccountingService;
 
-    public GetKindTafziliQueryHandler(IMapper mapper, IAccountingService accountingservice) : base(mapper)
+    public GetKindTafziliQueryHandler(IMapper mapper, IAccountingService accountingService) : base(mapper)
     {
-        iAccountingService = accountingservice;
+        iAccountingService = accountingService;
     }
 
     /// <summary>

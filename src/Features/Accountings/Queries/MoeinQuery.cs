@@ -22,9 +22,9 @@ public class GetMoeinQueryHandler : BaseRequestHandler<MoeinQuery, Response<List
 {
 
     private readonly IAccountingService iAccountingService;
-    public GetMoeinQueryHandler(IMapper mapper, IAccountingService accountingservice) : base(mapper)
+    public GetMoeinQueryHandler(IMapper mapper, IAccountingService accountingService) : base(mapper)
     {
-        iAccountingService = accountingservice;
+        iAccountingService = accountingService;
 
     }
 

@@ -30,11 +30,11 @@ public class StoreHouseToContractCommandHandler : BaseRequestHandler<StoreHouseT
     private readonly IStoreHouseService iStoreHouseService;
 
     public StoreHouseToContractCommandHandler(ISadraUnitOfWork unitOfWork,
-            IMapper mapper, IStoreHouseService istorehouseservice
+            IMapper mapper, IStoreHouseService storeHouseService
             ) : base(mapper)
         {
             _unitOfWork = unitOfWork;
-        iStoreHouseService = istorehouseservice;
+        iStoreHouseService = storeHouseService;
     }
         /// <summary>
         /// Validation failures and exceptions never propagate. Each ends as Succeeded = false, Data
