@@ -8,24 +8,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dapper;
-using System;
-using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using AutoMapper;
-using CleanArchitecture.Application.Common.Models;
-using CleanArchitecture.Domain.Enums;
-using CrmWebApi.Application.Common.Dtos.GenTreaters;
-using CrmWebApi.Application.Common.Dtos.Tashims;
 using CrmWebApi.Application.Common.Interfaces;
-using CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
-using CrmWebApi.Application.Common.Interfaces.Services.Tashims;
 using MediatR;
 using CleanArchitecture.Application.Features;
-using CrmWebApi.Application.Common.Dtos.GenTreaters;
-using CrmWebApi.Application.Common.Dtos.Tashims;
-using CrmWebApi.Application.Common.Interfaces.Repository.Dapper;
-using CrmWebApi.Application.Common.Interfaces.Services.Tashims;
 
 namespace CrmWebApi.Application.Features.Tashims.Queries;
 /// <summary>
@@ -47,19 +35,19 @@ public class TashimGetQueryHandler : BaseRequestHandler<TashimGetQuery, Response
     {
         // Keys may arrive with or without a leading "@". The "@" is added when missing, so
         // "FkfSeller" and "@FkfSeller" both bind as @FkfSeller.
-        var _objParm = new DynamicParameters();
+        var parameters = new DynamicParameters();
         // A null dictionary runs the procedure with no parameters at all.
         if (input.objParams != null)
         {
             foreach (var param in input.objParams)
             {
                 if (param.Key.StartsWith("@"))
-                    _objParm.Add(param.Key ?? "", param.Value);
+                    parameters.Add(param.Key ?? "", param.Value);
                 else
-                    _objParm.Add("@" + param.Key, param.Value);
+                    parameters.Add("@" + param.Key, param.Value);
             }
         }
-        var result = await _tashimDapperRepository.GetListAsync<TashimSellerDto>(_objParm, "casstpPortionAllExport");
+        var result = await _tashimDapperRepository.GetListAsync<TashimSellerDto>(parameters, "casstpPortionAllExport");
         // An empty result is returned as an empty list, and no balance lookup is made.
         if (result.Count>0)
         {

@@ -5,17 +5,10 @@ using CleanArchitecture.Application.Common.Models;
 using CrmWebApi.Application.Common.Interfaces;
 using System;
 using System.Threading.Tasks;
-using System;
 using System.Threading;
-using System.Threading.Tasks;
-using AutoMapper;
-using CleanArchitecture.Application.Common.Mappings;
-using CleanArchitecture.Application.Common.Models;
-using CrmWebApi.Application.Common.Interfaces;
 using CrmWebApi.Domain.Entities;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
-using CrmWebApi.Domain.Entities;
 using CrmWebApi.Application.Common.Interfaces.Services.Sales;
 
 namespace CrmWebApi.Application.Features.SalStoreHouse.Commands.Create;
@@ -37,11 +30,11 @@ public class StoreHouseToContractCommandHandler : BaseRequestHandler<StoreHouseT
     private readonly IStoreHouseService iStoreHouseService;
 
     public StoreHouseToContractCommandHandler(ISadraUnitOfWork unitOfWork,
-            IMapper mapper, IStoreHouseService istorehouseservice
+            IMapper mapper, IStoreHouseService storeHouseService
             ) : base(mapper)
         {
             _unitOfWork = unitOfWork;
-        iStoreHouseService = istorehouseservice;
+        iStoreHouseService = storeHouseService;
     }
         /// <summary>
         /// Validation failures and exceptions never propagate. Each ends as Succeeded = false, Data
