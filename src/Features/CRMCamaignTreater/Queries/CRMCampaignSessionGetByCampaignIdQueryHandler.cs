@@ -1,4 +1,5 @@
 using CrmWebApi.Application.Common.Dtos.CRMCampaignSession;
+using CrmWebApi.Domain.Entities;
 using CrmWebApi.Domain.Extensions;
 
 namespace CrmWebApi.Application.Features.CRMCamaignTreater.Queries;
@@ -22,9 +23,9 @@ public class CRMCampaignSessionGetByCampaignIdQueryHandler(ISadraUnitOfWork unit
                               session,
                               contact.Name,
                               contact.Address,
-                              Phone = values.Where(v => v.FkfCustomer == session.FkfContact && v.FkfProperty == 1).Select(v => v.UserValue).FirstOrDefault(),
-                              Email = values.Where(v => v.FkfCustomer == session.FkfContact && v.FkfProperty == 4).Select(v => v.UserValue).FirstOrDefault(),
-                              WebSite = values.Where(v => v.FkfCustomer == session.FkfContact && v.FkfProperty == 5).Select(v => v.UserValue).FirstOrDefault()
+                              Phone = values.Where(v => v.FkfCustomer == session.FkfContact && v.FkfProperty == (int)EContactProperty.Phone).Select(v => v.UserValue).FirstOrDefault(),
+                              Email = values.Where(v => v.FkfCustomer == session.FkfContact && v.FkfProperty == (int)EContactProperty.Email).Select(v => v.UserValue).FirstOrDefault(),
+                              WebSite = values.Where(v => v.FkfCustomer == session.FkfContact && v.FkfProperty == (int)EContactProperty.WebSite).Select(v => v.UserValue).FirstOrDefault()
                           }).ToListAsync(cancellationToken);
 
         return new Response<List<CampaignSessionGetByIdItemExcelDto>>(rows.Select(r => new CampaignSessionGetByIdItemExcelDto

@@ -48,22 +48,22 @@ public class CRMCampaignSessionGetByIdQueryHandler : BaseRequestHandler<CRMCampa
         // When a contact has several values for property 4, sorting by descending key returns the
         // one with the highest PKFPropertyValue.
         var emailPropertyValue = await _unitOfWork.CRMContactPropertyValues.GetAll.Include(x => x.CRMContactProperty).OrderByDescending(x => x.PKFPropertyValue)
-            .FirstOrDefaultAsync(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty ==4);
+            .FirstOrDefaultAsync(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty == (int)EContactProperty.Email);
         // Every value is kept, not just the latest, and each one becomes a separate
         // MobileSocialMedia entry.
         var propertyValuePhoneNumber = await _unitOfWork.CRMContactPropertyValues.GetAll
             .Include(x => x.CRMContactProperty)
-            .Where(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty ==16).ToListAsync<CRMContactPropertyValue>();
+            .Where(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty == (int)EContactProperty.Whatsapp).ToListAsync<CRMContactPropertyValue>();
         var propertyValueMobile = await _unitOfWork.CRMContactPropertyValues.GetAll
             .Include(x => x.CRMContactProperty)
-            .Where(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty == 17).ToListAsync<CRMContactPropertyValue>();
+            .Where(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty == (int)EContactProperty.Telegram).ToListAsync<CRMContactPropertyValue>();
         var phoneNumberPropertyValue = await _unitOfWork.CRMContactPropertyValues.GetAll.Include(x => x.CRMContactProperty)
             .OrderByDescending(x => x.PKFPropertyValue)
-            .FirstOrDefaultAsync(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty == 1);
+            .FirstOrDefaultAsync(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty == (int)EContactProperty.Phone);
 
         var propertyValueWebsite = await _unitOfWork.CRMContactPropertyValues.GetAll.Include(x => x.CRMContactProperty)
             .OrderByDescending(x => x.PKFPropertyValue)
-            .FirstOrDefaultAsync((CRMContactPropertyValue x) => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty == 5);
+            .FirstOrDefaultAsync((CRMContactPropertyValue x) => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty == (int)EContactProperty.WebSite);
         // Missing strings become empty and missing numbers become 0, so absent rows give blanks
         // rather than nulls. Position is always empty.
         response.Data = new CampaignSessionGetByIdItemDto
@@ -130,7 +130,7 @@ public class CRMCampaignSessionGetByIdQueryHandler : BaseRequestHandler<CRMCampa
                 {
                     Name = rc.CRMContact?.Name,
                     Family = rc.CRMContact?.Family,
-                    Mobile = rc.CRMContact?.CRMContactPropertyValues?.FirstOrDefault((CRMContactPropertyValue x) => x.FkfCustomer == rc.FkfContact && x.FkfProperty == 2)?.UserValue,
+                    Mobile = rc.CRMContact?.CRMContactPropertyValues?.FirstOrDefault((CRMContactPropertyValue x) => x.FkfCustomer == rc.FkfContact && x.FkfProperty == (int)EContactProperty.Mobile)?.UserValue,
                     Position = string.Empty
                 };
                 response.Data.RelatedPerson?.Add(dto);

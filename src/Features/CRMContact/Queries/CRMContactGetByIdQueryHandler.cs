@@ -1,4 +1,5 @@
 using CrmWebApi.Application.Common.Dtos.CRMContact;
+using CrmWebApi.Domain.Entities;
 
 namespace CrmWebApi.Application.Features.CRMContact.Queries;
 
@@ -14,10 +15,10 @@ public class CRMContactGetByIdQueryHandler(IMapper mapper, ISadraUnitOfWork unit
 
         var viewModel = _mapper.Map<CRMContactGetDto>(data);
         viewModel.Tell = await unitOfWork.CRMContactPropertyValues.GetAll
-            .Where(x => x.FkfCustomer == data.PkfContact && x.FkfProperty == 1).Select(y => y.UserValue)
+            .Where(x => x.FkfCustomer == data.PkfContact && x.FkfProperty == (int)EContactProperty.Phone).Select(y => y.UserValue)
             .FirstOrDefaultAsync(cancellationToken);
         viewModel.Mobile = await unitOfWork.CRMContactPropertyValues.GetAll
-            .Where(x => x.FkfCustomer == data.PkfContact && x.FkfProperty == 2).Select(y => y.UserValue)
+            .Where(x => x.FkfCustomer == data.PkfContact && x.FkfProperty == (int)EContactProperty.Mobile).Select(y => y.UserValue)
             .FirstOrDefaultAsync(cancellationToken);
         return new Response<CRMContactGetDto>(viewModel, true);
     }

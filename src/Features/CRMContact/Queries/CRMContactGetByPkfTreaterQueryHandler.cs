@@ -3,6 +3,7 @@ using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
 using CrmWebApi.Application.Common.Dtos.CRMContact;
 using CrmWebApi.Application.Common.Interfaces;
+using CrmWebApi.Domain.Entities;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 
@@ -35,10 +36,10 @@ public class CRMContactGetByPkfTreaterQueryHandler :
         // Property values are matched by the contact id. When no value is stored, Tell or Mobile
         // stays null.
         viewModel.Tell = await _unitOfWork.CRMContactPropertyValues
-             .GetAll.Where(x => x.FkfCustomer == data.PkfContact && x.FkfProperty == 1).Select(y => y.UserValue)
+             .GetAll.Where(x => x.FkfCustomer == data.PkfContact && x.FkfProperty == (int)EContactProperty.Phone).Select(y => y.UserValue)
             .FirstOrDefaultAsync();
         viewModel.Mobile = await _unitOfWork.CRMContactPropertyValues
-            .GetAll.Where(x => x.FkfCustomer == data.PkfContact && x.FkfProperty == 2).Select(y => y.UserValue)
+            .GetAll.Where(x => x.FkfCustomer == data.PkfContact && x.FkfProperty == (int)EContactProperty.Mobile).Select(y => y.UserValue)
             .FirstOrDefaultAsync();
         return new Response<CRMContactGetDto>(viewModel, true);
     }

@@ -4,6 +4,7 @@ using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
 using CrmWebApi.Application.Common.Dtos.CRMContact;
 using CrmWebApi.Application.Common.Interfaces;
+using CrmWebApi.Domain.Entities;
 using CrmWebApi.Domain.Enums;
 using MediatR;
 
@@ -27,7 +28,7 @@ namespace CrmWebApi.Application.Features.CRMContact.Queries
             Response<List<CRMContactWithPropertyValueGetDto>> Response = new Response<List<CRMContactWithPropertyValueGetDto>>();
             // Only values of property 8 for the listed contacts are kept. A contact with several
             // such values gives one row per value, and a contact with none is left out.
-            var result = _unitOfWork.CRMContactPropertyValues.GetAll.Where(x => x.CRMContactProperty.PKFProperty == 8 && input.pkfContacts.Contains((int)x.FkfCustomer)).Select(x => new CRMContactWithPropertyValueGetDto
+            var result = _unitOfWork.CRMContactPropertyValues.GetAll.Where(x => x.CRMContactProperty.PKFProperty == (int)EContactProperty.MobileSMS && input.pkfContacts.Contains((int)x.FkfCustomer)).Select(x => new CRMContactWithPropertyValueGetDto
             {
                 PkfContact = x.FkfCustomer ?? 0,
                 Name = x.CRMContact.Name,

@@ -3,6 +3,7 @@ using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
 using CrmWebApi.Application.Common.Dtos.CRMContact;
 using CrmWebApi.Application.Common.Interfaces;
+using CrmWebApi.Domain.Entities;
 using Microsoft.EntityFrameworkCore;
 
 namespace CrmWebApi.Application.Features.CRMContact.Queries
@@ -42,7 +43,7 @@ namespace CrmWebApi.Application.Features.CRMContact.Queries
                                   conval.val.UserValue,
                                   prop.PKFProperty
                               })
-                          .Where(x => x.PKFProperty == 1);
+                          .Where(x => x.PKFProperty == (int)EContactProperty.Phone);
             // The filter runs on each value row before grouping. A term that matches only one
             // number keeps just that row, so the joined text lists only the matching numbers. A
             // name or surname match keeps every number.

@@ -42,11 +42,11 @@ public class CRMCampaignTreaterCreateCommandHandler : BaseRequestHandler<CRMCamp
         await _unitOfWork.Commit(cancellationToken);
         //------------------------------------------------add to PlaceInfo-------------------------------------------------
         if (!string.IsNullOrWhiteSpace(model.PhoneNumber))
-            _unitOfWork.CRMContactPropertyValues.Insert(CRMContactPropertyValue.Create(crmContact.PkfContact, 1, model.PhoneNumber, createdUserId: model.CurrentUser.ToString()));
+            _unitOfWork.CRMContactPropertyValues.Insert(CRMContactPropertyValue.Create(crmContact.PkfContact, (int)EContactProperty.Phone, model.PhoneNumber, createdUserId: model.CurrentUser.ToString()));
         if (!string.IsNullOrWhiteSpace(model.Email))
-            _unitOfWork.CRMContactPropertyValues.Insert(CRMContactPropertyValue.Create(crmContact.PkfContact, 4, model.Email, createdUserId: model.CurrentUser.ToString()));
+            _unitOfWork.CRMContactPropertyValues.Insert(CRMContactPropertyValue.Create(crmContact.PkfContact, (int)EContactProperty.Email, model.Email, createdUserId: model.CurrentUser.ToString()));
         if (!string.IsNullOrWhiteSpace(model.WebSite))
-            _unitOfWork.CRMContactPropertyValues.Insert(CRMContactPropertyValue.Create(crmContact.PkfContact, 5, model.WebSite, createdUserId: model.CurrentUser.ToString()));
+            _unitOfWork.CRMContactPropertyValues.Insert(CRMContactPropertyValue.Create(crmContact.PkfContact, (int)EContactProperty.WebSite, model.WebSite, createdUserId: model.CurrentUser.ToString()));
         await _unitOfWork.Commit(cancellationToken);
         //------------------------------------------------add to campaign session-------------------------------------------------
 
@@ -72,20 +72,20 @@ public class CRMCampaignTreaterCreateCommandHandler : BaseRequestHandler<CRMCamp
             foreach (var socialMedia in model.MobileSocialMedia)
             {
                 #region Whats App
-                if (!String.IsNullOrWhiteSpace(socialMedia.Mobile) && socialMedia.SocialMediaType == 16)//Whats App
+                if (!String.IsNullOrWhiteSpace(socialMedia.Mobile) && socialMedia.SocialMediaType == (int)ESocialMediaType.Whatsapp)//Whats App
                 {
                     _unitOfWork.CRMContactPropertyValues.Insert(CRMContactPropertyValue.Create
-                        (crmContact.PkfContact, 16, socialMedia.Mobile,
+                        (crmContact.PkfContact, (int)EContactProperty.Whatsapp, socialMedia.Mobile,
                             createdUserId: model.CurrentUser.ToString()));
                     await _unitOfWork.Commit(cancellationToken);
                 }
                 #endregion
 
                 #region Telegram
-                if (!String.IsNullOrWhiteSpace(socialMedia.Mobile) && socialMedia.SocialMediaType == 17)//Telegram
+                if (!String.IsNullOrWhiteSpace(socialMedia.Mobile) && socialMedia.SocialMediaType == (int)ESocialMediaType.Telegram)//Telegram
                 {
                     _unitOfWork.CRMContactPropertyValues.Insert(CRMContactPropertyValue.Create
-                        (crmContact.PkfContact, 17, socialMedia.Mobile,
+                        (crmContact.PkfContact, (int)EContactProperty.Telegram, socialMedia.Mobile,
                             createdUserId: model.CurrentUser.ToString()));
                     await _unitOfWork.Commit(cancellationToken);
                 }
@@ -111,8 +111,8 @@ public class CRMCampaignTreaterCreateCommandHandler : BaseRequestHandler<CRMCamp
                 //------------------------------------------------add to PlaceInfo-------------------------------------------------
                 if (!string.IsNullOrWhiteSpace(person.Mobile))
                 {
-                    _unitOfWork.CRMContactPropertyValues.Insert(CRMContactPropertyValue.Create(crmContactRelated.PkfContact, 2, person.Mobile, createdUserId: model.CurrentUser.ToString()));
-                    _unitOfWork.CRMContactPropertyValues.Insert(CRMContactPropertyValue.Create(crmContactRelated.PkfContact, 8, person.Mobile, createdUserId: model.CurrentUser.ToString()));
+                    _unitOfWork.CRMContactPropertyValues.Insert(CRMContactPropertyValue.Create(crmContactRelated.PkfContact, (int)EContactProperty.Mobile, person.Mobile, createdUserId: model.CurrentUser.ToString()));
+                    _unitOfWork.CRMContactPropertyValues.Insert(CRMContactPropertyValue.Create(crmContactRelated.PkfContact, (int)EContactProperty.MobileSMS, person.Mobile, createdUserId: model.CurrentUser.ToString()));
                     await _unitOfWork.Commit(cancellationToken);
                 }
                 //------------------------------------------------add to Job-------------------------------------------------
@@ -140,7 +140,7 @@ public class CRMCampaignTreaterCreateCommandHandler : BaseRequestHandler<CRMCamp
                 //------------------------------------------------add to contact relation-------------------------------------------------
                 CRMContactRelation contactRelation = new CRMContactRelation
                 {
-                    FkfCRMContactRelationType = 1,
+                    FkfCRMContactRelationType = (int)EContactRelationType.Employee,
                     FkfCRMContactJob = positionId,
                     ActiveFromDate = DateTime.Now,
                     CreatedDate = DateTime.Now,

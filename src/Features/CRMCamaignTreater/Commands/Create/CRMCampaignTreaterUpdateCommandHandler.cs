@@ -77,13 +77,11 @@ namespace CrmWebApi.Application.Features.CRMCamaignTreater.Commands.Create
             // are never updated or removed.
             foreach (var mobile in model?.MobileSocialMedia ?? new List<MobileSocialMediaDto>())
             {
-                // The literals 17 and 16 must match EContactProperty.Telegram and Whatsapp.
-                // Otherwise these lookups never find the rows inserted below.
                 var crmContactPropertyValueMobileTelegram = await _unitOfWork.CRMContactPropertyValues.GetAll
-                 .FirstOrDefaultAsync(x => x.FkfCustomer == crmContact.PkfContact && x.FkfProperty == 17 && x.UserValue == mobile.Mobile);
+                 .FirstOrDefaultAsync(x => x.FkfCustomer == crmContact.PkfContact && x.FkfProperty == (int)EContactProperty.Telegram && x.UserValue == mobile.Mobile);
 
                 var crmContactPropertyValueMobileWhatsapp = await _unitOfWork.CRMContactPropertyValues.GetAll
-                 .FirstOrDefaultAsync(x => x.FkfCustomer == crmContact.PkfContact && x.FkfProperty == 16 && x.UserValue == mobile.Mobile);
+                 .FirstOrDefaultAsync(x => x.FkfCustomer == crmContact.PkfContact && x.FkfProperty == (int)EContactProperty.Whatsapp && x.UserValue == mobile.Mobile);
 
                 // An insert happens only when this number has no Telegram row yet and the entry is
                 // typed as Telegram. The Whatsapp branch follows the same rule.
@@ -108,12 +106,11 @@ namespace CrmWebApi.Application.Features.CRMCamaignTreater.Commands.Create
             
             #region insert & update PhoneNumber
             // The match is on the exact value, so an existing row is found only when the number is
-            // unchanged. A different number adds a new row alongside the old one. The literal 1
-            // must match EContactProperty.Phone. AsNoTracking keeps the found row out of the
-            // change tracker before the Update below, which is given an object built from the same
-            // key.
+            // unchanged. A different number adds a new row alongside the old one. AsNoTracking keeps
+            // the found row out of the change tracker before the Update below, which is given an
+            // object built from the same key.
             var crmContactPropertyValuePhoneNumber = await _unitOfWork.CRMContactPropertyValues.GetAll.AsNoTracking()
-                .FirstOrDefaultAsync(x => x.FkfCustomer == crmContact.PkfContact && x.FkfProperty == 1 && x.UserValue == model.PhoneNumber);
+                .FirstOrDefaultAsync(x => x.FkfCustomer == crmContact.PkfContact && x.FkfProperty == (int)EContactProperty.Phone && x.UserValue == model.PhoneNumber);
 
             if (crmContactPropertyValuePhoneNumber == null)
             {
@@ -133,10 +130,9 @@ namespace CrmWebApi.Application.Features.CRMCamaignTreater.Commands.Create
             }
             #endregion
             #region Insert & Update Email
-            // Same pattern as the phone: the exact value is matched, and the literal 4 must match
-            // EContactProperty.Email.
+            // Same pattern as the phone: the exact value is matched.
             var crmContactPropertyValueEmail = await _unitOfWork.CRMContactPropertyValues.GetAll.AsNoTracking()
-             .FirstOrDefaultAsync(x => x.FkfCustomer == crmContact.PkfContact && x.FkfProperty == 4 && x.UserValue == model.Email);
+             .FirstOrDefaultAsync(x => x.FkfCustomer == crmContact.PkfContact && x.FkfProperty == (int)EContactProperty.Email && x.UserValue == model.Email);
 
 
             if (crmContactPropertyValueEmail == null)
@@ -156,10 +152,9 @@ namespace CrmWebApi.Application.Features.CRMCamaignTreater.Commands.Create
             #endregion
             #region Insert & Update WebSite
 
-            // Same pattern as the phone: the exact value is matched, and the literal 5 must match
-            // EContactProperty.WebSite.
+            // Same pattern as the phone: the exact value is matched.
             var crmContactPropertyValueWebSite = await _unitOfWork.CRMContactPropertyValues.GetAll.AsNoTracking()
-             .FirstOrDefaultAsync(x => x.FkfCustomer == crmContact.PkfContact && x.FkfProperty == 5 && x.UserValue == model.WebSite);
+             .FirstOrDefaultAsync(x => x.FkfCustomer == crmContact.PkfContact && x.FkfProperty == (int)EContactProperty.WebSite && x.UserValue == model.WebSite);
 
             if (crmContactPropertyValueWebSite == null)
             {

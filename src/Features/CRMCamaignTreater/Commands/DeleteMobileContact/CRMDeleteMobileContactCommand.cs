@@ -29,7 +29,7 @@ public class CRMDeleteMobileContactCommandHandler : BaseRequestHandler<CRMDelete
 
         // Only the first value with FkfProperty 1 for this contact is removed. When none exists,
         // Data is false and no exception is thrown.
-        var mobileContact = await _unitOfWork.CRMContactPropertyValues.GetAll.FirstOrDefaultAsync(x => x.FkfCustomer == input.PkfCRMContact && x.FkfProperty == 1);
+        var mobileContact = await _unitOfWork.CRMContactPropertyValues.GetAll.FirstOrDefaultAsync(x => x.FkfCustomer == input.PkfCRMContact && x.FkfProperty == (int)EContactProperty.Phone);
         if (mobileContact != null)
         {
             _unitOfWork.CRMContactPropertyValues.Delete(mobileContact);
