@@ -33,27 +33,26 @@ public class CRMContactGetActivePersonelsForNextActivityQueryHandler : BaseReque
     protected override async Task<Response<List<CRMContactGetActivePersonelsDto>>> HandleRequestAsync(CRMContactGetActivePersonelsForNextActivityQuery input,
                                                                                                                          CancellationToken cancellationToken)
     {
-        Response<List<CRMContactGetActivePersonelsDto>> reuslt = new ();
+        Response<List<CRMContactGetActivePersonelsDto>> result = new ();
 
         // Only the Data flag of the engine's reply decides the branch. Its other fields are not
         // passed on to the caller.
-        Response<bool> IsValidToShowAllActivePersonel = await _workflowRuntime.ExecuteActivityForNextActivityAsync(input.fkfAcivityInstanceId!.Value, input.actionName);
+        Response<bool> isValidToShowAllActivePersonel = await _workflowRuntime.ExecuteActivityForNextActivityAsync(input.fkfAcivityInstanceId!.Value, input.actionName);
 
-        if (IsValidToShowAllActivePersonel.Data)
+        if (isValidToShowAllActivePersonel.Data)
         {
-            reuslt = await GetAllActivePersonels(cancellationToken);
+            result = await GetAllActivePersonels(cancellationToken);
         }
 
 
-        return reuslt;
+        return result;
     }
 
     private async Task<Response<List<CRMContactGetActivePersonelsDto>>> GetAllActivePersonels(CancellationToken cancellationToken)
     {
-        var Response = new Response<List<CRMContactGetActivePersonelsDto>>();
         // The join gives one row per personnel group membership. Distinct over the projected
         // columns makes a contact with two Personel group rows appear once.
-        var r = (from con in _unitOfWork.CRMContact.GetAll
+        var activePersonels = (from con in _unitOfWork.CRMContact.GetAll
                  join gro in _unitOfWork.CRMContactGroups.GetAll on con.PkfContact equals gro.FkfContact
                  where con.IsActive.Value && gro.FkfContactGroupType == (int)EnumCRMContactGroupType.Personel
                  select new CRMContactGetActivePersonelsDto
@@ -64,12 +63,11 @@ public class CRMContactGetActivePersonelsForNextActivityQueryHandler : BaseReque
                      FkfTreater = con.FkfTreater,
                  }).Distinct().ToList();
 
-        return new Response<List<CRMContactGetActivePersonelsDto>>(r);
+        return new Response<List<CRMContactGetActivePersonelsDto>>(activePersonels);
     }
 
     private async Task<Response<List<CRMContactGetActivePersonelsDto>>> GetAllActivePersonelsOfCurrentUser(CRMContactGetActivePersonelsQuery input, CancellationToken cancellationToken)
     {
-        var Response = new Response<List<CRMContactGetActivePersonelsDto>>();
         List<CrmWebApi.Domain.Entities.CRMContact> contacts = _unitOfWork.CRMContact.GetDirectReportContacts(input.contactId.Value).Result;
 
         var query = contacts.Select(x => new CRMContactGetActivePersonelsDto()

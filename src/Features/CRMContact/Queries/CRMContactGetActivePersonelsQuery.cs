@@ -42,10 +42,9 @@ public class CRMContactGetActivePersonelsQueryHandler : BaseRequestHandler<CRMCo
 
     private async Task<Response<List<CRMContactGetActivePersonelsDto>>> GetAllActivePersonels(CancellationToken cancellationToken)
     {
-        var Response = new Response<List<CRMContactGetActivePersonelsDto>>();
         // Each personnel group row joins separately, so Distinct merges a contact listed in
         // several such rows into one entry.
-        var r = await (from con in _unitOfWork.CRMContact.GetAll
+        var activePersonels = await (from con in _unitOfWork.CRMContact.GetAll
                        join gro in _unitOfWork.CRMContactGroups.GetAll on con.PkfContact equals gro.FkfContact
                        where con.IsActive.Value && gro.FkfContactGroupType == (int)EnumCRMContactGroupType.Personel
                        select new CRMContactGetActivePersonelsDto
@@ -56,12 +55,11 @@ public class CRMContactGetActivePersonelsQueryHandler : BaseRequestHandler<CRMCo
                            FkfTreater = con.FkfTreater,
                        }).Distinct().ToListAsync();
 
-        return new Response<List<CRMContactGetActivePersonelsDto>>(r);
+        return new Response<List<CRMContactGetActivePersonelsDto>>(activePersonels);
     }
 
     private async Task<Response<List<CRMContactGetActivePersonelsDto>>> GetAllActivePersonelsOfCurrentUser(CRMContactGetActivePersonelsQuery input, CancellationToken cancellationToken)
     {
-        var Response = new Response<List<CRMContactGetActivePersonelsDto>>();
         List<CrmWebApi.Domain.Entities.CRMContact> contacts = _unitOfWork.CRMContact.GetDirectReportContacts(input.contactId.Value).Result;
 
         var query = contacts.Select(x => new CRMContactGetActivePersonelsDto()

@@ -21,7 +21,6 @@ public class CRMContactGetByPkfTreaterQueryHandler :
 
     protected async override Task<Response<CRMContactGetDto>> HandleRequestAsync(CRMContactGetByPkfTreaterQuery input, CancellationToken cancellationToken)
     {
-        var Response = new Response<CRMContactGetDto>();
         // Only an active contact matches. SingleOrDefaultAsync returns null when none matches and
         // throws if the treater has more than one active contact. Group memberships and their
         // group types are loaded for the mapping.

@@ -25,7 +25,6 @@ namespace CrmWebApi.Application.Features.CRMContact.Queries
         }
         protected override async Task<Response<List<CRMContactWithPropertyValueGetDto>>> HandleRequestAsync(CRMContactGetSMSNumberPropertyQuery input, CancellationToken cancellationToken)
         {
-            Response<List<CRMContactWithPropertyValueGetDto>> Response = new Response<List<CRMContactWithPropertyValueGetDto>>();
             // Only values of property 8 for the listed contacts are kept. A contact with several
             // such values gives one row per value, and a contact with none is left out.
             var result = _unitOfWork.CRMContactPropertyValues.GetAll.Where(x => x.CRMContactProperty.PKFProperty == (int)EContactProperty.MobileSMS && input.pkfContacts.Contains((int)x.FkfCustomer)).Select(x => new CRMContactWithPropertyValueGetDto

@@ -19,7 +19,6 @@ namespace CrmWebApi.Application.Features.CRMContact.Queries
         }
         protected override async Task<Response<List<CRMContactWithPropertyValueGetDto>>> HandleRequestAsync(CRMContactGetShortListQuery input, CancellationToken cancellationToken)
         {
-            Response<List<CRMContactWithPropertyValueGetDto>> Response = new Response<List<CRMContactWithPropertyValueGetDto>>();
             // A null or whitespace-only search term becomes empty, so it applies no filter below.
             string searchStr = input.searchStr == null ? string.Empty : input.searchStr.Trim();
             // Inner joins: a contact with no value for property 1 never appears in the list. Each
@@ -75,9 +74,8 @@ namespace CrmWebApi.Application.Features.CRMContact.Queries
                                 UserValue = q.Phones.Aggregate("", (acc, t) => (acc == "" ? "" : acc + ",") +
                                        t.UserValue)
                             });
-            Response = new Response<List<CRMContactWithPropertyValueGetDto>>(result.ToList().Distinct().ToList()
+            return new Response<List<CRMContactWithPropertyValueGetDto>>(result.ToList().Distinct().ToList()
                        , true);
-            return Response;
         }
     }
 }
