@@ -34,11 +34,11 @@ public class CRMCampaignGetByIdQueryHandler : BaseRequestHandler<CRMCampaignGetB
 
         // Sessions are included so the mapped DTO can carry them. The lookup is by primary key, so
         // it finds at most one campaign.
-        var campaigns = await _unitOfwork.CRMCampaigns.GetAll.Include(x => x.CRMCampaignSessions)
+        var campaign = await _unitOfwork.CRMCampaigns.GetAll.Include(x => x.CRMCampaignSessions)
             .FirstOrDefaultAsync(x => x.PkfCampaign == input.PkfCampaign);
 
         // When no campaign matches, null is handed to the mapper and Succeeded is not set here.
-        result.Data = _mapper.Map<CRMCampaignGetByIdDto>(campaigns);
+        result.Data = _mapper.Map<CRMCampaignGetByIdDto>(campaign);
 
         return result;
     }

@@ -51,10 +51,10 @@ public class CRMCampaignSessionGetByIdQueryHandler : BaseRequestHandler<CRMCampa
             .FirstOrDefaultAsync(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty == (int)EContactProperty.Email);
         // Every value is kept, not just the latest, and each one becomes a separate
         // MobileSocialMedia entry.
-        var propertyValuePhoneNumber = await _unitOfWork.CRMContactPropertyValues.GetAll
+        var whatsappPropertyValues = await _unitOfWork.CRMContactPropertyValues.GetAll
             .Include(x => x.CRMContactProperty)
             .Where(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty == (int)EContactProperty.Whatsapp).ToListAsync<CRMContactPropertyValue>();
-        var propertyValueMobile = await _unitOfWork.CRMContactPropertyValues.GetAll
+        var telegramPropertyValues = await _unitOfWork.CRMContactPropertyValues.GetAll
             .Include(x => x.CRMContactProperty)
             .Where(x => x.FkfCustomer == campaignSession.FkfContact && x.CRMContactProperty.PKFProperty == (int)EContactProperty.Telegram).ToListAsync<CRMContactPropertyValue>();
         var phoneNumberPropertyValue = await _unitOfWork.CRMContactPropertyValues.GetAll.Include(x => x.CRMContactProperty)
@@ -87,7 +87,7 @@ public class CRMCampaignSessionGetByIdQueryHandler : BaseRequestHandler<CRMCampa
         foreach (var gd in campaignSessionDocument)
         {
             
-            var attachedList = new AttachFileRequestDto()
+            var attachFile = new AttachFileRequestDto()
             {
                 FileData = System.Convert.ToBase64String(gd.FileScan),
                 FileExtension = gd.FileExt,
@@ -95,11 +95,11 @@ public class CRMCampaignSessionGetByIdQueryHandler : BaseRequestHandler<CRMCampa
                 Id = Guid.NewGuid()
             };
             // If the DTO leaves AttachFile null, the null-conditional call adds nothing.
-            response.Data.AttachFile?.Add(attachedList);
+            response.Data.AttachFile?.Add(attachFile);
         }
         // Property 16 entries are added before property 17 entries, and a null FkfProperty becomes
         // 0.
-        foreach (var item in propertyValuePhoneNumber)
+        foreach (var item in whatsappPropertyValues)
         {
             var dto = new MobileSocialMediaDto()
             {
@@ -108,7 +108,7 @@ public class CRMCampaignSessionGetByIdQueryHandler : BaseRequestHandler<CRMCampa
             response.Data.MobileSocialMedia?.Add(dto);
 
         }
-        foreach (var item in propertyValueMobile)
+        foreach (var item in telegramPropertyValues)
         {
             var dto = new MobileSocialMediaDto()
             {

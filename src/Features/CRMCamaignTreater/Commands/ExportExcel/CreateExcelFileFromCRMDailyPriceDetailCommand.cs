@@ -43,8 +43,6 @@ public class CreateExcelFileFromCRMDailyPriceDetailCommandHandler : BaseRequestH
     /// </summary>
     protected override async Task<Response<MemoryStream>> HandleRequestAsync(CreateExcelFileFromCRMDailyPriceDetailCommand input, CancellationToken cancellationToken)
     {
-        Response<int> result = new Response<int>();
-
         // Zero or negative ids return a failed response with a null stream.
         if (!(input.FkfCampaign > 0)) return new Response<MemoryStream>(null, new List<string> { string.Format(Messages.Errors.NotFoundObject, "لیست قیمت روزانه") });
 
@@ -52,18 +50,18 @@ public class CreateExcelFileFromCRMDailyPriceDetailCommandHandler : BaseRequestH
         var currentTime = await _dateTimeProvider.GetCurrentTimeAsync("HH:mm");
 
         // Sessions are loaded through a separate query, and its errors are passed on unchanged.
-        Response<List<CampaignSessionGetByIdItemExcelDto>> mdl = await _mediator.Send(new CRMCampaignSessionGetByCampaignIdQuery { PkfCRMCampaign = input.FkfCampaign });
-        if (!mdl.Succeeded) return new Response<MemoryStream>(null, mdl.ErrorList);
+        Response<List<CampaignSessionGetByIdItemExcelDto>> sessions = await _mediator.Send(new CRMCampaignSessionGetByCampaignIdQuery { PkfCRMCampaign = input.FkfCampaign });
+        if (!sessions.Succeeded) return new Response<MemoryStream>(null, sessions.ErrorList);
 
         var dataForExcel = new List<string[]>();
         // Ten columns. The cell order in each row below must match this header.
         dataForExcel.Add(new string[] { "شناسه_جلسه_کمپین", "نام_شرکت", "شمار_تلفن", "آدررس", "ایمیل", "سرویس درخواستی", "درجه_اهمیت", "آدرس اینترنتی", "توضیحات", "تاریخ ایجاد" });
 
-        if (mdl.Data != null && mdl.Data != null && mdl.Data.Count > 0)
+        if (sessions.Data != null && sessions.Data.Count > 0)
         {
             // Nulls become empty strings so every row has exactly ten cells, even when fields are
             // missing.
-            var res = mdl.Data.Select(r => new string[]
+            var rows = sessions.Data.Select(r => new string[]
             {
                 r.PkfCampaignSession.ToString() ?? "",
                 r.CompanyName??"",
@@ -76,8 +74,8 @@ public class CreateExcelFileFromCRMDailyPriceDetailCommandHandler : BaseRequestH
                 r.Description??"",
                 r.CreatedDateTimeFa??"",
             }).ToList();
-            if (res != null && res.Count > 0)
-                dataForExcel.AddRange(res);
+            if (rows != null && rows.Count > 0)
+                dataForExcel.AddRange(rows);
 
         }
 
@@ -88,8 +86,7 @@ public class CreateExcelFileFromCRMDailyPriceDetailCommandHandler : BaseRequestH
         var excelWriter = new ExcelWriterCommand(source);
         // The writer's response is returned as is, so its stream and success flag reach the
         // caller.
-        var filename = await _mediator.Send(excelWriter);
-        return filename;
+        return await _mediator.Send(excelWriter);
     }
 }
 
@@ -109,11 +106,11 @@ public class ExcelWriterCommand : IRequest<Response<MemoryStream>>
 public class ExcelWriterCommandHandler : BaseRequestHandler<ExcelWriterCommand, Response<MemoryStream>>
 {
     private readonly ISylerioUnitOfWork _unitOfWork;
-    private readonly IExcelService ExcelService;
+    private readonly IExcelService _excelService;
 
-    public ExcelWriterCommandHandler(IExcelService ExcelService, IMapper mapper) : base(mapper)
+    public ExcelWriterCommandHandler(IExcelService excelService, IMapper mapper) : base(mapper)
     {
-        this.ExcelService = ExcelService;
+        _excelService = excelService;
     }
 
     /// <summary>
@@ -121,9 +118,8 @@ public class ExcelWriterCommandHandler : BaseRequestHandler<ExcelWriterCommand, 
     /// </summary>
     protected override async Task<Response<MemoryStream>> HandleRequestAsync(ExcelWriterCommand input, CancellationToken cancellationToken)
     {
-        var datas = await ExcelService.WriteToExcelAsync(input.Data);
+        var stream = await _excelService.WriteToExcelAsync(input.Data);
 
-        var response = new Response<MemoryStream>(datas, true);
-        return response;
+        return new Response<MemoryStream>(stream, true);
     }
 }
