@@ -29,9 +29,9 @@ public class CRMContactAttachmentsGetByContactQueryHandler : BaseRequestHandler<
         // security key has no matching row is still returned. Its title then comes back null. The
         // query runs in the database, so reading FldTitle on a missing row does not throw.
         var attachmentsQuery = from attch in _unitOfWork.CRMContactAttachments.GetAll
-                               join baseInfo1 in _unitOfWork.PayTblBaseInfo.GetAll on attch.FkfAttachGroup equals baseInfo1.Pkid into attachGroupJoin
+                               join attachGroupInfo in _unitOfWork.PayTblBaseInfo.GetAll on attch.FkfAttachGroup equals attachGroupInfo.Pkid into attachGroupJoin
                                from attachGroup in attachGroupJoin.DefaultIfEmpty()
-                               join baseInfo2 in _unitOfWork.PayTblBaseInfo.GetAll on attch.FkfSecurity equals baseInfo2.Pkid into securityJoin
+                               join securityInfo in _unitOfWork.PayTblBaseInfo.GetAll on attch.FkfSecurity equals securityInfo.Pkid into securityJoin
                                from security in securityJoin.DefaultIfEmpty()
                                select new CRMContactAttachmentsGetListDto
                                {

@@ -23,14 +23,14 @@ public class CRMContactPropertyValueGetByContactQueryHandler(IMapper mapper
                                 prop => prop.PKFProperty,
                                 (val, prop) => new { val, prop })
                             .SelectMany(g => g.prop.DefaultIfEmpty(),
-                                (t1, t2) => new CRMContactPropertyValueGetDto
+                                (joined, property) => new CRMContactPropertyValueGetDto
                                 {
-                                    PKFPropertyValue = t1.val.PKFPropertyValue,
-                                    FkfCustomer = t1.val.FkfCustomer.Value,
-                                    FkfProperty = t1.val.FkfProperty.Value,
-                                    UserValue = t1.val.UserValue,
-                                    Memo = t1.val.Memo,
-                                    Title = t2.Title
+                                    PKFPropertyValue = joined.val.PKFPropertyValue,
+                                    FkfCustomer = joined.val.FkfCustomer.Value,
+                                    FkfProperty = joined.val.FkfProperty.Value,
+                                    UserValue = joined.val.UserValue,
+                                    Memo = joined.val.Memo,
+                                    Title = property.Title
                                 })
                             .Where(x => x.FkfCustomer == input.contactId)
                             .ToListAsync();

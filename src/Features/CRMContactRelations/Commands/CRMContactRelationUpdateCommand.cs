@@ -18,15 +18,15 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Commands
     public class CRMContactRelationUpdateCommand : CRMContactRelationBase, IRequest<Response<int>>
     {
         public int PkfCRMContactRelation { get; set; }
-        private int EditUserId;
+        private int editUserId;
         public int GetEditUserId()
         {
-            return EditUserId;
+            return editUserId;
         }
 
         public void SetEditUserId(int value)
         {
-            EditUserId = value;
+            editUserId = value;
         }
     }
 

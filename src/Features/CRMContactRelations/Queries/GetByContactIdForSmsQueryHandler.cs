@@ -28,13 +28,13 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Queries
                 return new Response<List<GetCRMContactRelationByIdForSmsQueryDto>>(null,
                     new List<string>() { String.Format(Resources.Messages.Errors.IsRequired, "شناسه مخاطب") });
 
-            var itemData = await _CRMContactRelationDapperRepository.GetCRMContactRelationByPkfContactAsync(input.PkfCRMContact);
+            var relationRows = await _CRMContactRelationDapperRepository.GetCRMContactRelationByPkfContactAsync(input.PkfCRMContact);
             // Collects every contact id found on either side of the returned rows, leaving out a
             // null child. Example: rows (parent 5, child 7) and (parent 5, child 9) give [7,
             // 9, 5].
-            var items = itemData.Where(r => r.FkfContactChild != null).Select(r => r.FkfContactChild.GetValueOrDefault()).ToList().Union(itemData.Select(r => r.FkfContactParent).ToList()).ToList().Distinct().ToList();
-            var datas = new List<GetCRMContactRelationByIdForSmsQueryDto>();
-            foreach (var item in items)
+            var contactIds = relationRows.Where(r => r.FkfContactChild != null).Select(r => r.FkfContactChild.GetValueOrDefault()).ToList().Union(relationRows.Select(r => r.FkfContactParent).ToList()).ToList().Distinct().ToList();
+            var smsRows = new List<GetCRMContactRelationByIdForSmsQueryDto>();
+            foreach (var item in contactIds)
             {
                 // The requested contact gets one row with its own name and empty job and relation
                 // titles. Ids are distinct, so this branch runs at most once.
@@ -42,11 +42,11 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Queries
                 {
                     // A row where this contact is the parent is preferred; otherwise the row where
                     // it is the child is used.
-                    var parent = itemData.FirstOrDefault(r => r.FkfContactParent == item);
-                    var child = parent == null ? itemData.FirstOrDefault(r => r.FkfContactChild == item) : parent;
+                    var parent = relationRows.FirstOrDefault(r => r.FkfContactParent == item);
+                    var child = parent == null ? relationRows.FirstOrDefault(r => r.FkfContactChild == item) : parent;
                     var thisFkfContact = parent == null ? child.FkfContactChild.GetValueOrDefault() : parent.FkfContactParent;
-                    var currentData = datas.Where(r => r.FkfContact == thisFkfContact).FirstOrDefault();
-                    datas.Add(
+                    var currentData = smsRows.Where(r => r.FkfContact == thisFkfContact).FirstOrDefault();
+                    smsRows.Add(
                                new GetCRMContactRelationByIdForSmsQueryDto
                                {
 
@@ -62,15 +62,15 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Queries
                 else
                 {
                     // Same lookup as above, applied to a related contact.
-                    var parent = itemData.FirstOrDefault(r => r.FkfContactParent == item);
-                    var child = parent == null ? itemData.FirstOrDefault(r => r.FkfContactChild == item) : parent;
+                    var parent = relationRows.FirstOrDefault(r => r.FkfContactParent == item);
+                    var child = parent == null ? relationRows.FirstOrDefault(r => r.FkfContactChild == item) : parent;
                     var thisFkfContact = parent == null ? child.FkfContactChild.GetValueOrDefault() : parent.FkfContactParent;
-                    var currentData = datas.Where(r => r.FkfContact == thisFkfContact).FirstOrDefault();
+                    var currentData = smsRows.Where(r => r.FkfContact == thisFkfContact).FirstOrDefault();
                     // The first time a contact is seen, its row takes the job and relation titles
                     // of all its relations, joined with " , " as below.
-                    var relations = itemData.Where(r => r.FkfContactParent == item || r.FkfContactChild == item).ToList();
+                    var relations = relationRows.Where(r => r.FkfContactParent == item || r.FkfContactChild == item).ToList();
                     if (currentData == null)
-                        datas.Add(
+                        smsRows.Add(
                                    new GetCRMContactRelationByIdForSmsQueryDto
                                    {
 
@@ -95,7 +95,7 @@ namespace CrmWebApi.Application.Features.CRMContactRelations.Queries
 
 
             // No relations gives an empty list, not an error.
-            return new Response<List<GetCRMContactRelationByIdForSmsQueryDto>>(datas);
+            return new Response<List<GetCRMContactRelationByIdForSmsQueryDto>>(smsRows);
         }
     }
 }
