@@ -36,12 +36,12 @@ public class CRMCampaignSessionInformationStartQueryHandler : BaseRequestHandler
         // The new code is the highest existing session key plus one, or 1 when there are no
         // sessions: a max of 41 gives 42, and a max of 0 gives 1.
         var maxCodeFinal = 0;
-        var crmContactSessions = _unitOfwork.CRMCampaignSessions.GetAll;
-        if (crmContactSessions.Count() > 0)
+        var campaignSessions = _unitOfwork.CRMCampaignSessions.GetAll;
+        if (campaignSessions.Count() > 0)
         {
-            var maxCodeRelated = _unitOfwork.CRMCampaignSessions.GetAll.AsEnumerable().Max(x => x.PkfCRMCampaignSession);
-            if (maxCodeRelated >= 0)
-                maxCodeFinal = (maxCodeRelated == 0 ? 1 : maxCodeRelated + 1);
+            var maxSessionKey = _unitOfwork.CRMCampaignSessions.GetAll.AsEnumerable().Max(x => x.PkfCRMCampaignSession);
+            if (maxSessionKey >= 0)
+                maxCodeFinal = (maxSessionKey == 0 ? 1 : maxSessionKey + 1);
         }
         else
         {
