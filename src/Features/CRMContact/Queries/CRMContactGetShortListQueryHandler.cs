@@ -3,6 +3,7 @@ using CleanArchitecture.Application.Common.Models;
 using CleanArchitecture.Application.Features;
 using CrmWebApi.Application.Common.Dtos.CRMContact;
 using CrmWebApi.Application.Common.Interfaces;
+using CrmWebApi.Domain.Entities;
 using Microsoft.EntityFrameworkCore;
 
 namespace CrmWebApi.Application.Features.CRMContact.Queries
@@ -18,7 +19,6 @@ namespace CrmWebApi.Application.Features.CRMContact.Queries
         }
         protected override async Task<Response<List<CRMContactWithPropertyValueGetDto>>> HandleRequestAsync(CRMContactGetShortListQuery input, CancellationToken cancellationToken)
         {
-            Response<List<CRMContactWithPropertyValueGetDto>> Response = new Response<List<CRMContactWithPropertyValueGetDto>>();
             // A null or whitespace-only search term becomes empty, so it applies no filter below.
             string searchStr = input.searchStr == null ? string.Empty : input.searchStr.Trim();
             // Inner joins: a contact with no value for property 1 never appears in the list. Each
@@ -42,7 +42,7 @@ namespace CrmWebApi.Application.Features.CRMContact.Queries
                                   conval.val.UserValue,
                                   prop.PKFProperty
                               })
-                          .Where(x => x.PKFProperty == 1);
+                          .Where(x => x.PKFProperty == (int)EContactProperty.Phone);
             // The filter runs on each value row before grouping. A term that matches only one
             // number keeps just that row, so the joined text lists only the matching numbers. A
             // name or surname match keeps every number.
@@ -74,9 +74,8 @@ namespace CrmWebApi.Application.Features.CRMContact.Queries
                                 UserValue = q.Phones.Aggregate("", (acc, t) => (acc == "" ? "" : acc + ",") +
                                        t.UserValue)
                             });
-            Response = new Response<List<CRMContactWithPropertyValueGetDto>>(result.ToList().Distinct().ToList()
+            return new Response<List<CRMContactWithPropertyValueGetDto>>(result.ToList().Distinct().ToList()
                        , true);
-            return Response;
         }
     }
 }
