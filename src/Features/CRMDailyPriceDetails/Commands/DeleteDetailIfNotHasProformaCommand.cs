@@ -34,7 +34,7 @@ public class DeleteDetailIfNotHasProformaCommand : IRequest<Response<bool>>
         accYear = value;
     }
 }
-public  class DeleteIfNotHasProformaCommandHandler(IProformaService proformaService, ISylerioUnitOfWork unitOfWork, IMapper mapper, IDateTimeProvider dateTimeProvider)
+public  class DeleteDetailIfNotHasProformaCommandHandler(IProformaService proformaService, ISylerioUnitOfWork unitOfWork, IMapper mapper, IDateTimeProvider dateTimeProvider)
         : BaseRequestHandler<DeleteDetailIfNotHasProformaCommand, Response<bool>>(mapper)
     {
         private readonly ISylerioUnitOfWork _unitOfWork = unitOfWork;
