@@ -38,16 +38,13 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
         {
             List<string> allErrors = new List<string>();
 
-            var res = await _mediator.Send(new ExcelReaderCommand(input.FileStream));
-            if (res.Succeeded)
+            var excelRead = await _mediator.Send(new ExcelReaderCommand(input.FileStream));
+            if (excelRead.Succeeded)
             {
                 int pkfCrmDailyPrice = input.PkfDailyPrice.GetValueOrDefault();
-                CRMDailyPriceByIdQuery DailybyId = new CRMDailyPriceByIdQuery();
-
                 if (input.PkfDailyPrice.GetValueOrDefault() == 0)
                 {
-                    var DailyByActive = new CRMDailyPriceByActiveQuery();
-                    var active = await _mediator.Send(DailyByActive);
+                    var active = await _mediator.Send(new CRMDailyPriceByActiveQuery());
                     if (active.Succeeded && active.Data.PkfCRMDailyPrice > 0)
                     {
                         pkfCrmDailyPrice = active.Data.PkfCRMDailyPrice;
@@ -58,69 +55,67 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
                     }
                 }
 
-                string strData = notExistsPkfCrmDailyPrice(pkfCrmDailyPrice, input.GetAccYear(), cancellationToken);
-                if (!string.IsNullOrEmpty(strData))
-                    allErrors.Add(strData);
+                string priceListError = notExistsPkfCrmDailyPrice(pkfCrmDailyPrice, input.GetAccYear(), cancellationToken);
+                if (!string.IsNullOrEmpty(priceListError))
+                    allErrors.Add(priceListError);
 
-                List<CreateCRMDailyPriceDetailCommandDto> list = new List<CreateCRMDailyPriceDetailCommandDto>();
-                List<UpdateCRMDailyPriceDetailCommandDto> listUpdate = new List<UpdateCRMDailyPriceDetailCommandDto>();
-                var excelData = res.Data;
-                foreach (var item in excelData)
+                List<CreateCRMDailyPriceDetailCommandDto> validDetails = new List<CreateCRMDailyPriceDetailCommandDto>();
+                foreach (var item in excelRead.Data)
                 {
                     int index = -1;
-                    var myNewData = new CreateCRMDailyPriceDetailCommandDto();
+                    var newDetail = new CreateCRMDailyPriceDetailCommandDto();
 
 
-                    myNewData.SetPkfUser(input.GetPkfUser());
-                    myNewData.FkfGood = getGoodIdByCode(item[++index].ToString(), input.GetAccYear(), cancellationToken);
-                    myNewData.FkfStore = getStoreIdByCode(item[++index].ToString(), input.GetAccYear(), cancellationToken);
-                    myNewData.FkfProject = getProjectIdByCode(item[++index].ToString(), input.GetAccYear(), cancellationToken);
-                    int intData = 0;
-                    if (item[++index] != null && int.TryParse(item[index].ToString(), out intData))
-                        myNewData.Usance = intData;
+                    newDetail.SetPkfUser(input.GetPkfUser());
+                    newDetail.FkfGood = getGoodIdByCode(item[++index].ToString(), input.GetAccYear(), cancellationToken);
+                    newDetail.FkfStore = getStoreIdByCode(item[++index].ToString(), input.GetAccYear(), cancellationToken);
+                    newDetail.FkfProject = getProjectIdByCode(item[++index].ToString(), input.GetAccYear(), cancellationToken);
+                    int cellValue = 0;
+                    if (item[++index] != null && int.TryParse(item[index].ToString(), out cellValue))
+                        newDetail.Usance = cellValue;
 
-                    if (item[++index] != null && int.TryParse(item[index].ToString(), out intData))
-                        myNewData.UsanceWeight = intData;
-                    if (item[++index] != null && int.TryParse(item[index].ToString(), out intData))
-                        myNewData.SalableInventory = intData;
+                    if (item[++index] != null && int.TryParse(item[index].ToString(), out cellValue))
+                        newDetail.UsanceWeight = cellValue;
+                    if (item[++index] != null && int.TryParse(item[index].ToString(), out cellValue))
+                        newDetail.SalableInventory = cellValue;
 
-                    if (item[++index] != null && int.TryParse(item[index].ToString(), out intData))
-                        myNewData.Fee1 = intData;
+                    if (item[++index] != null && int.TryParse(item[index].ToString(), out cellValue))
+                        newDetail.Fee1 = cellValue;
 
-                    if (item[++index] != null && int.TryParse(item[index].ToString(), out intData))
-                        myNewData.Discount1 = intData;
+                    if (item[++index] != null && int.TryParse(item[index].ToString(), out cellValue))
+                        newDetail.Discount1 = cellValue;
 
-                    if (item[++index] != null && int.TryParse(item[index].ToString(), out intData))
-                        myNewData.Fee2 = intData;
+                    if (item[++index] != null && int.TryParse(item[index].ToString(), out cellValue))
+                        newDetail.Fee2 = cellValue;
 
-                    if (item[++index] != null && int.TryParse(item[index].ToString(), out intData))
-                        myNewData.Discount2 = intData;
+                    if (item[++index] != null && int.TryParse(item[index].ToString(), out cellValue))
+                        newDetail.Discount2 = cellValue;
 
-                    myNewData.FkfCRMDailyPrice = pkfCrmDailyPrice;
-                    myNewData.validityDateInventoryStart = item[++index]?.ToString();
-                    myNewData.validityDateInventoryEnd = item[++index]?.ToString();
+                    newDetail.FkfCRMDailyPrice = pkfCrmDailyPrice;
+                    newDetail.validityDateInventoryStart = item[++index]?.ToString();
+                    newDetail.validityDateInventoryEnd = item[++index]?.ToString();
 
-                    List<string> errors = await checkedValidationOfData(myNewData, cancellationToken);
+                    List<string> errors = await checkedValidationOfData(newDetail, cancellationToken);
                     if (errors.Count == 0)
-                        list.Add(myNewData);
+                        validDetails.Add(newDetail);
 
                     allErrors.AddRange(errors);
                 }
                 if (allErrors.Count > 0)
                     return new Response<int>(0, allErrors);
 
-                foreach (var item in list)
+                foreach (var item in validDetails)
                 {
                     
-                    var resultCreate= await _mediator.Send(item);
-                    if(!resultCreate.Succeeded)
+                    var createResult= await _mediator.Send(item);
+                    if(!createResult.Succeeded)
                     {
 
-                        UpdateCRMDailyPriceDetailCommandDto UpdateCommand = ConvertToUpdate(item,  cancellationToken);
+                        UpdateCRMDailyPriceDetailCommandDto updateCommand = ConvertToUpdate(item,  cancellationToken);
 
-                        var resultupdate= await _mediator.Send(UpdateCommand);
-                        if (!resultupdate.Succeeded)
-                            allErrors.AddRange(resultupdate.ErrorList);
+                        var updateResult= await _mediator.Send(updateCommand);
+                        if (!updateResult.Succeeded)
+                            allErrors.AddRange(updateResult.ErrorList);
 
                     }
                     
@@ -128,47 +123,46 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
                 if (allErrors.Count > 0)
                     return new Response<int>(0, allErrors);
             }
-            Response<int> result = res.Succeeded ? new Response<int>() : new Response<int>(0, res.ErrorList!);
-            return result;
+            return excelRead.Succeeded ? new Response<int>() : new Response<int>(0, excelRead.ErrorList!);
         }
 
         private   UpdateCRMDailyPriceDetailCommandDto ConvertToUpdate(CreateCRMDailyPriceDetailCommandDto item, CancellationToken cancellationToken)
         {
-            string str = JsonConvert.SerializeObject(item);
-            str = str.Replace("\"Description\":null", "\"Description\":\"\"");
-            str = str.Replace("\"FkfCRMDailyPrice\":null", "\"FkfCRMDailyPrice\":0");
-             UpdateCRMDailyPriceDetailCommandDto dtoTemp = (UpdateCRMDailyPriceDetailCommandDto)JsonConvert.DeserializeObject<UpdateCRMDailyPriceDetailCommandDto>(str);
-             dtoTemp.PkfCRMDailyPriceDetail = FindDetailIdByUniuqeeData(item.FkfCRMDailyPrice.GetValueOrDefault(), dtoTemp.FkfProject, dtoTemp.FkfStore, dtoTemp.FkfGood, cancellationToken).GetValueOrDefault();
-            dtoTemp.SetPkfUser(item.GetPkfUser());
+            string json = JsonConvert.SerializeObject(item);
+            json = json.Replace("\"Description\":null", "\"Description\":\"\"");
+            json = json.Replace("\"FkfCRMDailyPrice\":null", "\"FkfCRMDailyPrice\":0");
+             UpdateCRMDailyPriceDetailCommandDto updateCommand = JsonConvert.DeserializeObject<UpdateCRMDailyPriceDetailCommandDto>(json);
+             updateCommand.PkfCRMDailyPriceDetail = FindDetailIdByUniqueData(item.FkfCRMDailyPrice.GetValueOrDefault(), updateCommand.FkfProject, updateCommand.FkfStore, updateCommand.FkfGood, cancellationToken).GetValueOrDefault();
+            updateCommand.SetPkfUser(item.GetPkfUser());
 
-             return dtoTemp;
+             return updateCommand;
         }
 
-        private int? FindDetailIdByUniuqeeData(int fkfCrmDailyPrice, int fkfProject, int fkfStore, int fkfGood, CancellationToken cancellationToken)
+        private int? FindDetailIdByUniqueData(int fkfCrmDailyPrice, int fkfProject, int fkfStore, int fkfGood, CancellationToken cancellationToken)
         {
-            var dataDetail = _sqlRunner.GetSqlRun(
+            var detailRow = _sqlRunner.GetSqlRun(
                 $"select top 1 PkfCRMDailyPriceDetail from CrmDailyPriceDetail where FkfCrmDailyPrice={fkfCrmDailyPrice} and FkfGood={fkfGood} and FkfProject={fkfProject} and FkfStore={fkfStore} order by PkfCRMDailyPriceDetail desc",
                 cancellationToken).FirstOrDefault();
 
-            return (int?)dataDetail?["PkfCRMDailyPriceDetail"];
+            return (int?)detailRow?["PkfCRMDailyPriceDetail"];
         }
 
         private int getProjectIdByCode(string code, int accYear, CancellationToken cancellationToken)
         {
-            var projectCode = _sqlRunner.GetSqlRun(
+            var projectRow = _sqlRunner.GetSqlRun(
                  $"select pkfTreater from gentreater with(nolock) where treaterCode='{code?.Replace("'", "''")}' and accYear={accYear}",
                  cancellationToken).FirstOrDefault();
 
-            return (int?)projectCode?["pkfTreater"] ?? 0;
+            return (int?)projectRow?["pkfTreater"] ?? 0;
         }
 
         private int getStoreIdByCode(string code, int accYear, CancellationToken cancellationToken)
         {
-            var storeCode = _sqlRunner.GetSqlRun(
+            var storeRow = _sqlRunner.GetSqlRun(
                  $"select pkfStore from salStore with(nolock) where storeCode='{code?.Replace("'", "''")}' and accYear={accYear}",
                  cancellationToken).FirstOrDefault();
 
-            return (int?)storeCode?["pkfStore"] ?? 0;
+            return (int?)storeRow?["pkfStore"] ?? 0;
         }
 
         private int getGoodIdByCode(string code, int accYear, CancellationToken cancellationToken)
@@ -176,58 +170,58 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
 
 
 
-            var goodCode = _sqlRunner.GetSqlRun(
+            var goodRow = _sqlRunner.GetSqlRun(
                  $"select pkfGood from salGoods with(nolock) where goodCode='{code?.Replace("'", "''")}' and accYear={accYear}",
                  cancellationToken).FirstOrDefault();
 
-            return (int?)goodCode?["pkfGood"] ?? 0;
+            return (int?)goodRow?["pkfGood"] ?? 0;
         }
 
-        private string notExistsPkfCrmDailyPrice(int pkfCrmDailyPrice, int accyear, CancellationToken cancellationToken)
+        private string notExistsPkfCrmDailyPrice(int pkfCrmDailyPrice, int accYear, CancellationToken cancellationToken)
         {
 
-            var dataofDaily = _sqlRunner.GetSqlRun($"select 1 from crmdailyprice with(nolock) where PkfCRMDailyPrice={pkfCrmDailyPrice} and accYear={accyear}", cancellationToken);
+            var dailyPriceRows = _sqlRunner.GetSqlRun($"select 1 from crmdailyprice with(nolock) where PkfCRMDailyPrice={pkfCrmDailyPrice} and accYear={accYear}", cancellationToken);
 
-            if (dataofDaily == null || dataofDaily.Count == 0)
+            if (dailyPriceRows == null || dailyPriceRows.Count == 0)
             {
                 return $"شناسه لیست قیمت '{pkfCrmDailyPrice}' در بانک اطلاعاتی یافت نشد";
             }
             else
             {
-                var maxDaily = _sqlRunner.GetSqlRun($"select max(pkfCrmDailyPrice) pkfCrmDailyPrice from crmdailyprice with(nolock) ", cancellationToken);
-                if ((int)maxDaily.First()["pkfCrmDailyPrice"] != pkfCrmDailyPrice)
+                var maxDailyPrice = _sqlRunner.GetSqlRun($"select max(pkfCrmDailyPrice) pkfCrmDailyPrice from crmdailyprice with(nolock) ", cancellationToken);
+                if ((int)maxDailyPrice.First()["pkfCrmDailyPrice"] != pkfCrmDailyPrice)
                     return $"شناسه لیست قیمت '{pkfCrmDailyPrice}' آخرین لیست قیمت روزانه نیست و نمی توان در آن کالا افزود.[شناسه لیست قیمت از نام فایل اکسل برداشت می شود].";
             }
             return "";
 
         }
 
-        private async Task<List<string>> checkedValidationOfData(CreateCRMDailyPriceDetailCommandDto myNewData, CancellationToken cancellationToken)
+        private async Task<List<string>> checkedValidationOfData(CreateCRMDailyPriceDetailCommandDto newDetail, CancellationToken cancellationToken)
         {
             string currentDate = await _dateTimeProvider.GetCurrentDatePersianAsync();
             string currentTime = await _dateTimeProvider.GetCurrentTimeAsync("HH:mm");
-            List<string> error = new List<string>();
-            var hasGood = _sqlRunner.GetSqlRun($"select 1 from salgoods with(nolock) where pkfgood={myNewData.FkfGood}", cancellationToken);
+            List<string> errors = new List<string>();
+            var hasGood = _sqlRunner.GetSqlRun($"select 1 from salgoods with(nolock) where pkfgood={newDetail.FkfGood}", cancellationToken);
             if (hasGood == null || hasGood.Count == 0)
-                if (!error.Contains($"شناسه کالای '{myNewData.FkfGood}' شناسایی نشد."))
-                    error.Add($"شناسه کالای '{myNewData.FkfGood}' شناسایی نشد.");
+                if (!errors.Contains($"شناسه کالای '{newDetail.FkfGood}' شناسایی نشد."))
+                    errors.Add($"شناسه کالای '{newDetail.FkfGood}' شناسایی نشد.");
 
 
-            var hasStore = _sqlRunner.GetSqlRun($"select 1 from salStore with(nolock) where pkfStore={myNewData.FkfStore}", cancellationToken);
+            var hasStore = _sqlRunner.GetSqlRun($"select 1 from salStore with(nolock) where pkfStore={newDetail.FkfStore}", cancellationToken);
             if (hasStore == null || hasStore.Count == 0)
-                if (!error.Contains($"شناسه انبار '{myNewData.FkfStore}' شناسایی نشد."))
-                    error.Add($"شناسه انبار '{myNewData.FkfStore}' شناسایی نشد.");
+                if (!errors.Contains($"شناسه انبار '{newDetail.FkfStore}' شناسایی نشد."))
+                    errors.Add($"شناسه انبار '{newDetail.FkfStore}' شناسایی نشد.");
 
-            var hasProject = _sqlRunner.GetSqlRun($"select 1 from gentreater with(nolock) where pkfTreater={myNewData.FkfProject}", cancellationToken);
+            var hasProject = _sqlRunner.GetSqlRun($"select 1 from gentreater with(nolock) where pkfTreater={newDetail.FkfProject}", cancellationToken);
             if (hasProject == null || hasProject.Count == 0)
-                if (!error.Contains($"شناسه پروژه '{myNewData.FkfProject}' شناسایی نشد."))
-                    error.Add($"شناسه پروژه '{myNewData.FkfProject}' شناسایی نشد.");
+                if (!errors.Contains($"شناسه پروژه '{newDetail.FkfProject}' شناسایی نشد."))
+                    errors.Add($"شناسه پروژه '{newDetail.FkfProject}' شناسایی نشد.");
 
-            if (String.Compare(myNewData.validityDateInventoryEnd, myNewData.validityDateInventoryStart) < 0)
-                if (!error.Contains(string.Format(Messages.Errors.XMustBeGreaterThanY,"تاریخ پایان","تاریخ شروع")))
-                    error.Add(string.Format(Messages.Errors.XMustBeGreaterThanY,"تاریخ پایان","تاریخ شروع"));
+            if (String.Compare(newDetail.validityDateInventoryEnd, newDetail.validityDateInventoryStart) < 0)
+                if (!errors.Contains(string.Format(Messages.Errors.XMustBeGreaterThanY,"تاریخ پایان","تاریخ شروع")))
+                    errors.Add(string.Format(Messages.Errors.XMustBeGreaterThanY,"تاریخ پایان","تاریخ شروع"));
 
-            return  error;
+            return  errors;
         }
 
     }
