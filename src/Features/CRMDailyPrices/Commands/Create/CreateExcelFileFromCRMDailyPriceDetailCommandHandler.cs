@@ -30,7 +30,6 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
 
         protected override async Task<Response<MemoryStream>> HandleRequestAsync(CreateExcelFileFromCRMDailyPriceDetailCommandDto input, CancellationToken cancellationToken)
         {
-            Response<int> result = new Response<int>();
             if (input.PkfCRMDailyPrice <= 0)
                 return new Response<MemoryStream>(default, new List<string> { string.Format(Messages.Errors.NotFoundObject, "لیست قیمت روزانه") });
 
@@ -38,31 +37,28 @@ namespace CrmWebApi.Application.Features.CRMDailyPrices.Commands.Create
             string currentTime = await _dateTimeProvider.GetCurrentTimeAsync("HH:mm");
 
 
-            var mdl = await _mediator.Send(new CRMDailyPriceByIdLightQuery { PkfCRMDailyPrice = input.PkfCRMDailyPrice }, default(CancellationToken));
-            if (!mdl.Succeeded)
-                return new Response<MemoryStream>(default, mdl.ErrorList);
+            var dailyPrice = await _mediator.Send(new CRMDailyPriceByIdLightQuery { PkfCRMDailyPrice = input.PkfCRMDailyPrice }, default(CancellationToken));
+            if (!dailyPrice.Succeeded)
+                return new Response<MemoryStream>(default, dailyPrice.ErrorList);
             List<string[]> dataForExcel = new List<string[]>();
             //  کد_کالا	کد_انبار	کد_پروژه	سررسید_از_فاکتور	سررسید_از_وزن	حداکثر_مقدار_قابل_فروش	قیمت_واحد_اصلی	حداکثر_تخفیف_مقدار_اصلی	قیمت_واحد_فرعی	حداکثر_تخفیف_مقدار_فرعی	تاریخ_شروع_اعتبار_موجودی_در_انبار	تاریخ_پایان_اعتبار_موجودی_در_انبار
 
             dataForExcel.Add(new string[] { "کد_کالا", "کد_انبار", "کد_پروژه", "سررسید_از_فاکتور", "سررسید_از_وزن", "حداکثر_مقدار_قابل_فروش",
                      "قیمت_واحد_اصلی", "حداکثر_تخفیف_مقدار_اصلی","قیمت_واحد_فرعی" , "حداکثر_تخفیف_مقدار_فرعی" , "تاریخ_شروع_اعتبار_موجودی_در_انبار" , "تاریخ_پایان_اعتبار_موجودی_در_انبار" ,
                     "نام_کالا","نام_انبار","نام_پروژه"});
-            if (mdl.Data != null && mdl.Data.CrmDailyPriceDetailQueryDtos != null && mdl.Data.CrmDailyPriceDetailQueryDtos.Count > 0)
+            if (dailyPrice.Data != null && dailyPrice.Data.CrmDailyPriceDetailQueryDtos != null && dailyPrice.Data.CrmDailyPriceDetailQueryDtos.Count > 0)
             {
-                var res = mdl.Data.CrmDailyPriceDetailQueryDtos.Select(r => new string[] { r.goodCode.ToString(),
+                var detailRows = dailyPrice.Data.CrmDailyPriceDetailQueryDtos.Select(r => new string[] { r.goodCode.ToString(),
                 r.storeCode  ?? "",r.projectCode ?? "", r.Usance.ToString()??"", r.UsanceWeight.ToString()??"",
                 r.SalableInventory.ToString()??"",r.Fee1.ToString()??"",r.Discount1.ToString()??"",r.Fee2.ToString()??"",r.Discount2.ToString()??"",
                 r.validityDateInventoryStart,r.validityDateInventoryEnd,r.goodName,r.storeName,r.project}).ToList();
 
-                if (res != null && res.Count > 0)
-                    dataForExcel.AddRange(res);
+                if (detailRows != null && detailRows.Count > 0)
+                    dataForExcel.AddRange(detailRows);
             }
             else
                 return new Response<MemoryStream>(default, new List<string> { string.Format(Messages.Errors.IsNotDefined, "لیست قیمت روزانه") });
-            var test = dataForExcel.ToArray();
-            var excelWriter = new ExcelWriterCommand(test);
-            var filename = await _mediator.Send(excelWriter);
-            return filename;
+            return await _mediator.Send(new ExcelWriterCommand(dataForExcel.ToArray()));
         }
 
     }
