@@ -38,18 +38,18 @@ public class CreateCRMDailyPriceDetailCommandHandler(ISylerioUnitOfWork unitOfWo
         if (input.SalableInventory <= 0)
             return new Response<int>(0, [String.Format(Messages.Errors.GreaterThanZero, "حداکثر موجودی در انبار")]);
 
-        int FkfCRMDailyPrice = -1;
+        int fkfCrmDailyPrice = -1;
         var currentDate = await _dateTimeProvider.GetCurrentDatePersianAsync();
         var currentTime = await _dateTimeProvider.GetCurrentTimeAsync("HH:mm");
         // An explicit price-list id wins. Otherwise the list whose validity window covers the
         // current moment is used, falling back to the highest id.
         if (input.FkfCRMDailyPrice.HasValue)
-            FkfCRMDailyPrice = input.FkfCRMDailyPrice.Value;
+            fkfCrmDailyPrice = input.FkfCRMDailyPrice.Value;
         else
         {
             // Compares "date time" strings ordinally and inclusively. This holds only while the
             // stored dates and times share the fixed formats of currentDate and "HH:mm".
-            var data= await _unitOfWork.CRMDailyPrices.GetAll
+            var currentDailyPrice= await _unitOfWork.CRMDailyPrices.GetAll
               .Where(x => !string.IsNullOrWhiteSpace(x.ValidityFromDate)
              && !string.IsNullOrWhiteSpace(x.ValidityToDate)
              && !string.IsNullOrWhiteSpace(x.ValidityFromTime)
@@ -57,25 +57,25 @@ public class CreateCRMDailyPriceDetailCommandHandler(ISylerioUnitOfWork unitOfWo
              && (x.ValidityFromDate + " " + x.ValidityFromTime).CompareTo(currentDate + " " + currentTime) <= 0
              &&(currentDate + " " + currentTime).CompareTo(x.ValidityToDate + " " + x.ValidityToTime) <= 0)
              .ProjectTo<CurrentCRMDailyPriceQueryDto>(_mapper.ConfigurationProvider).FirstOrDefaultAsync();
-            if (data == null)
-                data = await _unitOfWork.CRMDailyPrices.GetAll.AsNoTracking().OrderByDescending(r => r.PkfCRMDailyPrice)
+            if (currentDailyPrice == null)
+                currentDailyPrice = await _unitOfWork.CRMDailyPrices.GetAll.AsNoTracking().OrderByDescending(r => r.PkfCRMDailyPrice)
                      .ProjectTo<CurrentCRMDailyPriceQueryDto>(_mapper.ConfigurationProvider).FirstOrDefaultAsync();
             
-            if (data == null)
+            if (currentDailyPrice == null)
                 return new Response<int>(0, [String.Format(Messages.Errors.NotFoundObject, "لیست قیمت روزانه")]);
-            FkfCRMDailyPrice = data.PkfCRMDailyPrice;
+            fkfCrmDailyPrice = currentDailyPrice.PkfCRMDailyPrice;
 
         }
         CRMDailyPriceDetail entity = new CRMDailyPriceDetail();
 
         // Returns an error for a duplicate store, goods, project and price-list combination
         // instead of inserting a second line.
-        var mdl = await _unitOfWork.CRMDailyPriceDetails.GetAll.AsNoTracking().Where(r => r.FkfStore == input.FkfStore &&
+        var existingDetail = await _unitOfWork.CRMDailyPriceDetails.GetAll.AsNoTracking().Where(r => r.FkfStore == input.FkfStore &&
 r.FkfGood == input.FkfGood &&
 r.FkfProject == input.FkfProject &&
-r.FkfCrmDailyPrice == FkfCRMDailyPrice
+r.FkfCrmDailyPrice == fkfCrmDailyPrice
 ).FirstOrDefaultAsync();
-        if (mdl != null)
+        if (existingDetail != null)
             return new Response<int>(0, [Messages.Errors.DailyPriceDetailExists]);
 
 
@@ -83,7 +83,7 @@ r.FkfCrmDailyPrice == FkfCRMDailyPrice
         entity = _mapper.Map<CRMDailyPriceDetail>(input);
         // Set after mapping so the resolved price list overrides whatever the mapper copied from
         // the input.
-        entity.FkfCrmDailyPrice = FkfCRMDailyPrice;
+        entity.FkfCrmDailyPrice = fkfCrmDailyPrice;
         // The creator comes from SetPkfUser, not from the request body.
         entity.CreateUser = input.GetPkfUser();
         entity.CreateDate = currentDate;

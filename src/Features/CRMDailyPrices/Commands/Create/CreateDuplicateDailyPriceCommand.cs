@@ -40,9 +40,9 @@ public class CreateDuplicateDailyPriceCommandHandler : BaseRequestHandler<Create
             if (input == null || input.pkfDailyPrice.GetValueOrDefault() == 0)
             {
                 // A missing or zero id means "copy the current list".
-                var latest_current_DailyPrice = await _mediator.Send(new CrmWebApi.Application.Features.CRMDailyPriceByIds.Queries.CurrentCRMDailyPriceQuery());
-                if (latest_current_DailyPrice.Data is not null)
-                    input.pkfDailyPrice = latest_current_DailyPrice.Data.PkfCRMDailyPrice;
+                var currentDailyPrice = await _mediator.Send(new CrmWebApi.Application.Features.CRMDailyPriceByIds.Queries.CurrentCRMDailyPriceQuery());
+                if (currentDailyPrice.Data is not null)
+                    input.pkfDailyPrice = currentDailyPrice.Data.PkfCRMDailyPrice;
                 else
                 {
                     // No current list: start an empty first one carrying the caller's fiscal year
