@@ -76,19 +76,18 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
 
             Response<GetCRMDailyPriceDetailByIdQueryDto> result = new Response<GetCRMDailyPriceDetailByIdQueryDto>();
             // The line is matched on price list, store, project and good.
-            var dtl =await _unitOfWork.CRMDailyPriceDetails.GetAll.FirstOrDefaultAsync(r=>r.FkfCrmDailyPrice== input.pkfDailyPrice && r.FkfStore== input.fkfStore &&
+            var priceDetail =await _unitOfWork.CRMDailyPriceDetails.GetAll.FirstOrDefaultAsync(r=>r.FkfCrmDailyPrice== input.pkfDailyPrice && r.FkfStore== input.fkfStore &&
                                                         r.FkfProject== input.fkfProject &&
                                                         r.FkfGood== input.fkfGood
                             );
-            if (dtl == null)
+            if (priceDetail == null)
                 return new Response<GetCRMDailyPriceDetailByIdQueryDto>(null, new List<string>() { string.Format(Messages.Errors.IsNotDefined, "جزئیات لیست قیمت") });
-            var mdl = dtl;
-            var item = _mapper.Map<GetCRMDailyPriceDetailByIdQueryDto>(mdl);
+            var item = _mapper.Map<GetCRMDailyPriceDetailByIdQueryDto>(priceDetail);
 
             // The header query supplies the joined display data that the mapped entity lacks. If
             // the line is not among its details, those fields keep their mapped values.
-            var resDailyHeader= await _crmDailyPriceDapperRepository.GetCRMDailyPriceByIdAsync(mdl.FkfCrmDailyPrice);
-            var detail= resDailyHeader.CrmDailyPriceDetailQueryDtos.FirstOrDefault(t=>t.PkfCrmDailyPriceDetail==mdl.PkfCRMDailyPriceDetail);
+            var dailyPrice= await _crmDailyPriceDapperRepository.GetCRMDailyPriceByIdAsync(priceDetail.FkfCrmDailyPrice);
+            var detail= dailyPrice.CrmDailyPriceDetailQueryDtos.FirstOrDefault(t=>t.PkfCrmDailyPriceDetail==priceDetail.PkfCRMDailyPriceDetail);
             if (detail!=null)
             {
                 item.unitName1 = detail.unitName1;
@@ -104,13 +103,13 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
             }
 
             // انبار
-            var dt= this._storeHouseService.GetReportGoodReport(fkfStore: mdl.FkfStore, fkfGood: mdl.FkfGood, fkfProject: mdl.FkfProject, accYear: input.GetAccYear() );
+            var goodReport= this._storeHouseService.GetReportGoodReport(fkfStore: priceDetail.FkfStore, fkfGood: priceDetail.FkfGood, fkfProject: priceDetail.FkfProject, accYear: input.GetAccYear() );
             // Stock figures are copied only when the report returns a row. Otherwise amount1 and
             // amountMandehProject keep their mapped values.
-            if(dt!=null)
+            if(goodReport!=null)
             {
-                item.amount1 = dt.amount1;
-                item.amountMandehProject = dt.amountMandehProject;
+                item.amount1 = goodReport.amount1;
+                item.amountMandehProject = goodReport.amountMandehProject;
             }
 
             result.Data = item;
