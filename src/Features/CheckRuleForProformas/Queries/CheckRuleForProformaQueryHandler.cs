@@ -89,12 +89,12 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
                             // with the weight flag, the usance cap without it. A zero usance skips both caps.
                             if (proforma[0].usance > 0)
                             {
-                                if (weight && dailyDetail.UsanceWeight<(int)usance)
+                                if (weight && dailyDetail.UsanceWeight<usance)
                                 {                             
                                     isValid = false;
                                     InvalidText.Add("خطا در مدت سر رسید از وزن");
                                 }
-                                if (!weight && dailyDetail.Usance < (int)usance)
+                                if (!weight && dailyDetail.Usance < usance)
                                 {                                         
                                     isValid = false;
                                     InvalidText.Add("خطا در مدت سر رسید از فاکتور.");
@@ -185,7 +185,7 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
             {
 
                 if ((item.calcBase??"").IndexOf("ا") < 0)
-                    return (int)(int.Parse(item.calcBase ?? "1"));
+                    return int.Parse(item.calcBase ?? "1");
                 else return 1;
             }
             else return item.FkfCalcBase;
@@ -209,8 +209,7 @@ namespace CrmWebApi.Application.Features.CheckRuleForProformas.Queries
             $@" where p.FkfCRMDailyPrice={pkfDailyPrice} and p.FkfProject={fkfProject} and pd.FkfStore={fkfStore} and pd.FkfGoods={fkfGood}", CancellationToken.None);
 
             // bigint comes back boxed as long, so the direct cast matches the CAST in the query.
-            long remain = (long)data.FirstOrDefault()["remain"];
-            return remain;
+            return (long)data.FirstOrDefault()["remain"];
         }
 
     }
