@@ -45,11 +45,11 @@ public class CancelCrmPayRequestCommandHandler : IRequestHandler<CancelCrmPayReq
 
     public async Task<Response<int>> Handle(CancelCrmPayRequestCommand request, CancellationToken cancellationToken)
     {
-        var CrmPayRequest = await _unitOfWork.CrmPayRequests.GetAll
+        var crmPayRequest = await _unitOfWork.CrmPayRequests.GetAll
             .FirstOrDefaultAsync(r => r.PkfCrmPayRequest == request.PkfCrmPayRequest);
-        if (CrmPayRequest == null)
+        if (crmPayRequest == null)
             return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.NotFoundObject, " دستور پرداخت با شناسه " + request.PkfCrmPayRequest) });
-        CrmPayRequest.FkfStatus = 3;
+        crmPayRequest.FkfStatus = 3;
 
         await _unitOfWork.Commit(cancellationToken, false, false);
         return new Response<int>(0);

@@ -14,9 +14,9 @@ namespace CrmWebApi.Application.Features.GenDocuments.Commands.Create
         {
         }
 
-        public GenDocumentCreateCommand(GenDocumentCreateDto GenDocumentCreateDto)
+        public GenDocumentCreateCommand(GenDocumentCreateDto genDocumentCreateDto)
         {
-            this.GenDocumentCreateDto = GenDocumentCreateDto;
+            GenDocumentCreateDto = genDocumentCreateDto;
         }
 
         public GenDocumentCreateDto GenDocumentCreateDto { get; private set; }

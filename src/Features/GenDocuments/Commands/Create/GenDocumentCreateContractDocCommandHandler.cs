@@ -17,17 +17,17 @@ namespace CrmWebApi.Application.Features.GenDocuments.Commands.Create
     public class GenDocumentCreateContractDocCommandHandler : BaseRequestHandler<GenDocumentCreateContractDocCommand, Response<int>>
     {
         private readonly IDocumentUnitOfWork _unitOfWork;
-        private readonly ISaleService _ContractService;
+        private readonly ISaleService _contractService;
         private readonly ISqlRunService sqlRunService;
         public GenDocumentCreateContractDocCommandHandler(
              ISqlRunService sqlRunService,
-            IDocumentUnitOfWork unitOfWork, ISaleService ContractService,
+            IDocumentUnitOfWork unitOfWork, ISaleService contractService,
             IMapper mapper)
            : base(mapper)
         {
             this.sqlRunService = sqlRunService;
             _unitOfWork = unitOfWork;
-            _ContractService = ContractService;
+            _contractService = contractService;
         }
 
 
@@ -37,19 +37,19 @@ namespace CrmWebApi.Application.Features.GenDocuments.Commands.Create
         /// </summary>
         protected override async Task<Response<int>> HandleRequestAsync(GenDocumentCreateContractDocCommand input, CancellationToken cancellationToken)
         {
-            var Contract = _ContractService.GetContractById(input.PkfContract);
+            var contract = _contractService.GetContractById(input.PkfContract);
             // A missing contract or one with a non-positive key is reported as undefined.
-            if (Contract == null || Contract.pkfContract <= 0)
+            if (contract == null || contract.pkfContract <= 0)
                 throw new ApplicationException(string.Format(Resources.Messages.Errors.IsNotDefined, "فاکتور"));
             // Documents are grouped by UId, so a contract without uidContract could not own this
             // file. Generation stops here, before any PDF is built.
-            if (!Contract.uidContract.HasValue) throw new ApplicationException(string.Format(Resources.Messages.Errors.CreateFileAbility, "فاکتور"));
+            if (!contract.uidContract.HasValue) throw new ApplicationException(string.Format(Resources.Messages.Errors.CreateFileAbility, "فاکتور"));
 
-            var file = await _ContractService.ExportPdfDocument(input.PkfContract, input.GetPkfEmployee(), input.RootPath, ContractPrintType.InvoiceProforma);
+            var file = await _contractService.ExportPdfDocument(input.PkfContract, input.GetPkfEmployee(), input.RootPath, ContractPrintType.InvoiceProforma);
 
             GenDocument doc = new()
             {
-                UId = Contract.uidContract,
+                UId = contract.uidContract,
                 DocumentType = "فاکتور",
                 FkfDocumentReference = input.PkfContract,
                 Memo = "Auto generated",

@@ -17,17 +17,17 @@ namespace CrmWebApi.Application.Features.GenDocuments.Commands.Create
     public class GenDocumentCreateContractDocPorterageCommandHandler : BaseRequestHandler<GenDocumentCreateContractDocPorterageCommand, Response<int>>
     {
         private readonly IDocumentUnitOfWork _unitOfWork;
-        private readonly ISaleService _ContractService;
+        private readonly ISaleService _contractService;
         private readonly ISqlRunService sqlRunService;
         public GenDocumentCreateContractDocPorterageCommandHandler(
              ISqlRunService sqlRunService,
-            IDocumentUnitOfWork unitOfWork, ISaleService ContractService,
+            IDocumentUnitOfWork unitOfWork, ISaleService contractService,
             IMapper mapper)
            : base(mapper)
         {
             this.sqlRunService = sqlRunService;
             _unitOfWork = unitOfWork;
-            _ContractService = ContractService;
+            _contractService = contractService;
         }
 
 
@@ -38,19 +38,19 @@ namespace CrmWebApi.Application.Features.GenDocuments.Commands.Create
         /// </summary>
         protected override async Task<Response<int>> HandleRequestAsync(GenDocumentCreateContractDocPorterageCommand input, CancellationToken cancellationToken)
         {
-            var Contract = _ContractService.GetContractById(input.PkfContract);
-            if (Contract == null || Contract.pkfContract <= 0)
+            var contract = _contractService.GetContractById(input.PkfContract);
+            if (contract == null || contract.pkfContract <= 0)
                 throw new ApplicationException(string.Format(Resources.Messages.Errors.IsNotDefined, "فاکتور"));
             // Checked before the export, so no PDF is rendered for a contract that cannot own
             // documents.
-            if (!Contract.uidContract.HasValue) throw new ApplicationException(string.Format(Resources.Messages.Errors.CreateFileAbility, "فاکتور"));
+            if (!contract.uidContract.HasValue) throw new ApplicationException(string.Format(Resources.Messages.Errors.CreateFileAbility, "فاکتور"));
 
-            var file = await _ContractService.ExportPdfDocument(input.PkfContract, input.GetPkfEmployee(), input.RootPath, ContractPrintType.CarryingBill);
+            var file = await _contractService.ExportPdfDocument(input.PkfContract, input.GetPkfEmployee(), input.RootPath, ContractPrintType.CarryingBill);
 
             // FileSize is taken from the rendered byte array, so it always matches FileScan.
             GenDocument doc = new()
             {
-                UId = Contract.uidContract,
+                UId = contract.uidContract,
                 DocumentType = "بارنامه",
                 FkfDocumentReference = input.PkfContract,
                 Memo = "Auto generated",

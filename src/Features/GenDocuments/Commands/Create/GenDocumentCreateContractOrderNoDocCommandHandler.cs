@@ -17,17 +17,17 @@ namespace CrmWebApi.Application.Features.GenDocuments.Commands.Create
     public class GenDocumentCreateContractOrderNoDocCommandHandler : BaseRequestHandler<GenDocumentCreateContractOrderNoDocCommand, Response<int>>
     {
         private readonly IDocumentUnitOfWork _unitOfWork;
-        private readonly ISaleService _ContractService;
+        private readonly ISaleService _contractService;
         private readonly ISqlRunService sqlRunService;
         public GenDocumentCreateContractOrderNoDocCommandHandler(
              ISqlRunService sqlRunService,
-            IDocumentUnitOfWork unitOfWork, ISaleService ContractService,
+            IDocumentUnitOfWork unitOfWork, ISaleService contractService,
             IMapper mapper)
            : base(mapper)
         {
             this.sqlRunService = sqlRunService;
             _unitOfWork = unitOfWork;
-            _ContractService = ContractService;
+            _contractService = contractService;
         }
 
 
@@ -38,21 +38,21 @@ namespace CrmWebApi.Application.Features.GenDocuments.Commands.Create
         /// </summary>
         protected override async Task<Response<int>> HandleRequestAsync(GenDocumentCreateContractOrderNoDocCommand input, CancellationToken cancellationToken)
         {
-            var Contract = _ContractService.GetContractById(input.PkfContract);
+            var contract = _contractService.GetContractById(input.PkfContract);
             // A non-positive key counts as undefined, like a missing contract.
-            if (Contract == null || Contract.pkfContract <= 0)
+            if (contract == null || contract.pkfContract <= 0)
                 throw new ApplicationException(string.Format(Resources.Messages.Errors.IsNotDefined, "فاکتور"));
             // A contract without uidContract cannot hold documents, so this fails before the PDF
             // is rendered.
-            if (!Contract.uidContract.HasValue) throw new ApplicationException(string.Format(Resources.Messages.Errors.CreateFileAbility, "فاکتور"));
+            if (!contract.uidContract.HasValue) throw new ApplicationException(string.Format(Resources.Messages.Errors.CreateFileAbility, "فاکتور"));
            
-            var file = await _ContractService.ExportPdfDocument(input.PkfContract, input.GetPkfEmployee(), input.RootPath, ContractPrintType.InvoiceWithoutCommodity);
+            var file = await _contractService.ExportPdfDocument(input.PkfContract, input.GetPkfEmployee(), input.RootPath, ContractPrintType.InvoiceWithoutCommodity);
 
             // FileSize comes from the rendered bytes, and Memo marks the row as generated rather
             // than uploaded.
             GenDocument doc = new()
             {
-                UId = Contract.uidContract,
+                UId = contract.uidContract,
                 DocumentType = "حواله فاکتور",
                 FkfDocumentReference = input.PkfContract,
                 Memo = "Auto generated",

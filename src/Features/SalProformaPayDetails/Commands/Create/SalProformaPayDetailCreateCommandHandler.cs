@@ -19,12 +19,12 @@ public class SalProformaPayDetailCreateCommandHandler : BaseRequestHandler<SalPr
         var result = new Response<int>();
         try
         {
-            var SalProformaPayDetail = _mapper.Map<SalProformaPayDetail>(input);
-            _unitOfWork.SalProformaPayDetails.Insert(SalProformaPayDetail);
+            var salProformaPayDetail = _mapper.Map<SalProformaPayDetail>(input);
+            _unitOfWork.SalProformaPayDetails.Insert(salProformaPayDetail);
             await _unitOfWork.Commit(cancellationToken);
             // Read after Commit, because the generated key is only set on the entity once the
             // insert has been saved.
-            result.Data = SalProformaPayDetail.PkfSalProformaPayDetail;
+            result.Data = salProformaPayDetail.PkfSalProformaPayDetail;
         }
         catch (Exception ex)
         {

@@ -23,12 +23,12 @@ public class SalProformaPayDetailDeleteCommandHandler : BaseRequestHandler<SalPr
         {
             // Looks the row up first so that a missing key gives a failed Response instead of an
             // error from Delete.
-            var SalProformaPayDetail = await _unitOfWork.SalProformaPayDetails.GetAll.FirstOrDefaultAsync(x => x.PkfSalProformaPayDetail == input.PkfSalProformaPayDetail);
+            var salProformaPayDetail = await _unitOfWork.SalProformaPayDetails.GetAll.FirstOrDefaultAsync(x => x.PkfSalProformaPayDetail == input.PkfSalProformaPayDetail);
 
-            if (SalProformaPayDetail != null)
+            if (salProformaPayDetail != null)
             {
                 // Delete and Commit run only after the row is known to exist.
-                _unitOfWork.SalProformaPayDetails.Delete(SalProformaPayDetail);
+                _unitOfWork.SalProformaPayDetails.Delete(salProformaPayDetail);
                 await _unitOfWork.Commit(cancellationToken);
                 result.Data = true;
                 result.Succeeded = true;

@@ -21,11 +21,11 @@ public class SalProformaPayDetailUpdateCommandHandler : BaseRequestHandler<SalPr
         {
             // The entity is built from the command, not loaded first, so the row is identified
             // only by the key sent in.
-            var SalProformaPayDetail = _mapper.Map<SalProformaPayDetail>(input);
-            _unitOfWork.SalProformaPayDetails.Update(SalProformaPayDetail);
+            var salProformaPayDetail = _mapper.Map<SalProformaPayDetail>(input);
+            _unitOfWork.SalProformaPayDetails.Update(salProformaPayDetail);
             await _unitOfWork.Commit(cancellationToken);
             // Data echoes the key that came in; on failure it is 0.
-            result.Data = SalProformaPayDetail.PkfSalProformaPayDetail;
+            result.Data = salProformaPayDetail.PkfSalProformaPayDetail;
         }
         catch (Exception ex)
         {

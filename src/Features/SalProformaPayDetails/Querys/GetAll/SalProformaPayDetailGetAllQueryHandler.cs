@@ -23,10 +23,10 @@ public class SalProformaPayDetailGetAllQueryHandler : BaseRequestHandler<SalProf
         {
             // Loads the whole set with no paging or filter; ToListAsync yields an empty list, not
             // null, when no rows exist.
-            var SalProformaPayDetailDto = await _unitOfWork.SalProformaPayDetails.GetAll.
+            var salProformaPayDetails = await _unitOfWork.SalProformaPayDetails.GetAll.
                                               ToListAsync(cancellationToken);
 
-            result.Data = _mapper.Map<List<SalProformaPayDetailDto>>(SalProformaPayDetailDto);
+            result.Data = _mapper.Map<List<SalProformaPayDetailDto>>(salProformaPayDetails);
         }
         catch (Exception ex)
         {
