@@ -54,15 +54,15 @@ namespace CrmWebApi.Application.Features.CrmPayRequestDetails.Commands
                 return new Response<int>(pkfDocRes.Data);
             else
             {
-                var res = new List<string>();
+                var errors = new List<string>();
                 if (string.IsNullOrEmpty(pkfDocRes.Messages))
                 {
                     if (pkfDocRes.ErrorList != null && pkfDocRes.ErrorList.Count > 0)
-                        res.AddRange(pkfDocRes.ErrorList);
+                        errors.AddRange(pkfDocRes.ErrorList);
                 }
                 else
-                    res.Add(pkfDocRes.Messages);
-                return new Response<int>(0, res);
+                    errors.Add(pkfDocRes.Messages);
+                return new Response<int>(0, errors);
             }
             
 

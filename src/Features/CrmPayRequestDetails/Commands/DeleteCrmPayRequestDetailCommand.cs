@@ -23,16 +23,16 @@ namespace CrmWebApi.Application.Features.CrmPayRequestDetails.Commands
         private readonly IDateTimeProvider dateTimeProvider;
         private readonly IWorkflowRuntimeService workflowRuntimeService;
         private readonly ISender mediator;
-        private readonly ICashGetPayService CasGetPayService;
+        private readonly ICashGetPayService cashGetPayService;
 
-        public DeleteCrmPayRequestDetailCommandHandler(ICashGetPayService casGetPayService, ISylerioUnitOfWork context, IMapper mapper, IDateTimeProvider dateTimeProvider, IWorkflowRuntimeService workflowRuntimeService, ISender mediator)
+        public DeleteCrmPayRequestDetailCommandHandler(ICashGetPayService cashGetPayService, ISylerioUnitOfWork context, IMapper mapper, IDateTimeProvider dateTimeProvider, IWorkflowRuntimeService workflowRuntimeService, ISender mediator)
         {
             _unitOfWork = context;
             _mapper = mapper;
             this.dateTimeProvider = dateTimeProvider;
             this.workflowRuntimeService = workflowRuntimeService;
             this.mediator = mediator;
-            CasGetPayService = casGetPayService;
+            this.cashGetPayService = cashGetPayService;
         }
         
         public async Task<Response<bool>> Handle(DeleteCrmPayRequestDetailCommand request, CancellationToken cancellationToken)

@@ -27,17 +27,17 @@ namespace CrmWebApi.Application.Features.CrmPayRequestDetails.Commands
         private readonly IDateTimeProvider dateTimeProvider;
         private readonly IWorkflowRuntimeService workflowRuntimeService;
         private readonly ISender mediator;
-        private readonly ICashGetPayService casGetPayService;
+        private readonly ICashGetPayService cashGetPayService;
         private readonly ISqlRunService sqlRunService;
 
-        public UpdateCheckDetailCommandHandler(ISqlRunService sqlRunService, ICashGetPayService casGetPayService, ISylerioUnitOfWork context, IMapper mapper, IDateTimeProvider dateTimeProvider, IWorkflowRuntimeService workflowRuntimeService, ISender mediator)
+        public UpdateCheckDetailCommandHandler(ISqlRunService sqlRunService, ICashGetPayService cashGetPayService, ISylerioUnitOfWork context, IMapper mapper, IDateTimeProvider dateTimeProvider, IWorkflowRuntimeService workflowRuntimeService, ISender mediator)
         {
             _unitOfWork = context;
             _mapper = mapper;
             this.dateTimeProvider = dateTimeProvider;
             this.workflowRuntimeService = workflowRuntimeService;
             this.mediator = mediator;
-            this.casGetPayService = casGetPayService;
+            this.cashGetPayService = cashGetPayService;
             this.sqlRunService = sqlRunService;
         }
 
@@ -54,9 +54,9 @@ namespace CrmWebApi.Application.Features.CrmPayRequestDetails.Commands
             if (entity == null)
                 throw new ApplicationException(string.Format(Resources.Messages.Errors.NotFoundObject, " اطلاعات با شناسه " + request.PkfCrmPayRequestDetail));
 
-            var query2 = new GetCrmPayRequestDetailByIdQuery(request.PkfCrmPayRequestDetail);
-            var queryRes2 = await mediator.Send(query2);
-            var getById = queryRes2.Data;
+            var detailQuery = new GetCrmPayRequestDetailByIdQuery(request.PkfCrmPayRequestDetail);
+            var detailRes = await mediator.Send(detailQuery);
+            var getById = detailRes.Data;
 
             if (getById.FkfCrmPayType != 3 && getById.FkfCrmPayType != 20)
                 return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.InvalidType, " چک ") });
@@ -68,7 +68,7 @@ namespace CrmWebApi.Application.Features.CrmPayRequestDetails.Commands
             if (!ValidateStateCheck(getById))
                 return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.CheckCanceled, " سریال چک " + request.SerialNo + " ") });
 
-            if (ValidateSerialAllData(getById))
+            if (SerialIsInUse(getById))
                 return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.NotRegistered, " چک ") });
 
             entity.NationalCode_EconomicCode = request.NationalCode_EconomicCode;
@@ -94,12 +94,12 @@ namespace CrmWebApi.Application.Features.CrmPayRequestDetails.Commands
                     $"update CrmPayRequestDetail set FkfGetPay=null,FkfGetPayDetail=null where pkfCrmPayRequestDetail={request.PkfCrmPayRequestDetail}"
                     , default(CancellationToken)).FirstOrDefault();
 
-                casGetPayService.DeleteCashGetPay(queryRes.Data.FkfGetPay.GetValueOrDefault(), 
+                cashGetPayService.DeleteCashGetPay(queryRes.Data.FkfGetPay.GetValueOrDefault(), 
                     queryRes.Data.FkfGetPayDetail.GetValueOrDefault(),request.GetpkfEmployee());
             }
             if (!string.IsNullOrEmpty(queryRes.Data.PayDate))
                 queryRes.Data.PayDate = dateTimeProvider.ToEngNumber(queryRes.Data.PayDate);
-            var PkfGetPay_PkfGetPayDetail = casGetPayService.InsertCashGetPay(queryRes.Data,request.GetpkfEmployee());
+            var PkfGetPay_PkfGetPayDetail = cashGetPayService.InsertCashGetPay(queryRes.Data,request.GetpkfEmployee());
             var item = await _unitOfWork.CrmPayRequestDetails.GetAll.FirstAsync(r => r.PkfCrmPayRequestDetail == request.PkfCrmPayRequestDetail);
             item.FkfGetPay= PkfGetPay_PkfGetPayDetail.Item1;
             item.FkfGetPayDetail= PkfGetPay_PkfGetPayDetail.Item2;
@@ -109,15 +109,15 @@ namespace CrmWebApi.Application.Features.CrmPayRequestDetails.Commands
         }
         private bool SerialNoIsDefined(CrmPayRequestDetailDto request)
         {
-            return casGetPayService.validCheckNo(request.FkfBankTreater.GetValueOrDefault(),request.SerialNo ??"0");
+            return cashGetPayService.validCheckNo(request.FkfBankTreater.GetValueOrDefault(),request.SerialNo ??"0");
         }
         private bool ValidateStateCheck(CrmPayRequestDetailDto request)
         {
-            return casGetPayService.getStateCheck(request.FkfBankTreater.GetValueOrDefault(), 
+            return cashGetPayService.getStateCheck(request.FkfBankTreater.GetValueOrDefault(), 
                 request.SerialNo ?? "0",request.CurrentCrmPayRequest.AccYear);
         }
 
-        private bool ValidateSerialAllData(CrmPayRequestDetailDto request)
+        private bool SerialIsInUse(CrmPayRequestDetailDto request)
         {
             var serialNo = request.SerialNo ?? "";
             var fkfBankTreater = request.FkfBankTreater.GetValueOrDefault();
@@ -129,7 +129,7 @@ namespace CrmWebApi.Application.Features.CrmPayRequestDetails.Commands
             if (exists)
                 return true;
             else
-                return casGetPayService.uniqeCheck(
+                return cashGetPayService.uniqeCheck(
                     request.FkfBankTreater.GetValueOrDefault(),
                     request.FkfGetPayDetail.GetValueOrDefault(),
                     request.SerialNo ?? "0", 

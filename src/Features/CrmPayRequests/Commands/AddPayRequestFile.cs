@@ -63,19 +63,19 @@ public class AddFileCommandHandler : IRequestHandler<AddFileCommand, Response<in
             return new Response<int>(pkfDocRes.Data);
         else
         {
-            List<string> res = new List<string>();
+            List<string> errors = new List<string>();
             if (string.IsNullOrEmpty(pkfDocRes.Messages))
             {
                 if ((pkfDocRes.ErrorList ?? new()).Count > 0)
                 {
-                    res.AddRange(pkfDocRes.ErrorList!);
+                    errors.AddRange(pkfDocRes.ErrorList!);
                 }
             }
             else
             {
-                res.Add(pkfDocRes.Messages!);
+                errors.Add(pkfDocRes.Messages!);
             }
-            return new Response<int>(0, res);
+            return new Response<int>(0, errors);
         }
     }
     private string GetExtention(string filename)

@@ -25,12 +25,12 @@ namespace CrmWebApi.Application.Features.GenDocuments.Commands.Delete
         /// </summary>
         protected override async Task<Response<int>> HandleRequestAsync(GenDocumentDeleteCommand input, CancellationToken cancellationToken)
         {
-            var datas = await _unitOfWork.GenDocuments.GetAll.Where(r => r.UId == input.UID).ToListAsync();
-            if (datas != null && datas.Count > 0)
+            var documents = await _unitOfWork.GenDocuments.GetAll.Where(r => r.UId == input.UID).ToListAsync();
+            if (documents != null && documents.Count > 0)
             {
-                foreach (var data in datas)
+                foreach (var document in documents)
                 {
-                    _unitOfWork.GenDocuments.Delete(data);
+                    _unitOfWork.GenDocuments.Delete(document);
                 }
                 // A single commit covers all the deletions, so they are saved together.
                 await _unitOfWork.Commit(cancellationToken);

@@ -25,11 +25,11 @@ public class OrderToRequestGoodCommand : OrderToRequestGoodModel, IRequest<Respo
 public class OrderToRequestGoodCommandHandler : BaseRequestHandler<OrderToRequestGoodCommand, Response<int>>
 {
     private readonly ISadraUnitOfWork _unitOfWork;
-    private readonly ISaleOrderService iSaleOrderService;
-    public OrderToRequestGoodCommandHandler(ISadraUnitOfWork unitOfWork, IMapper mapper, ISaleOrderService isaleorderservice) : base(mapper)
+    private readonly ISaleOrderService _saleOrderService;
+    public OrderToRequestGoodCommandHandler(ISadraUnitOfWork unitOfWork, IMapper mapper, ISaleOrderService saleOrderService) : base(mapper)
     {
         _unitOfWork = unitOfWork;
-        iSaleOrderService =isaleorderservice;
+        _saleOrderService = saleOrderService;
     }
 
     protected override async Task<Response<int>> HandleRequestAsync(OrderToRequestGoodCommand input, CancellationToken cancellationToken)
@@ -57,7 +57,7 @@ public class OrderToRequestGoodCommandHandler : BaseRequestHandler<OrderToReques
             }
             // Both ids are known to be non-null and non-zero here, so the ?? 0 fallbacks never
             // apply.
-            result.Data = await iSaleOrderService.SaveToRequestGoods(input.OrderId ?? 0, input.EmployeeId ?? 0);
+            result.Data = await _saleOrderService.SaveToRequestGoods(input.OrderId ?? 0, input.EmployeeId ?? 0);
         }
         catch (Exception ex)
         {

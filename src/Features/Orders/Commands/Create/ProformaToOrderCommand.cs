@@ -25,11 +25,11 @@ public class ProformaToOrderCommand : ProformaToOrderModel, IRequest<Response<in
 public class ProformaToOrderCommandHandler : BaseRequestHandler<ProformaToOrderCommand, Response<int>>
 {
     private readonly ISadraUnitOfWork _unitOfWork;
-    private readonly IProformaService iProformaService;
-    public ProformaToOrderCommandHandler(ISadraUnitOfWork unitOfWork, IMapper mapper, IProformaService iproformaservice) : base(mapper)
+    private readonly IProformaService _proformaService;
+    public ProformaToOrderCommandHandler(ISadraUnitOfWork unitOfWork, IMapper mapper, IProformaService proformaService) : base(mapper)
     {
         _unitOfWork = unitOfWork;
-        iProformaService = iproformaservice;
+        _proformaService = proformaService;
     }
 
     protected override async Task<Response<int>> HandleRequestAsync(ProformaToOrderCommand input, CancellationToken cancellationToken)
@@ -57,7 +57,7 @@ public class ProformaToOrderCommandHandler : BaseRequestHandler<ProformaToOrderC
             }
             // Both ids are known to be non-null and non-zero here, so the ?? 0 fallbacks never
             // apply.
-            result.Data = await iProformaService.SaveToOrder(input.ProformaId ?? 0, input.EmployeeId ?? 0);
+            result.Data = await _proformaService.SaveToOrder(input.ProformaId ?? 0, input.EmployeeId ?? 0);
         }
         catch (Exception ex)
         {
