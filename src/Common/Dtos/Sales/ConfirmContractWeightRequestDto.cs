@@ -17,14 +17,14 @@ public class ConfirmContractWeightRequestDto
     public int pkfContract { get; set; }
     public string weightDate { get; set; }
 
-    private int? pkfEmployee1 { get; set; }
+    private int? pkfEmployee { get; set; }
     public int? GetpkfEmployee()
     {
-        return pkfEmployee1;
+        return pkfEmployee;
     }
     public void SetpkfEmployee(int? value)
     {
        
-            pkfEmployee1 = value;
+            pkfEmployee = value;
     }
 }

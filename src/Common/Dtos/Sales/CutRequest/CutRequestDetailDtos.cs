@@ -31,13 +31,13 @@ namespace CrmWebApi.Application.Common.Dtos.Sales.CutRequest
 
 
         private int fkfCreateUser;
-        public string GetcreateDate() { return createDate1; }
-        public void SetcreateDate(string value) { createDate1 = value; }
-        private string createDate1;
+        public string GetcreateDate() { return createDate; }
+        public void SetcreateDate(string value) { createDate = value; }
+        private string createDate;
         
-        public string GetcreateTime() { return createTime1; }
-        public void SetcreateTime(string value) { createTime1 = value; }
-        private string createTime1;
+        public string GetcreateTime() { return createTime; }
+        public void SetcreateTime(string value) { createTime = value; }
+        private string createTime;
 
     }
 
@@ -50,13 +50,13 @@ namespace CrmWebApi.Application.Common.Dtos.Sales.CutRequest
         public int GetFkfEditUser() { return fkfEditUser; }
         public void SetFkfEditUser(int value) { fkfEditUser = value; }
         private int fkfEditUser;
-        public string GetEditDate() { return EditDate1; }
-        public void SetEditDate(string value) { EditDate1 = value; }
-        private string EditDate1;
+        public string GetEditDate() { return editDate; }
+        public void SetEditDate(string value) { editDate = value; }
+        private string editDate;
 
-        public string GetEditTime() { return EditTime1; }
-        public void SetEditTime(string value) { EditTime1 = value; }
-        private string EditTime1;
+        public string GetEditTime() { return editTime; }
+        public void SetEditTime(string value) { editTime = value; }
+        private string editTime;
     }
 
     public class GetCutRequestDetailDto: CutRequestDetailBaseDto
