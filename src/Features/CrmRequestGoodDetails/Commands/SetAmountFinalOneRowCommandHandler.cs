@@ -75,7 +75,7 @@ public class SetAmountFinalOneRowCommandHandler : IRequestHandler<SetAmountFinal
         updateHeaderEntity.EditDate = await dateTimeProvider.GetCurrentDatePersianAsync();
         updateHeaderEntity.EditDateM = await dateTimeProvider.GetCurrentDateAsync();
         // The batch handler does not change status; this one moves the request to 2.
-        updateHeaderEntity.FkfStatus = 2;
+        updateHeaderEntity.FkfStatus = (int)Sale_Entity.Enums.CrmRequestGoodStatus.Confirmed;
 
 
         // Commit first, so the workflow flag follows stored data.

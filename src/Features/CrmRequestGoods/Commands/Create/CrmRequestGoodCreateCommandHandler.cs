@@ -111,7 +111,7 @@ public class CrmRequestGoodCreateCommandHandler : BaseRequestHandler<CreateCrmRe
         // it to 2.
         entity.Serial = newSerial;
         entity.AccYear = input.GetAccYear();
-        entity.FkfStatus = 1;
+        entity.FkfStatus = (int)Sale_Entity.Enums.CrmRequestGoodStatus.Pending;
         entity.FkfContactCreator = input.GetFkfContactCreator();
         entity.CreateDate = currentDate;
         entity.CreateDateM = currentDateM;
