@@ -42,10 +42,10 @@ namespace CrmWebApi.Application.Features.CrmRequestGoodByIds.Queries
                 return new Response<CrmRequestGoodByIdQueryDto>(null,
                     new List<string> { "شناسه لیست قیمت اجباری است" });
 
-            CrmRequestGoodByIdQueryDto Data = await _CrmRequestGoodDapperRepository.GetCrmRequestGoodByIdAsync(input.PkfCrmRequestGood);
+            CrmRequestGoodByIdQueryDto requestGood = await _CrmRequestGoodDapperRepository.GetCrmRequestGoodByIdAsync(input.PkfCrmRequestGood);
 
 
-            foreach (var item in Data.CrmRequestGoodDetailQueryDtos)
+            foreach (var item in requestGood.CrmRequestGoodDetailQueryDtos)
             {
                 // A line with no final quantity falls back to its ordered quantity, per unit. For
                 // example, amountFinal1 null and amountOrder1 5 gives 5. An existing final value,
@@ -55,13 +55,12 @@ namespace CrmWebApi.Application.Features.CrmRequestGoodByIds.Queries
             }
             // The label is derived from FkfStatus. Any value other than Pending, Confirmed or
             // Cancelled gets the last, fallback label.
-            Data.Status = Data.FkfStatus == (int)Sale_Entity.Enums.CrmRequestGoodStatus.Pending ? "جاری(پیش نویس)" :
-                Data.FkfStatus == (int)Sale_Entity.Enums.CrmRequestGoodStatus.Confirmed ? "قطعی شده" :
-                Data.FkfStatus == (int)Sale_Entity.Enums.CrmRequestGoodStatus.Cancelled ? "باطل شده" : "نامشخص";
+            requestGood.Status = requestGood.FkfStatus == (int)Sale_Entity.Enums.CrmRequestGoodStatus.Pending ? "جاری(پیش نویس)" :
+                requestGood.FkfStatus == (int)Sale_Entity.Enums.CrmRequestGoodStatus.Confirmed ? "قطعی شده" :
+                requestGood.FkfStatus == (int)Sale_Entity.Enums.CrmRequestGoodStatus.Cancelled ? "باطل شده" : "نامشخص";
 
 
-            var result = new Response<CrmRequestGoodByIdQueryDto>(Data);
-            return result;
+            return new Response<CrmRequestGoodByIdQueryDto>(requestGood);
 
         }
     }

@@ -83,7 +83,6 @@ namespace CrmWebApi.Application.Features.CrmRequestGoods.Commands
             if (dbItem == null)
                 return new(0, [string.Format(Errors.NotFoundObject, input.PkfCrmRequestGood)]);
 
-            var dto = input;       
 
 
             dbItem.FkfProject = input.FkfProject;
@@ -99,7 +98,7 @@ namespace CrmWebApi.Application.Features.CrmRequestGoods.Commands
             if (!String.IsNullOrEmpty(input.RequestedDate))
                 dbItem.RequestedDateM = DateOnly.FromDateTime(dateTimeProvider.ToMiladiDate(input.RequestedDate));
 
-            dbItem.FkfContactEditor = dto.GetFkfContactEditor();
+            dbItem.FkfContactEditor = input.GetFkfContactEditor();
             dbItem.EditDate = await dateTimeProvider.GetCurrentDatePersianAsync();
             dbItem.EditDateM = await dateTimeProvider.GetCurrentDateAsync();
 
@@ -108,7 +107,7 @@ namespace CrmWebApi.Application.Features.CrmRequestGoods.Commands
             // change on every update.
             foreach (var item in dbItem.CrmRequestGoodDetails) { _context.CrmRequestGoodDetails.Delete(item); }
 
-            foreach (var detailDto in dto.Details)
+            foreach (var detailDto in input.Details)
             {
                 var detail = _mapper.Map<CrmRequestGoodDetail>(detailDto);
                 // The parent id comes from the command, not from the detail DTO.

@@ -156,9 +156,9 @@ public class CrmRequestGoodCreateCommandHandler : BaseRequestHandler<CreateCrmRe
                 { "pkfEmployee", input.GetFkfEmployee().ToString() }
             }
         });
-        var updateInquiryForFkfWorkflowInstance = await _unitOfWork.CrmRequestGoods.GetAll
+        var savedRequestGood = await _unitOfWork.CrmRequestGoods.GetAll
             .FirstAsync(r => r.PkfCrmRequestGood == entity.PkfCrmRequestGood);
-        updateInquiryForFkfWorkflowInstance.FkfWorkFlowInstance = returnId.Data;
+        savedRequestGood.FkfWorkFlowInstance = returnId.Data;
         await _unitOfWork.Commit(cancellationToken);
         //******************** workflow ***************
         
@@ -179,8 +179,7 @@ public class CrmRequestGoodCreateCommandHandler : BaseRequestHandler<CreateCrmRe
         });
 
 
-        var result = new Response<int>(entity.PkfCrmRequestGood);
-        return result;
+        return new Response<int>(entity.PkfCrmRequestGood);
     }
 }
 
