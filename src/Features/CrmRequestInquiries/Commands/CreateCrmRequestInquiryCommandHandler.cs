@@ -95,14 +95,14 @@ public class
         #endregion
 
         var entity = _mapper.Map<CrmRequestInquiry>(request);
-        int Maxserial = 0;
+        int maxSerial = 0;
         // Serials continue from the highest stored one, e.g. 1205 gives 1206; when the table is
         // empty the first serial is 1111.
         if (_unitOfWork.CrmRequestInquiries.GetAll.Count() > 0)
-           Maxserial = await  _unitOfWork.CrmRequestInquiries.GetAll.MaxAsync(r => r.Serial);
-        else Maxserial = 1110;
+           maxSerial = await  _unitOfWork.CrmRequestInquiries.GetAll.MaxAsync(r => r.Serial);
+        else maxSerial = 1110;
 
-        entity.Serial = Maxserial + 1;
+        entity.Serial = maxSerial + 1;
         entity.CreateDate = await dateTimeProvider.GetCurrentDatePersianAsync();
         entity.CreateDateM = await dateTimeProvider.GetCurrentDateAsync();
         entity.CrmRequestInquiryDate = request.CrmRequestInquiryDate;
@@ -129,23 +129,23 @@ public class
         
         // A null contact id is sent as 0. If the lookup fails or returns no data, the title gets
         // an empty name and the treater stays null.
-        var queriy = new CRMContactGetByIdQuery(request.FkfContact.GetValueOrDefault());
-        var contactData = await mediator.Send(queriy);
+        var contactQuery = new CRMContactGetByIdQuery(request.FkfContact.GetValueOrDefault());
+        var contactData = await mediator.Send(contactQuery);
         string contactName = "";
-        int? FkfTreater = null;
+        int? fkfTreater = null;
         if (contactData is { Succeeded: true, Data: not null })
         {
             contactName = contactData.Data.Name + " " + contactData.Data.Family;
-            FkfTreater = contactData.Data.FkfTreater;
+            fkfTreater = contactData.Data.FkfTreater;
         }
         
         
         // This runs after both commits, so the inquiry and its details are already stored when the
         // workflow starts.
-        var res = await workflowRuntimeService.RunWorkflowDefinitionForRequestInquiry(new RunWorkflowDefinitionForRequestInquiryInputDto()
+        var workflowInstanceId = await workflowRuntimeService.RunWorkflowDefinitionForRequestInquiry(new RunWorkflowDefinitionForRequestInquiryInputDto()
         {
             FkfContact = request.FkfContact.GetValueOrDefault(),
-            FkfTreater = FkfTreater,
+            FkfTreater = fkfTreater,
             isLegal = request.IsLegal,
             pkfContactAdmin = request.GetFkfCreateUser(),
             PkfCrmRequestInquiry = entity.PkfCrmRequestInquiry,
@@ -160,7 +160,7 @@ public class
         // creation.
         var crmRequestInquiry = await _unitOfWork.CrmRequestInquiries.GetAll.FirstOrDefaultAsync(r =>
                 r.PkfCrmRequestInquiry == entity.PkfCrmRequestInquiry);
-        crmRequestInquiry.FkfWorkflowInstance = res;
+        crmRequestInquiry.FkfWorkflowInstance = workflowInstanceId;
         await _unitOfWork.Commit(cancellationToken);
         return new Response<int>(entity.PkfCrmRequestInquiry);
     }

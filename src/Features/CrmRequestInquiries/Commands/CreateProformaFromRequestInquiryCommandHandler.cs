@@ -25,23 +25,23 @@ public record CreateProformaFromRequestInquiryCommand : IRequest<Response<int>>
     public int FkfWorkflowInstance { get; set; }
 
     public int PkfRequestInquiry { get; set; }
-    private int pkfContact1;
+    private int pkfContact;
     public int GetpkfContact()
     {
-        return pkfContact1;
+        return pkfContact;
     }
     public void SetpkfContact(int value)
     {
-        pkfContact1 = value;
+        pkfContact = value;
     }
-    private int pkfEmployee1;
+    private int pkfEmployee;
     public int GetpkfEmployee()
     {
-        return pkfEmployee1;
+        return pkfEmployee;
     }
     public void SetpkfEmployee(int value)
     {
-        pkfEmployee1 = value;
+        pkfEmployee = value;
     }
 }
 
@@ -69,17 +69,17 @@ public class CreateProformaFromRequestInquiryCommandHandler : IRequestHandler<Cr
     public async Task<Response<int>> Handle(CreateProformaFromRequestInquiryCommand request, CancellationToken cancellationToken)
     {
         var ri = new GetCrmRequestInquiryByIdQuery(request.PkfRequestInquiry);
-        var riResultRe = await _mediator.Send(ri);
-        var riResult = riResultRe.Data;
+        var inquiryResponse = await _mediator.Send(ri);
+        var riResult = inquiryResponse.Data;
 
         // A null or empty line list is rejected by throwing, not by returning an error Response.
-        if (riResultRe.Data.Details == null || riResultRe.Data.Details.Count == 0)
+        if (inquiryResponse.Data.Details == null || inquiryResponse.Data.Details.Count == 0)
             throw new ApplicationException(string.Format(Resources.Messages.Errors.AtLeastMustHaveOneDetail, " درخواست استعلام واسطه ای "));
         // A single line at or below 0.001 rejects the whole inquiry. This catches zero and
         // near-zero doubles, for example 0.0005.
-        if (riResultRe.Data.Details.Where(r => r.BuyFee <= 0.001).Count() > 0)
+        if (inquiryResponse.Data.Details.Where(r => r.BuyFee <= 0.001).Count() > 0)
             throw new ApplicationException(string.Format(Resources.Messages.Errors.GreaterThanZero, " مبلغ خرید "));
-        if (riResultRe.Data.Details.Where(r => r.FinalFee <= 0.001).Count() > 0)
+        if (inquiryResponse.Data.Details.Where(r => r.FinalFee <= 0.001).Count() > 0)
             throw new ApplicationException(string.Format(Resources.Messages.Errors.GreaterThanZero, " مبلغ نهایی "));
 
         // If the active daily price query fails, returns no data or returns an id that is not
@@ -139,8 +139,8 @@ public class CreateProformaFromRequestInquiryCommandHandler : IRequestHandler<Cr
 
         // The proforma is created before the inquiry row is read again, so a failure further down
         // leaves the proforma without a link.
-        var riPs = await _proformaService.OnlyCreateProforma(proformaInput);
-        var fkfProforma = riPs.Item1.pkfProforma;
+        var createResult = await _proformaService.OnlyCreateProforma(proformaInput);
+        var fkfProforma = createResult.Item1.pkfProforma;
 
         // FirstAsync throws if the inquiry row is missing. The row is read again here because the
         // details came from the query result, not from a tracked entity.
