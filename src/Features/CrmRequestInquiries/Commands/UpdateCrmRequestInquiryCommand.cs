@@ -141,28 +141,27 @@ public class UpdateCrmRequestInquiryCommandHandler : IRequestHandler<UpdateCrmRe
         if (inquiry.FkfProforma > 0 && request.Details.Any(r => r.FinalFee <= 0.001))
             return new Response<int>(0, new List<string> { string.Format(Resources.Messages.Errors.GreaterThanZero, " مبلغ نهایی ") });
 
-        var dto = request; 
-        inquiry.FkfContact = dto.FkfContact;
-inquiry.FkfProject = dto.FkfProject;
-inquiry.PayoffDate = dto.PayoffDate;
-inquiry.PayoffDateSupplier = dto.PayoffDateSupplier;
-inquiry.IsLegal = dto.IsLegal;
-inquiry.IsLegalSupplier = dto.IsLegalSupplier;
-inquiry.Memo = dto.Memo;
-inquiry.MemoSupplier = dto.MemoSupplier;
-inquiry.Address = dto.Address;
-inquiry.FkfEditUser = dto.GetFkfEditUser();
-// EditDate holds the Persian date string and EditDateM holds the Gregorian date.
-inquiry.EditDate = await dateTimeProvider.GetCurrentDatePersianAsync();
-inquiry.EditDateM = await dateTimeProvider.GetCurrentDateAsync();
-inquiry.Usance = dto.Usance;
-inquiry.UsanceSupplier = dto.UsanceSupplier;
-inquiry.Weight = dto.Weight;
-inquiry.WeightSupplier = dto.WeightSupplier;
-inquiry.FkfTreaterSupplier = dto.FkfTreaterSupplier;
-inquiry.CrmRequestInquiryDate = dto.CrmRequestInquiryDate;
-inquiry.FkfStore = dto.FkfStore;
-inquiry.DeliveryMethodBaseInfo = dto.DeliveryMethodBaseInfo;
+        inquiry.FkfContact = request.FkfContact;
+        inquiry.FkfProject = request.FkfProject;
+        inquiry.PayoffDate = request.PayoffDate;
+        inquiry.PayoffDateSupplier = request.PayoffDateSupplier;
+        inquiry.IsLegal = request.IsLegal;
+        inquiry.IsLegalSupplier = request.IsLegalSupplier;
+        inquiry.Memo = request.Memo;
+        inquiry.MemoSupplier = request.MemoSupplier;
+        inquiry.Address = request.Address;
+        inquiry.FkfEditUser = request.GetFkfEditUser();
+        // EditDate holds the Persian date string and EditDateM holds the Gregorian date.
+        inquiry.EditDate = await dateTimeProvider.GetCurrentDatePersianAsync();
+        inquiry.EditDateM = await dateTimeProvider.GetCurrentDateAsync();
+        inquiry.Usance = request.Usance;
+        inquiry.UsanceSupplier = request.UsanceSupplier;
+        inquiry.Weight = request.Weight;
+        inquiry.WeightSupplier = request.WeightSupplier;
+        inquiry.FkfTreaterSupplier = request.FkfTreaterSupplier;
+        inquiry.CrmRequestInquiryDate = request.CrmRequestInquiryDate;
+        inquiry.FkfStore = request.FkfStore;
+        inquiry.DeliveryMethodBaseInfo = request.DeliveryMethodBaseInfo;
         
         // Every existing line is deleted and new lines are inserted. PkfCrmRequestInquiryDetail
         // from the request is ignored, so line ids change on every edit.
@@ -170,7 +169,7 @@ inquiry.DeliveryMethodBaseInfo = dto.DeliveryMethodBaseInfo;
         {
             _context.CrmRequestInquiryDetails.Delete(item);
         }
-        foreach (var detailDto in dto.Details)
+        foreach (var detailDto in request.Details)
         {
             CrmRequestInquiryDetail detail = new()
             {
@@ -204,8 +203,8 @@ inquiry.DeliveryMethodBaseInfo = dto.DeliveryMethodBaseInfo;
             proformaInquiryCmd.FkfWorkflowInstance = inquiry.FkfWorkflowInstance ?? 0;
             proformaInquiryCmd.PkfRequestInquiry = inquiry.PkfCrmRequestInquiry;
 
-            var inquiryRes = await _mediator.Send(proformaInquiryCmd);
-            newFkfProforma = inquiryRes.Data;
+            var proformaResponse = await _mediator.Send(proformaInquiryCmd);
+            newFkfProforma = proformaResponse.Data;
 
             // The workflow variable pkfProforma is pointed at the new proforma. The instance id is
             // 0 when the inquiry has none.
@@ -215,8 +214,8 @@ inquiry.DeliveryMethodBaseInfo = dto.DeliveryMethodBaseInfo;
         // Reading again picks up the link the create command committed, and it is then overwritten
         // with newFkfProforma. When nothing was regenerated, this stores 0, so a null link becomes
         // 0.
-        var inquiry2 = await _context.CrmRequestInquiries.GetAll.Include(i => i.Details).FirstOrDefaultAsync(i => i.PkfCrmRequestInquiry == request.PkfCrmRequestInquiry, cancellationToken);
-        inquiry2.FkfProforma = newFkfProforma;
+        var reloadedInquiry = await _context.CrmRequestInquiries.GetAll.Include(i => i.Details).FirstOrDefaultAsync(i => i.PkfCrmRequestInquiry == request.PkfCrmRequestInquiry, cancellationToken);
+        reloadedInquiry.FkfProforma = newFkfProforma;
         await _context.Commit(cancellationToken);
 
         // Returns the inquiry id, not the proforma id.
