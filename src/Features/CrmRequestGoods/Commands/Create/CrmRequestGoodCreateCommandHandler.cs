@@ -111,7 +111,7 @@ public class CrmRequestGoodCreateCommandHandler : BaseRequestHandler<CreateCrmRe
         // it to 2.
         entity.Serial = newSerial;
         entity.AccYear = input.GetAccYear();
-        entity.FkfStatus = 1;
+        entity.FkfStatus = (int)Sale_Entity.Enums.CrmRequestGoodStatus.Pending;
         entity.FkfContactCreator = input.GetFkfContactCreator();
         entity.CreateDate = currentDate;
         entity.CreateDateM = currentDateM;
@@ -156,9 +156,9 @@ public class CrmRequestGoodCreateCommandHandler : BaseRequestHandler<CreateCrmRe
                 { "pkfEmployee", input.GetFkfEmployee().ToString() }
             }
         });
-        var updateInquiryForFkfWorkflowInstance = await _unitOfWork.CrmRequestGoods.GetAll
+        var savedRequestGood = await _unitOfWork.CrmRequestGoods.GetAll
             .FirstAsync(r => r.PkfCrmRequestGood == entity.PkfCrmRequestGood);
-        updateInquiryForFkfWorkflowInstance.FkfWorkFlowInstance = returnId.Data;
+        savedRequestGood.FkfWorkFlowInstance = returnId.Data;
         await _unitOfWork.Commit(cancellationToken);
         //******************** workflow ***************
         
@@ -179,8 +179,7 @@ public class CrmRequestGoodCreateCommandHandler : BaseRequestHandler<CreateCrmRe
         });
 
 
-        var result = new Response<int>(entity.PkfCrmRequestGood);
-        return result;
+        return new Response<int>(entity.PkfCrmRequestGood);
     }
 }
 
