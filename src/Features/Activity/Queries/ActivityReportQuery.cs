@@ -12,14 +12,14 @@ namespace CrmWebApi.Application.Features.Activity.Queries
 
     public class ActivityReportQueryHandler : IRequestHandler<ActivityReportQuery, Response<ActivityReportResponseDto>>
     {
-        private readonly IActivityReportService _actReport;
+        private readonly IActivityReportService _activityReportService;
 
         /// <summary>
         /// The report service is supplied by dependency injection and kept for building the report.
         /// </summary>
-        public ActivityReportQueryHandler(IActivityReportService actReport)
+        public ActivityReportQueryHandler(IActivityReportService activityReportService)
         {
-            _actReport = actReport;
+            _activityReportService = activityReportService;
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace CrmWebApi.Application.Features.Activity.Queries
         public async Task<Response<ActivityReportResponseDto>> Handle(ActivityReportQuery request, CancellationToken cancellationToken)
         {
             var report = request.ActReport;
-            var saved = _actReport.Save(new ActivityReportFullDTO
+            var saved = _activityReportService.Save(new ActivityReportFullDTO
             {
                 fkfActivity = report.fkfActivity, fkfActivityStatus = report.fkfActivityStatus, fkfType = report.fkfType,
                 fkfEmployee = report.fkfEmployee, DateFrom = report.DateFrom, DateTo = report.DateTo, FromTime = report.FromTime,

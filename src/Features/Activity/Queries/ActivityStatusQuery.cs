@@ -16,7 +16,7 @@ namespace CrmWebApi.Application.Features.Activity.Queries
 
     public class ActivityStatusQueryHandler : IRequestHandler<ActivityStatusQuery, Response<ActivityStatusResponseDto>>
     {
-        private readonly IActivityStatusService _activityStatuService;
+        private readonly IActivityStatusService _activityStatusService;
 
         /// <summary>
         /// The status service is supplied by dependency injection and kept for answering status
@@ -24,14 +24,14 @@ namespace CrmWebApi.Application.Features.Activity.Queries
         /// </summary>
         public ActivityStatusQueryHandler(IActivityStatusService activityStatusService)
         {
-            _activityStatuService = activityStatusService;
+            _activityStatusService = activityStatusService;
         }
         /// <summary>
         /// Saves the status for the signed-in user; the answer's Token is the status history row's id.
         /// </summary>
         public async Task<Response<ActivityStatusResponseDto>> Handle(ActivityStatusQuery request, CancellationToken cancellationToken)
         {
-            var saved = _activityStatuService.Save(request.ActStatus, request.UserId);
+            var saved = _activityStatusService.Save(request.ActStatus, request.UserId);
             return saved.Succeeded
                 ? new Response<ActivityStatusResponseDto>(new ActivityStatusResponseDto(saved.Data.ToString(), DateTime.Now, string.Empty))
                 : new Response<ActivityStatusResponseDto>(saved.Messages);
