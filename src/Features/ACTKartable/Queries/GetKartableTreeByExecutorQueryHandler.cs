@@ -66,8 +66,7 @@ public class GetKartableTreeByExecutorQueryHandler: BaseRequestHandler<GetKartab
             // CreateTreeRecursive; redoing it would append the count twice.
             if (x.type == "Chart")
                 return;
-            var title = x.title;
-            x.title = $"{title}({x.countActivities})";
+            x.title = $"{x.title}({x.countActivities})";
             x.key = $"{x.type}-{x.pkf}";
         });
         

@@ -50,21 +50,21 @@ public class GetKartableTreeByOwnerQueryHandler : BaseRequestHandler<GetKartable
         foreach (var activity in activities)
         {
             // A null owner becomes key "0", so all unowned rows merge into one owner node.
-            var ownerKey = activity.FkfOwner.HasValue
+            var pathKey = activity.FkfOwner.HasValue
                 ? activity.FkfOwner.Value.ToString()
                 : "0";
 
-            if (!ownerMap.TryGetValue(ownerKey, out GetKartableTreeNodeDto ownerNode))
+            if (!ownerMap.TryGetValue(pathKey, out GetKartableTreeNodeDto ownerNode))
             {
                 ownerNode = new GetKartableTreeNodeDto
                 {
-                    key = ownerKey,
+                    key = pathKey,
                     title = $"{activity.Owner}({activity.CountAcitvities})",
                     pkf = activity.FkfOwner.GetValueOrDefault(),
                     type = "Owner",
                     countActivities = activity.CountAcitvities
                 };
-                ownerMap[ownerKey] = ownerNode;
+                ownerMap[pathKey] = ownerNode;
                 nodes.Add(ownerNode);
             }
             else
@@ -77,13 +77,13 @@ public class GetKartableTreeByOwnerQueryHandler : BaseRequestHandler<GetKartable
 
             // The key becomes a path "owner-process", so the same process under two owners stays
             // as two nodes. Lookup among children is a linear scan.
-            ownerKey = ownerKey + "-" + (activity.FkfProcess.HasValue ? activity.FkfProcess.Value.ToString() : "0");
-            var processNode = ownerNode.children.FirstOrDefault(n => n.key == ownerKey);
+            pathKey = pathKey + "-" + (activity.FkfProcess.HasValue ? activity.FkfProcess.Value.ToString() : "0");
+            var processNode = ownerNode.children.FirstOrDefault(n => n.key == pathKey);
             if (processNode == null)
             {
                 processNode = new GetKartableTreeNodeDto
                 {
-                    key = ownerKey,
+                    key = pathKey,
                     title = $"{activity.ProcessTitle}({activity.CountAcitvities})",
                     pkf = activity.FkfProcess.GetValueOrDefault(),
                     type = "Process",
@@ -97,13 +97,13 @@ public class GetKartableTreeByOwnerQueryHandler : BaseRequestHandler<GetKartable
                 processNode.title = $"{activity.ProcessTitle}({processNode.countActivities})";
             }
             // The key is extended to "owner-process-level", e.g. "12-4-0" when the level is null.
-            ownerKey = ownerKey + "-" + (activity.FkfLevel.HasValue ? activity.FkfLevel.Value.ToString() : "0");
-            var levelNode = processNode.children.FirstOrDefault(n => n.key == ownerKey);
+            pathKey = pathKey + "-" + (activity.FkfLevel.HasValue ? activity.FkfLevel.Value.ToString() : "0");
+            var levelNode = processNode.children.FirstOrDefault(n => n.key == pathKey);
             if (levelNode == null)
             {
                 levelNode = new GetKartableTreeNodeDto
                 {
-                    key = ownerKey,
+                    key = pathKey,
                     title = $"{activity.LevelTitle}({activity.CountAcitvities})",
                     pkf = activity.FkfLevel.GetValueOrDefault(),
                     type = "Status",

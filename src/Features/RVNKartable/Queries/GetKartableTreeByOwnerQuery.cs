@@ -57,7 +57,7 @@ namespace CrmWebApi.Application.Features.RVNKartable.Queries
                 if (!nodeMap.TryGetValue(activity.FkfOwner.HasValue == false ? "0" : activity.FkfOwner.Value.ToString(), out var ownerNode))
                 {
 
-                    var newNode = new RvnGetKartableTreeNodeDto
+                    ownerNode = new RvnGetKartableTreeNodeDto
                     {
                         key = activity.FkfOwner.HasValue == false ? "0" : activity.FkfOwner.Value.ToString(),
                         title = $"{activity.Owner}({activity.CountWorkflowInstances})",
@@ -66,7 +66,6 @@ namespace CrmWebApi.Application.Features.RVNKartable.Queries
                         CountWorkflowInstances = activity.CountWorkflowInstances
                     };
 
-                    ownerNode = newNode;
                     nodeMap[activity.FkfOwner.HasValue == false ? "0" : activity.FkfOwner.Value.ToString()] = ownerNode;
                     result.Add(ownerNode);
                 }
@@ -87,7 +86,7 @@ namespace CrmWebApi.Application.Features.RVNKartable.Queries
 
                 if (processNode == null)
                 {
-                    var newNode = new RvnGetKartableTreeNodeDto
+                    processNode = new RvnGetKartableTreeNodeDto
                     {
                         key = pathKey,
                         title = $"{activity.WorkflowDefinitionName}({activity.CountWorkflowInstances})",
@@ -96,7 +95,6 @@ namespace CrmWebApi.Application.Features.RVNKartable.Queries
                         CountWorkflowInstances = activity.CountWorkflowInstances
                     };
 
-                    processNode = newNode;
                     ownerNode.children.Add(processNode);
                 }
                 else
@@ -112,7 +110,7 @@ namespace CrmWebApi.Application.Features.RVNKartable.Queries
 
                 if (activityNode == null)
                 {
-                    var newNode = new RvnGetKartableTreeNodeDto
+                    activityNode = new RvnGetKartableTreeNodeDto
                     {
                         key = pathKey,
                         title = $"{activity.LastActivityName}({activity.CountWorkflowInstances})",
@@ -120,7 +118,6 @@ namespace CrmWebApi.Application.Features.RVNKartable.Queries
                         type = "Activity",
                         CountWorkflowInstances = activity.CountWorkflowInstances
                     };
-                    activityNode = newNode;
                     processNode.children.Add(activityNode);
                 }
             }
