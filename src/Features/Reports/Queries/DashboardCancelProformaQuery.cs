@@ -61,24 +61,24 @@ namespace CrmWebApi.Application.Features.Reports.Queries
                 }
 
                 // Column names read back from each result row.
-                var lst = new List<string>();
-                lst.Add("Rate");
-                lst.Add("Total");
+                var columns = new List<string>();
+                columns.Add("Rate");
+                columns.Add("Total");
                 var dicParameters = new Dictionary<string, object>();
                 dicParameters.Add("@Month", input.Month);
                 dicParameters.Add("@MonthOld", input.MonthOld);
 
-                var dic = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardCancelProforma]", lst);
+                var rows = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardCancelProforma]", columns);
 
                 // A null result leaves Data null.
-                if (dic != null)
+                if (rows != null)
                 {
                     if (result.Data == null)
                         result.Data = new List<ReportDashboardContactConvertDto>();
 
 
                     // Rows are keyed by lower-case column names, hence the ToLower lookups.
-                    foreach (var item in dic)
+                    foreach (var item in rows)
                     {
                         // Rate is parsed as a double using the current culture and truncated
                         // toward zero, so "12.7" becomes 12. A null or non-numeric value throws

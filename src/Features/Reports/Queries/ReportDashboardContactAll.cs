@@ -74,17 +74,17 @@ public class ReportDashboardContactAllQueryHandler : BaseRequestHandler<ReportDa
             }
 
             ///Stp RptStpDashboardContactAll_MiladiDate 
-            List<string> lst = new List<string>(); lst.Add("Rate"); lst.Add("Total"); Dictionary<string, object> dicParameters = new Dictionary<string, object>();
+            List<string> columns = new List<string>(); columns.Add("Rate"); columns.Add("Total"); Dictionary<string, object> dicParameters = new Dictionary<string, object>();
             dicParameters.Add("@Month_From", input.Month_From);
             dicParameters.Add("@Month_To", input.Month_To);
             dicParameters.Add("@MonthOld_From", input.MonthOld_From);
             dicParameters.Add("@MonthOld_To", input.MonthOld_To);
             // The rows are read below by the lower-case column names "rate" and "total".
-            var dic = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardContactAll_MiladiDate]", lst);
-            if (dic != null)
+            var rows = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardContactAll_MiladiDate]", columns);
+            if (rows != null)
             {
                 if (result.Data == null) { result.Data = new List<ReportDashboardContactAllDto>(); }
-                foreach (var item in dic)
+                foreach (var item in rows)
                 {
                     // Rate must be whole-number text. A value such as "12.5" makes int.Parse
                     // throw, and the catch below then discards every row already built.

@@ -51,17 +51,17 @@ public class ReportDashboardContactConvertQueryHandler : BaseRequestHandler<Repo
             }
 
             ///Stp RptStpDashboardContactConvert_MiladiDate 
-            List<string> lst = new List<string>(); lst.Add("Rate"); lst.Add("Total"); Dictionary<string, object> dicParameters = new Dictionary<string, object>();
+            List<string> columns = new List<string>(); columns.Add("Rate"); columns.Add("Total"); Dictionary<string, object> dicParameters = new Dictionary<string, object>();
             dicParameters.Add("@Month_From", input.Month_From);
             dicParameters.Add("@Month_To", input.Month_To);
              
-            var dic = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardContactConvert_MiladiDate]", lst);
-            if (dic != null)
+            var rows = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardContactConvert_MiladiDate]", columns);
+            if (rows != null)
             {
                 // Data is created only when the procedure returns rows. Otherwise it keeps
                 // whatever the new Response holds, and no failure is flagged.
                 if (result.Data == null) { result.Data = new List<ReportDashboardContactConvertDto>(); }
-                foreach (var item in dic)
+                foreach (var item in rows)
                 {
                     // Rate is parsed as a double and truncated toward zero, so "37.8" becomes 37
                     // and "-2.5" becomes -2. Total must still be whole-number text.

@@ -52,18 +52,18 @@ public class ReportDashboardContactInMonthQueryHandler : BaseRequestHandler<Repo
             } 
             // Column names for this procedure. Title is added to the Rate and Total pair that the
             // other reports use.
-            List<string> lst = new List<string>();lst.Add("Rate");lst.Add("Title");lst.Add("Total");
+            List<string> columns = new List<string>();columns.Add("Rate");columns.Add("Title");columns.Add("Total");
             Dictionary<string, object> dicParameters = new Dictionary<string, object>();
             dicParameters.Add("@Month_From", input.Month_From);
             dicParameters.Add("@Month_To", input.Month_To); 
 
-            var dic = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardContactInMonth_MiladiDate]", lst);
-            if (dic != null)
+            var rows = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardContactInMonth_MiladiDate]", columns);
+            if (rows != null)
             {
                 // Without a row set, Data keeps its constructed value and Succeeded is not set
                 // here.
                 if (result.Data == null) { result.Data = new List<ReportDashboardContactInMonthDto>(); }
-                foreach (var item in dic)
+                foreach (var item in rows)
                 {
                     // Title is kept as text via ToString. Rate and Total both go through double
                     // and are truncated to int, so "1500.9" becomes 1500. Total is an int here,

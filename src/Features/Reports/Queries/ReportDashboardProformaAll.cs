@@ -50,16 +50,16 @@ public class ReportDashboardProformaAllQueryHandler : BaseRequestHandler<ReportD
                 return result;
             }
              
-            List<string> lst = new List<string>();lst.Add("Rate");lst.Add("Total");
+            List<string> columns = new List<string>();columns.Add("Rate");columns.Add("Total");
             Dictionary<string, object> dicParameters = new Dictionary<string, object>();
             dicParameters.Add("@Month", input.Month);
             dicParameters.Add("@MonthOld", input.MonthOld); 
             // Unlike the contact reports, this procedure takes one @Month and one @MonthOld value.
-            var dic = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardProformaAll]", lst);
-            if (dic != null)
+            var rows = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardProformaAll]", columns);
+            if (rows != null)
             {
                 if (result.Data == null) { result.Data = new List<ReportDashboardProformaAllDto>(); }
-                foreach (var item in dic)
+                foreach (var item in rows)
                 {
                     // Rate must be whole-number text for int.Parse, and Total must fit in a long.
                     // Otherwise the catch below replaces all rows with the exception message.

@@ -69,7 +69,7 @@ public class ReportDashboardSaleInMonthQueryHandler : BaseRequestHandler<ReportD
 
             // Column names requested from the procedure. They must match the DTO properties read
             // below.
-            List<string> lst = new List<string> { "Rate", "Total" };
+            List<string> columns = new List<string> { "Rate", "Total" };
             Dictionary<string, object> dicParameters = new();
 
 
@@ -79,14 +79,14 @@ public class ReportDashboardSaleInMonthQueryHandler : BaseRequestHandler<ReportD
             dicParameters.Add("@MonthOld", input.MonthOld);
 
 
-            var dic = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardSaleInMonth]", lst);
-            if (dic != null)
+            var rows = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardSaleInMonth]", columns);
+            if (rows != null)
             {
                 // A null result leaves Data null. An empty result yields an empty list.
                 if (result.Data == null)
                     result.Data = new List<ReportDashboardSaleInMonthDto>();
 
-                foreach (var item in dic)
+                foreach (var item in rows)
                 {
 
                     // Each key is the DTO property name in lower case, so "Rate" becomes "rate"

@@ -62,21 +62,21 @@ public class ReportDashboardSaleInYearQueryHandler : BaseRequestHandler<ReportDa
 
             // Column names requested from the procedure. They must match the DTO properties read
             // below.
-            List<string> lst = new List<string> { "Month", "Total" };
+            List<string> columns = new List<string> { "Month", "Total" };
             Dictionary<string, object> dicParameters = new();
 
 
             dicParameters.Add("@Year", input.Year);
 
 
-            var dic = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardSaleInYear]", lst);
-            if (dic != null)
+            var rows = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardSaleInYear]", columns);
+            if (rows != null)
             {
                 // A null result leaves Data null. An empty result yields an empty list.
                 if (result.Data == null)
                     result.Data = new List<ReportDashboardSaleInYearDto>();
 
-                foreach (var item in dic)
+                foreach (var item in rows)
                 {
 
                     // Each key is the lower-case property name, so "Month" becomes "month". Month

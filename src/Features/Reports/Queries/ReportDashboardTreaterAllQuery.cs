@@ -65,7 +65,7 @@ public class ReportDashboardTreaterAllQueryHandler : BaseRequestHandler<ReportDa
 
             // Column names requested from the procedure. They must match the DTO properties read
             // below.
-            List<string> lst = new List<string> { "Rate", "Total" };
+            List<string> columns = new List<string> { "Rate", "Total" };
             Dictionary<string, object> dicParameters = new();
 
 
@@ -75,14 +75,14 @@ public class ReportDashboardTreaterAllQueryHandler : BaseRequestHandler<ReportDa
             dicParameters.Add("@MonthOld", input.MonthOld);
 
 
-            var dic = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardTreaterAll]", lst);
-            if (dic != null)
+            var rows = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardTreaterAll]", columns);
+            if (rows != null)
             {
                 // A null result leaves Data null. An empty result yields an empty list.
                 if (result.Data == null)
                     result.Data = new List<ReportDashboardTreaterAllDto>();
 
-                foreach (var item in dic)
+                foreach (var item in rows)
                 {
 
                     // Each key is the lower-case property name, so "Total" becomes "total". Rate

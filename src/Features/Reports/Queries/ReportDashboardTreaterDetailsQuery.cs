@@ -64,20 +64,20 @@ public class ReportDashboardTreaterDetailsQueryHandler : BaseRequestHandler<Repo
 
             // Column names requested from the procedure. They must match the DTO properties read
             // below.
-            List<string> lst = new List<string> { "Rate", "Title", "Amount" };
+            List<string> columns = new List<string> { "Rate", "Title", "Amount" };
             Dictionary<string, object> dicParameters = new();
             dicParameters.Add("@Month", input.Month);
 
 
 
-            var dic = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardTreaterDetails]", lst);
-            if (dic != null)
+            var rows = await sqlRunService.GetSPRun(dicParameters, null, "[dbo].[RptStpDashboardTreaterDetails]", columns);
+            if (rows != null)
             {
                 // A null result leaves Data null. An empty result yields an empty list.
                 if (result.Data == null)
                     result.Data = new List<ReportDashboardTreaterDetailsDto>();
 
-                foreach (var item in dic)
+                foreach (var item in rows)
                 {
 
                     // Each key is the lower-case property name, so "Amount" becomes "amount". Rate
