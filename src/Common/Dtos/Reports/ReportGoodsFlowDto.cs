@@ -1,8 +1,7 @@
 namespace CrmWebApi.Application.Common.Dtos.Reports
 {
     /// <summary>
-    /// The file is named ReportGoodsDto but declares ReportGoodsFlowDto. Amounts are ints, so
-    /// fractional quantities cannot be carried.
+    /// Amounts are ints, so fractional quantities cannot be carried.
     /// </summary>
     public class ReportGoodsFlowDto
     {

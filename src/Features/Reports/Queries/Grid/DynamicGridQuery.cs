@@ -86,8 +86,7 @@ IRequestHandler<DynamicGridQuery<T>, Response<DataSourceResult>> where T : class
     public IQueryable<T> FilterDataGrid(DynamicGridQuery<T> input,List<T> results)
     {
         // Applies sort and filter only, with no paging or aggregates; null rows give null.
-        var response = results?.AsQueryable().ToFilterResult(input.requestModel.Sort,input.requestModel.Filter);
-        return response;
+        return results?.AsQueryable().ToFilterResult(input.requestModel.Sort,input.requestModel.Filter);
     }
 
     public Response<DataSourceResult> AggregateDataGrid(DynamicGridQuery<T> input, List<T> results)
